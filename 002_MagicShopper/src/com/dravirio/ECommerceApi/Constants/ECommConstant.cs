@@ -1,0 +1,162 @@
+using System;
+
+namespace com.dravirio.ECommerceApi.Constants {
+	/// <summary>
+    /// Class that encapsulates the general constant values used by the ecommerceapi, as well as all 
+    /// static constants for UI presentation.
+	/// </summary>
+    public class ECommConstant {
+
+        /// <summary>
+        /// The numbered shipping options 1 to 4 match MAX_SHIPPING_TYPES. Changing the count means
+        /// changing both.
+        /// </summary>
+        public const int SHIPPING1 = 1;
+        public const int SHIPPING2 = 2;
+        public const int SHIPPING3 = 3;
+        public const int SHIPPING4 = 4;
+
+        /// <summary>
+        /// Upper bound used for the shipping and payment option counts in the UI.
+        /// </summary>
+        public const int MAX_SHIPPING_TYPES = 4;
+        public const int MAX_PAYMENT_TYPES = 4;
+        public const string SHIPPINGATTRIBUTE_NAME = "check";
+        public const string SHIPPINGATTRIBUTE_VALUE = "true";
+
+        /// <summary>
+        /// The names run from ship0 to ship3, while the SHIPPING values run from 1 to 4. This is a
+        /// zero-based against one-based offset.
+        /// </summary>
+        public const string SHIPPINGNAME0 = "ship0";
+        public const string SHIPPINGNAME1 = "ship1";
+        public const string SHIPPINGNAME2 = "ship2";
+        public const string SHIPPINGNAME3 = "ship3";
+        public const string ON = "on";
+        public const string OFF = "off";
+        public const string HEADER = "header";
+
+        /// <summary>
+        /// The _BT values name page buttons, and request handling compares against these strings.
+        /// </summary>
+        public const string CHECKOUT_BT = "checkout";
+        public const string DELETE_BT = "deleteFromCart";
+        public const string ADD_TO_CART_BT = "addToCart";
+        public const string CONTINUESHOPPING_BT = "continueShopping";
+        public const string ENLARGEIMAGE_BT = "enlarge";
+        public const string UPDATE_BT = "update";
+
+        // Adding menu constants
+        public const string HEADERMENU = "headerMenu";
+        public const string MENUBACK = "menuBack";
+
+        // Product Display Constants
+        public const string PROD_DESC_HEADER = "prodDescHeader";
+        public const string PROD_DESC_FOOTER = "prodDescFooter";
+        public const string FOOTER_MENU = "footerMenu";
+
+        // Adding Product Images
+        public const string JPG_EXTENTION = ".jpg extention required";
+        public const string JPG = ".jpg";
+        public const string SHOP_IMG_FILE_PATH = @"..\storeImg";
+        public const string CSS_FILE_PATH = @"\styles";
+
+        /// <summary>
+        /// These statics have no initializer here. Until something assigns them, strings are null
+        /// and numbers are 0.
+        /// </summary>
+        public static int UNDEFINED_INT;
+        public static DateTime UNDEFINED_DATETIME;
+        public static String UNDEFINED_STRING;
+        public static float UNDEFINED_FLOAT;
+        public static string DBNULL;
+        public static int WARRANTYCATEGORYID;
+        public static string IDENTITY;
+        public static string SETUPINPROGRESS;
+        public static string XMLDB_PATH;
+        public static string SETUPSQL;
+        public static string BACKUPSQL;
+        public static string BACKUPCONSTRAINTS;
+        public static string DROPSQL;
+        public static string AGREEMENT;
+        public static string CSS_FILE_SHOPPER;
+        public static string METADATA_FILE;
+        public static string BACKUP_DIRECTORY;
+        public static string BACKUP_FILE;
+        public static int DB_BACKUP_FILE_LENGTH;
+        public static string BACKUP_FILE_EXTENTION;
+        public static string NUMBER_OF_BACKUP_FILES;
+        public static string CSS_SHOPPER_SIDE_DIRECTORY;
+        public static string METADATA_DIRECTORY;
+        public static string CSS_FILE_NAME;
+        public static string METADATA_FILE_NAME;
+        public static string CONFIG_PATH;
+        /// <summary>
+        /// Each cache constructor loads this path. It must be set before any cache is created, or
+        /// loading fails.
+        /// </summary>
+        public static string INTERNAL_CONFIG_PATH;
+        public static string ADMIN_MENU_PATH;
+        public static string LOG_CONFIG_PATH;
+        public static string WEB_MAP_PATH;
+        public static string STORE_MENU_PATH;
+        public static string LICENSE_FILE;
+        public static string IDENTITY_GET;
+
+        public static string CURRENCYSYMBOL;
+        public static string SUCCESS;
+        public static string PASSWORD_FAILED;
+        public static string USER_NOT_FOUND;
+        /// <summary>
+        /// Session and request keys used for the shopper's state, cart and order across pages.
+        /// </summary>
+        public static string CURRENTSHOPPER;
+        public static string SHOPPER_ID;
+        public static string MESSAGE;
+        public static string TEMPHASHTABLE;
+        public static string ADMIN_ID;
+        public static string INT_TYPE;
+        public static string STRING_TYPE;
+        public static int ROWSDELETEPAGE;
+
+        public static int MAX_RANGE_SHIPPING_OPTIONS;
+
+        // Shipping Rule keys and values
+        public static string PERCENTAGE_SHIPPING;
+        public static string PERCENTAGE;
+        public static string RANGE0;
+        public static string RANGE1;
+        public static string RANGE2;
+        public static string RANGE3;
+        public static string FIXED_SHIPPING;
+        public static string RANGE_SHIPPING;
+        public static string FREE_AFTER;
+        public static string SHIPPING_RULE;
+        public static string SELECTED_METHOD;
+        public static string FROM;
+        public static string TO;
+
+        public static string CURRENTORDER;
+        public static string CURRENTSHOPCART;
+        public static string SHOPCART;
+        public static string CURRENTADMIN;
+        public static string MAGICSHOPPER;
+        public static string CURRENTSEARCHTEXT;
+
+        /// <summary>
+        /// The order states a payment and order move through.
+        /// </summary>
+        public static string PAYMENT_UNVERIFIED;
+        public static string PAYMENT_VERIFIED;
+        public static string ORDER_PACKED;
+        public static string ORDER_SHIPPED;
+        public static string ORDER_DELIVERED;
+        public static string EXCEPTION;
+        public static string ADMINEXCEPTION;
+
+        public static string CREDIT_CARD;
+        public static string MONEY_ORDER;
+        public static string CHEQUE;
+        public static string PAYPAL;
+    }
+}
