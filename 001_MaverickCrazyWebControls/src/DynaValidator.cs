@@ -33,9 +33,16 @@ namespace Maverick.Crazy.Web.Controls
 			{
 				x = new StaticValidator();
 				x.ErrorMessage=error;
-				this.Page.Validators.Add(x);
 				Validators.Add(x);
 			}
+		}
+
+		protected override void OnPreRender(EventArgs e)
+		{
+			base.OnPreRender (e);
+			// Added here rather than in Validate, which runs while the page walks its validators.
+			foreach (IValidator v in Validators)
+				this.Page.Validators.Add(v);
 		}
 		
 		[

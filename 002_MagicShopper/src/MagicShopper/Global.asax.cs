@@ -22,7 +22,7 @@ namespace MagicShopper
 		
 		protected void Application_Start(Object sender, EventArgs e)
 		{
-
+			log4net.Config.XmlConfigurator.Configure(new System.IO.FileInfo(com.dravirio.ECommerceApi.Constants.ECommConstant.LOG_CONFIG_PATH));
 		}
 	
 		protected void Session_Start(Object sender, EventArgs e)

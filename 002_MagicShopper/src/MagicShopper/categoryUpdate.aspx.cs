@@ -12,8 +12,6 @@ using com.dravirio.ECommerceWebApi.Util;
 using System.Web.UI.HtmlControls;
 using System.Xml.Serialization;
 using com.dravirio.ECommerceApi;
-using com.dravirio.ECommerceApi.Exception;
-using com.dravirio.ECommerceWebApi.Exception;
 using EeekSoft.Web;
 using MagicShopper.utility;
 using com.dravirio.ui.error;

@@ -12,8 +12,7 @@ namespace MagicShopper
 	using com.dravirio.ECommerceApi.Util;
 	using com.dravirio.ECommerceApi.Builder;
 	using com.dravirio.ECommerceApi.Basic;
-	using com.dravirio.ECommerceApi.Basic.SingletonFactory;
-	using Maverick.Crazy.Web.DataAccess;
+	using com.dravirio.ECommerceApi;
 	using Maverick.Crazy.Web.Controls;
 	using MagicShopper.utility;
 

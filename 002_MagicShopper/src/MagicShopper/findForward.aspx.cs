@@ -5,13 +5,11 @@ namespace MagicShopper
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 
-	using Maverick.Crazy.Web.DataAccess;
 	using Maverick.Crazy.Web.Controls;
 	using com.dravirio.ECommerceWebApi.Util;
 	using com.dravirio.ECommerceApi.Util;
 	using com.dravirio.ECommerceApi.Builder;
 	using com.dravirio.ECommerceApi.Basic;
-	using com.dravirio.ECommerceApi.Basic.SingletonFactory;
 
 
 	/// <summary>

@@ -10,7 +10,7 @@ namespace MagicShopper
 	using com.dravirio.ECommerceApi.Util;
 	using com.dravirio.ECommerceApi.Builder;
 	using com.dravirio.ECommerceApi.Basic;
-	using com.dravirio.ECommerceApi.Basic.SingletonFactory;
+	using com.dravirio.ECommerceApi;
 	using Maverick.Crazy.Web.Controls;
 
 	using MagicShopper.utility;

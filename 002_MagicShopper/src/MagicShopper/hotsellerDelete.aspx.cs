@@ -10,7 +10,7 @@ namespace MagicShopper
 	using com.dravirio.ECommerceWebApi.Util;
 	using com.dravirio.ECommerceApi.Constants;
 	using com.dravirio.ECommerceApi.Basic;
-	using com.dravirio.ECommerceApi.Basic.SingletonFactory;
+	using com.dravirio.ECommerceApi;
 	using MagicShopper.utility;
 	/// <summary>
 	///		Web Page.

@@ -11,6 +11,7 @@ namespace MagicShopper
 	using com.dravirio.ECommerceApi;
 	using com.dravirio.ECommerceApi.Constants;
 	using com.dravirio.ECommerceApi.Basic;
+	using com.dravirio.ECommerceApi.Builder;
 	using com.dravirio.ECommerceWebApi.Util;
 	using com.dravirio.ECommerceBusinessApi;
 	

@@ -9,7 +9,6 @@ namespace MagicShopper
 	using com.dravirio.ECommerceApi.Builder;
 	using com.dravirio.ECommerceApi.Basic;
 	using System.Web.Mail;
-	using libraryUtil = MagicShopper.libraryUtil;
 	using MagicShopper.exceptions;
 	using System.Text;
 	using PayPal.Web.Controls;

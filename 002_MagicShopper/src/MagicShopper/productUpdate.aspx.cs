@@ -13,10 +13,8 @@ namespace MagicShopper {
 	using com.dravirio.ECommerceWebApi.Util;
 	using com.dravirio.ECommerceApi.Basic;
 	using com.dravirio.ECommerceApi.Builder;
-	using com.dravirio.ECommerceApi.Management;
 	using com.dravirio.ECommerceApi.Constants;
 	using Maverick.Crazy.Web.Controls;
-	using com.dravirio.framework.exception;
 	using com.dravirio.ui.error;
 
 

@@ -8,11 +8,9 @@ namespace MagicShopper {
 	using com.dravirio.ECommerceWebApi.Util;
 	using com.dravirio.ECommerceApi.Basic;
 	using com.dravirio.ECommerceApi.Builder;
-	using com.dravirio.ECommerceApi.Management;
 	using EeekSoft.Web;
 	using System.Collections;
 	using Maverick.Crazy.Web.Controls;
-	using com.dravirio.framework.exception;
 	using com.dravirio.ui.error;
 
 

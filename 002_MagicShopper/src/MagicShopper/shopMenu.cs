@@ -7,7 +7,7 @@ using System.Web.UI.HtmlControls;
 using skmMenu;
 
 using MagicShopper.exceptions;
-using com.dravirio.ECommerceApi.Basic.SingletonFactory;
+using static com.dravirio.ECommerceApi.Basic.SingletonFactory;
 namespace MagicShopper
 {
 	public class shopMenu : System.Web.UI.UserControl

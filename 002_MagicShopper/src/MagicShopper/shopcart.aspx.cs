@@ -10,7 +10,6 @@ using com.dravirio.ECommerceApi;
 using com.dravirio.ECommerceBusinessApi;
 using com.dravirio.ECommerceApi.Builder;
 using com.dravirio.ECommerceApi.Util;
-using com.dravirio.ECommerceApi.Util.Data;
 using com.dravirio.ECommerceApi.Basic;
 using com.dravirio.ECommerceApi.Constants;
 using MagicShopper.objects;

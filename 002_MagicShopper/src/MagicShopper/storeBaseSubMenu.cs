@@ -4,7 +4,7 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using skmMenu;
-using com.dravirio.ECommerceApi.Basic.SingletonFactory;
+using static com.dravirio.ECommerceApi.Basic.SingletonFactory;
 namespace MagicShopper
 {
 	public class storeBaseSubMenu : System.Web.UI.UserControl

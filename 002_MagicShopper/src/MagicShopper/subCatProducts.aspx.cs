@@ -11,7 +11,6 @@ using com.dravirio.ECommerceApi.Constants;
 using com.dravirio.ECommerceApi.Basic;
 using com.dravirio.ECommerceApi.Builder;
 using com.dravirio.ECommerceBusinessApi;
-using com.dravirio.ECommerceExceptions;
 using MagicShopper.utility;
 using com.dravirio.ECommerceWebApi.Util;
 

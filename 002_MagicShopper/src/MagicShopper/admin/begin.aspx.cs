@@ -22,6 +22,9 @@ using MagicShopper.libraryUtil;
 
 namespace MagicShopper.admin
 {
+	/// <summary>
+	/// Summary description for begin.
+	/// </summary>
 	public class begin : AdminErrorHandler
 	{
 
@@ -29,8 +32,12 @@ namespace MagicShopper.admin
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			AdminContext.checkIfValidUser( AbstractPrimaryObject.ADMIN_INT, Response, Session, "begin" );
-			SessionManager.sessionGarbageCollect();
+			// Put user code to initialize the page here
+			if(!IsPostBack)
+			{
+				AdminContext.checkIfValidUser( AbstractPrimaryObject.ADMIN_INT, Response, Session, "begin" );
+				SessionManager.sessionGarbageCollect();
+			}
 		}
 
 		#region Web Form Designer generated code

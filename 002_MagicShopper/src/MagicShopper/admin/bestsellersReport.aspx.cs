@@ -7,8 +7,6 @@ using System.Web.UI.WebControls;
 using com.dravirio.ECommerceApi;
 using com.dravirio.ECommerceApi.Builder;
 using com.dravirio.ECommerceBusinessApi;
-using com.dravirio.ECommerceApi.Util.Crypt;
-using com.dravirio.ECommerceApi.Util.Format;
 using com.dravirio.ECommerceWebApi.Util;
 using Maverick.Crazy.Web.Controls;
 using MagicShopper.utility;

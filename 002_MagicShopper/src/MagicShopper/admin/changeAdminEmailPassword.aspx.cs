@@ -12,8 +12,6 @@ using com.dravirio.ECommerceApi.Builder;
 using com.dravirio.ECommerceWebApi.Util;
 
 
-using com.dravirio.ECommerceApi.Exception;
-using com.dravirio.ECommerceWebApi.Exception;
 using EeekSoft.Web;
 using com.dravirio.ui.error;
 

@@ -8,7 +8,6 @@ using Maverick.Crazy.Web.Controls;
 using EeekSoft.Web;
 using log4net;
 using com.dravirio.ECommerceApi.ECommException;
-using com.dravirio.ECommerceApi.Exception;
 using com.dravirio.ECommerceApi.Config.Reader;
 using com.dravirio.ECommerceApi.Basic;
 using com.dravirio.ECommerceApi.Constants;

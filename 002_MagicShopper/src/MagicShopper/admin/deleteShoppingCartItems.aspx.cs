@@ -10,7 +10,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using com.dravirio.ECommerceApi.Basic;
 using com.dravirio.ECommerceApi.Constants;
-using com.dravirio.ECommerceApi.Fault;
 using com.dravirio.ECommerceWebApi.Util;
 
 public class shoppingCartItemDelete : com.dravirio.ui.error.AdminErrorHandler 

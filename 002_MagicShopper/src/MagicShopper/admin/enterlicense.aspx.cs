@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Web.UI.WebControls;
 using MagicShopper.utility;
-using com.dravirio.ECommerceApi.Basic.SingletonFactory;
 using com.dravirio.ECommerceApi.Constants;
 using com.dravirio.ECommerceApi.Util;
 namespace MagicShopper.admin
@@ -86,7 +85,7 @@ namespace MagicShopper.admin
 
 		private void register_btn_Click(object sender, System.EventArgs e)
 		{
-			if(LicenseManager.match(this.domain_txt.Text,this.license_txt.Text))
+			if(com.dravirio.ECommerceApi.Basic.SingletonFactory.LicenseManager.match(this.domain_txt.Text,this.license_txt.Text))
 			{
 				try
 				{

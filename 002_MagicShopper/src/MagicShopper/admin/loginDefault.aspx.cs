@@ -13,7 +13,6 @@ namespace MagicShopper.admin
     using MagicShopper.utility;
     using Maverick.Crazy.Web.Controls;
     using com.dravirio.ECommerceApi.Basic;
-    using com.dravirio.ECommerceApi.BO;
     using com.dravirio.ui.error;
 
     /// <summary>

@@ -10,7 +10,6 @@ using com.dravirio.ECommerceApi;
 using com.dravirio.ECommerceApi.Constants;
 using com.dravirio.ECommerceApi.Basic;
 using com.dravirio.ECommerceBusinessApi;
-using com.dravirio.ECommerceBusinessApi.Buss;
 using com.dravirio.ECommerceWebApi.Util;
 using com.dravirio.ui.error;
 using MagicShopper.utility;

@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Maverick.Crazy.Web.Controls;
-using Maverick.Crazy.Util;
 using com.dravirio.ECommerceWebApi.Util;
 using System.Web.Util;
 using EeekSoft.Web;

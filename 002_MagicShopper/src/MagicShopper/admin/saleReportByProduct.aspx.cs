@@ -6,14 +6,11 @@ namespace MagicShopper.admin {
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
 
-    using MagicShopper.qs.admin;
 
     using com.dravirio.ECommerceApi.Basic;
     using com.dravirio.ECommerceApi.Constants;
     using com.dravirio.ECommerceApi.Db;
     using com.dravirio.ECommerceApi.ECommException;
-    using com.dravirio.ECommerceApi.ServiceParam;
-    using com.dravirio.ECommerceApi.services;
     using com.dravirio.ECommerceApi.Util;
     using com.dravirio.ECommerceBusinessApi;
 
@@ -21,8 +18,6 @@ namespace MagicShopper.admin {
 
     using com.dravirio.ui.error;
 
-    using Context = MagicShopper.utility.AdminContext;
-    using com.dravirio.ui.controls;
 
     public class saleReportByProduct : AdminErrorHandler {
 
@@ -44,7 +39,7 @@ namespace MagicShopper.admin {
             // Put user code to initialize the page here
             if (!IsPostBack) {
 
-                Context.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session, "saleReportByProduct");
+                utility.AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session, "saleReportByProduct");
                 MagicShopper.utility.SessionManager.sessionGarbageCollect();
             }
         }

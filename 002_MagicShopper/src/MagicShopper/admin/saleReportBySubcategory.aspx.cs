@@ -6,22 +6,17 @@ namespace MagicShopper.admin {
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
 
-    using MagicShopper.qs.admin;
 
     using com.dravirio.ECommerceApi.Basic;
     using com.dravirio.ECommerceApi.Constants;
     using com.dravirio.ECommerceApi.Db;
     using com.dravirio.ECommerceApi.ECommException;
-    using com.dravirio.ECommerceApi.ServiceParam;
-    using com.dravirio.ECommerceApi.services;
     using com.dravirio.ECommerceApi.Util;
     using com.dravirio.ECommerceBusinessApi;
     using com.dravirio.ECommerceWebApi.Util;
 
     using com.dravirio.ui.error;
 
-    using Context = MagicShopper.utility.AdminContext;
-    using com.dravirio.ui.controls;
 
     public class saleReportBySubcategory : AdminErrorHandler {
         protected System.Web.UI.WebControls.TextBox from_txt;
@@ -43,7 +38,7 @@ namespace MagicShopper.admin {
             // Put user code to initialize the page here
             if (!IsPostBack) {
 
-                Context.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session , "saleReportBySubcategory");
+                utility.AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session , "saleReportBySubcategory");
                 MagicShopper.utility.SessionManager.sessionGarbageCollect();
             }
         }

@@ -8,15 +8,11 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using com.dravirio.ECommerceApi.Basic;
 using com.dravirio.ECommerceApi.Constants;
-using com.dravirio.ECommerceApi.ServiceParam;
-using com.dravirio.ECommerceApi.services;
 using com.dravirio.ECommerceBusinessApi;
 using com.dravirio.ECommerceWebApi.Util;
 using EeekSoft.Web;
 
-using MagicShopper.qs.admin;
 
-using Context = MagicShopper.utility.AdminContext;
 
 using com.dravirio.ui.error;
 
@@ -38,7 +34,7 @@ namespace MagicShopper.admin
 			grid.PageSize = ECommConstant.ROWSDELETEPAGE;
 			if(!IsPostBack){
 
-				Context.checkIfValidUser( AbstractPrimaryObject.ADMIN_INT , Response, Session , "shopperDelete");
+				utility.AdminContext.checkIfValidUser( AbstractPrimaryObject.ADMIN_INT , Response, Session , "shopperDelete");
 				MagicShopper.utility.SessionManager.sessionGarbageCollect();
 				bindData();
 			}

@@ -7,8 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using com.dravirio.ECommerceApi.Builder;
-using com.dravirio.ECommerceApi.Builder.Criteria;
-using com.dravirio.ECommerceApi.Fault;
 using com.dravirio.ECommerceApi.Basic;
 using com.dravirio.ECommerceApi.Constants;
 using com.dravirio.ECommerceWebApi.Util;

@@ -22,7 +22,7 @@ namespace MagicShopper.admin
 		{
 			if(!this.IsPostBack)
 			{
-				com.dravirio.ECommerceApi.LicenseManager lm = com.dravirio.ECommerceApi.Basic.SingletonFactory.LicenseManager;
+				com.dravirio.ECommerceApi.Util.LicenseManager lm = com.dravirio.ECommerceApi.Basic.SingletonFactory.LicenseManager;
 				int days = lm.trialLicenseDaysRemaining();
                                 
                 if (days <= 0)

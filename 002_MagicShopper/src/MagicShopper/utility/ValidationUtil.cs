@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 
-using com.dravirio.util;
 
 namespace MagicShopper.utility
 {

@@ -3,7 +3,6 @@
 using System;
 using com.dravirio.ECommerceBusinessApi;
 using com.dravirio.ECommerceApi.Basic;
-using com.dravirio.ECommerceApi.Common;
 using com.dravirio.ECommerceApi.Builder;
 using com.dravirio.ECommerceApi.DbHandler;
 using com.dravirio.ECommerceApi.Search;

@@ -11,10 +11,7 @@ using com.dravirio.ECommerceWebApi.Util;
 using FreeTextBoxControls;
 using EeekSoft.Web;
 using com.dravirio.ECommerceApi.Constants;
-using com.dravirio.ECommerceApi.Exception;
-using com.dravirio.ECommerceWebApi.Exception;
 using com.dravirio.ECommerceApi.Util;
-using com.dravirio.ECommerceApi.Dal.DBase;
 using com.dravirio.ui.error;
 
 namespace com.dravirio.MagicShopper

@@ -65,9 +65,9 @@ namespace com.dravirio.ECommerceApi.Builder
             // Keys "1" and "3" lead to one confirmation page, and "2" and "4" to the thank-you
             // notice.
             redirectPage.Add("1","paypalConfirm.aspx");
-            redirectPage.Add("2", "notice.aspx?id=" + MagicShopper.objects.Notice.THANKYOUID);
+            redirectPage.Add("2", "notice.aspx?id=" + global::MagicShopper.objects.Notice.THANKYOUID);
             redirectPage.Add("3", "paypalConfirm.aspx");
-            redirectPage.Add("4", "notice.aspx?id=" + MagicShopper.objects.Notice.THANKYOUID);
+            redirectPage.Add("4", "notice.aspx?id=" + global::MagicShopper.objects.Notice.THANKYOUID);
         }
         /// <summary>
         /// Leaves id unset, for a payment that has no stored key yet.

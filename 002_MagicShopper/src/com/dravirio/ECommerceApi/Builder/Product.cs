@@ -3,7 +3,7 @@ namespace com.dravirio.ECommerceApi.Builder
     using System;
     using com.dravirio.ECommerceApi.Basic;
     using com.dravirio.ECommerceApi.Constants;
-    using MagicShopper.utility;
+    using global::MagicShopper.utility;
 
     /// <summary>
     /// A product of the shop.

@@ -4,7 +4,7 @@ namespace com.dravirio.ECommerceApi.Builder
     using com.dravirio.ECommerceApi.Basic;
     using com.dravirio.ECommerceApi.Constants;
     using com.dravirio.ECommerceApi.Builder;
-    using MagicShopper.objects;
+    using global::MagicShopper.objects;
 
     /// <summary>
     /// Shopping cart of a shopper.

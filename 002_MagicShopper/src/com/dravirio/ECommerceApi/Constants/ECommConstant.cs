@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 
 namespace com.dravirio.ECommerceApi.Constants {
 	/// <summary>
@@ -61,9 +62,21 @@ namespace com.dravirio.ECommerceApi.Constants {
         public const string SHOP_IMG_FILE_PATH = @"..\storeImg";
         public const string CSS_FILE_PATH = @"\styles";
 
+        // Query names in the DB XML
+        public const string PRODUCT_CREATE = "PRODUCT_CREATE";
+        public const string PRODUCT_UPDATE = "PRODUCT_UPDATE";
+        public const string PRODUCT_DELETE = "PRODUCT_DELETE";
+        public const string PRODUCT_LOOKUP = "PRODUCT_LOOKUP";
+        public const string ORDERSTATUS_CREATE = "ORDERSTATUS_CREATE";
+        public const string ORDERSTATUS_UPDATE = "ORDERSTATUS_UPDATE";
+        public const string ORDERSTATUS_DELETE = "ORDERSTATUS_DELETE";
+        public const string ORDERSTATUS_LOOKUP = "ORDERSTATUS_LOOKUP";
+        public const string ORDER_LOOKUP = "ORDERED_LOOKUP";
+
         /// <summary>
-        /// These statics have no initializer here. Until something assigns them, strings are null
-        /// and numbers are 0.
+        /// These statics are assigned by the static constructor below. Files are found from the
+        /// application's base directory (the web root, or a test's output folder), so they are
+        /// set without an HttpContext.
         /// </summary>
         public static int UNDEFINED_INT;
         public static DateTime UNDEFINED_DATETIME;
@@ -158,5 +171,83 @@ namespace com.dravirio.ECommerceApi.Constants {
         public static string MONEY_ORDER;
         public static string CHEQUE;
         public static string PAYPAL;
+
+        static ECommConstant()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            string conf = Path.Combine(root, "conf");
+
+            UNDEFINED_INT = -1;
+            UNDEFINED_DATETIME = new DateTime(1900, 1, 1, 0, 0, 0);
+            UNDEFINED_STRING = "";
+            UNDEFINED_FLOAT = -1f;
+            DBNULL = "$$DBNULL$$";
+            WARRANTYCATEGORYID = 6;
+            IDENTITY = "identity";
+            SETUPINPROGRESS = "setupInProgress";
+            XMLDB_PATH = Path.Combine(conf, "queries.xml");
+            SETUPSQL = Path.Combine(conf, "setup.xml");
+            BACKUPSQL = Path.Combine(conf, "backup.xml");
+            BACKUPCONSTRAINTS = Path.Combine(conf, "backupConstraints.xml");
+            DROPSQL = Path.Combine(conf, "drop.xml");
+            AGREEMENT = Path.Combine(conf, "agreement.txt");
+            CSS_SHOPPER_SIDE_DIRECTORY = "~/styles";
+            CSS_FILE_NAME = "shopper.css";
+            CSS_FILE_SHOPPER = Path.Combine(Path.Combine(root, "styles"), CSS_FILE_NAME);
+            METADATA_DIRECTORY = "~/conf";
+            METADATA_FILE_NAME = "metadata.txt";
+            METADATA_FILE = Path.Combine(conf, METADATA_FILE_NAME);
+            BACKUP_DIRECTORY = "~/backup/";
+            BACKUP_FILE = "backup";
+            DB_BACKUP_FILE_LENGTH = 100;
+            BACKUP_FILE_EXTENTION = ".sql";
+            CONFIG_PATH = Path.Combine(conf, "config.xml");
+            INTERNAL_CONFIG_PATH = Path.Combine(conf, "internalConfig.xml");
+            ADMIN_MENU_PATH = Path.Combine(conf, "adminMenu.xml");
+            LOG_CONFIG_PATH = Path.Combine(conf, "log4net.config");
+            WEB_MAP_PATH = Path.Combine(conf, "webMap.xml");
+            LICENSE_FILE = "~/conf/license.txt";
+            IDENTITY_GET = "select @@IDENTITY";
+
+            SUCCESS = "success";
+            PASSWORD_FAILED = "passwordFailed";
+            USER_NOT_FOUND = "userNotFound";
+            CURRENTSHOPPER = "currentShopper";
+            MESSAGE = "message";
+            TEMPHASHTABLE = "tempHashtable";
+            ADMIN_ID = "adminId";
+            INT_TYPE = "int";
+            STRING_TYPE = "string";
+            ROWSDELETEPAGE = 10;
+            MAX_RANGE_SHIPPING_OPTIONS = 4;
+
+            PERCENTAGE_SHIPPING = "percentageShipping";
+            PERCENTAGE = "percentage";
+            RANGE0 = "option0";
+            RANGE1 = "option1";
+            RANGE2 = "option2";
+            RANGE3 = "option3";
+            FIXED_SHIPPING = "fixedShipping";
+            RANGE_SHIPPING = "rangeShipping";
+            FREE_AFTER = "freeAfter";
+            SHIPPING_RULE = "shippingRule";
+            SELECTED_METHOD = "selectedMethod";
+            FROM = "from";
+            TO = "to";
+
+            CURRENTORDER = "currentOrder";
+            CURRENTSHOPCART = "currentShopCart";
+            CURRENTADMIN = "currentAdmin";
+            MAGICSHOPPER = "MAGICSHOPPER";
+            CURRENTSEARCHTEXT = "currentSearchText";
+
+            PAYMENT_UNVERIFIED = "Payment Unverified";
+            PAYMENT_VERIFIED = "Payment Verified";
+            ORDER_PACKED = "Order Packed";
+            ORDER_SHIPPED = "Order Shipped";
+            ORDER_DELIVERED = "Order Delivered";
+            EXCEPTION = "exception";
+            ADMINEXCEPTION = "adminException";
+        }
     }
 }

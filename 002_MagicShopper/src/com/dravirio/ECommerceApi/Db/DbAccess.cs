@@ -54,7 +54,7 @@ namespace com.dravirio.ECommerceApi.Db
 			_sqlCmd.Connection = _cnn;
 		}
 
-		public void setParams(SqlCommand cmd, string[] values)
+		public void setParams(SqlCommand cmd, params string[] values)
 		{
 			_cnn = new SqlConnection(_connectString);
 			_param = new SqlParameter[values.Length];

@@ -53,7 +53,7 @@ namespace com.dravirio.ECommerceApi.Db
 			System.Data.DataSet findResults = _dbAccess.executeQueryDataset("FindResults","find");
 			
 			// remove Internal shoppers!!
-			findResults = MagicShopper.utility.FilterUtils.removeInternalShopper(findResults);
+			findResults = global::MagicShopper.utility.FilterUtils.removeInternalShopper(findResults);
 			
 			int[] ids = new int[findResults.Tables["find"].Rows.Count];
 			string[] datas = new string[findResults.Tables["find"].Rows.Count];

@@ -9,7 +9,6 @@ using com.dravirio.ECommerceApi.Builder;
 using com.dravirio.ECommerceApi.Util;
 using com.dravirio.ECommerceApi.Db;
 using com.dravirio.ECommerceApi.Xml;
-using com.dravirio.ECommerceApi.Exceptions;
 
 namespace com.dravirio.ECommerceApi.DbHandler
 {
@@ -102,6 +101,15 @@ namespace com.dravirio.ECommerceApi.DbHandler
 			}
 			return retObj;		
 	
+		}
+
+		public FindResultBuilder find(string text, bool findDeleted)
+		{
+			Hashtable types = new Hashtable();
+			types.Add(ECommConstant.INT_TYPE,"adminId");
+			types.Add(ECommConstant.STRING_TYPE,"adminEmail");
+			FindEvaluator fe = new FindEvaluator(new string[] {"adminId","adminEmail"},"admin",types,text,findDeleted);
+			return fe.find();
 		}
 
 		public AbstractPrimaryObject[] lookup(int[] ids)

@@ -9,7 +9,6 @@ using com.dravirio.ECommerceApi.Builder;
 using com.dravirio.ECommerceApi.Util;
 using com.dravirio.ECommerceApi.Db;
 using com.dravirio.ECommerceApi.Xml;
-using com.dravirio.ECommerceApi.Exceptions;
 
 namespace com.dravirio.ECommerceApi.DbHandler
 {

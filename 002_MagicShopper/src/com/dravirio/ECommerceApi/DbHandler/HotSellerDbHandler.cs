@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Data.SqlClient;
 using System.Collections;
 using com.dravirio.ECommerceApi.Basic;
@@ -8,7 +9,6 @@ using com.dravirio.ECommerceApi.Builder;
 using com.dravirio.ECommerceApi.Util;
 using com.dravirio.ECommerceApi.Db;
 using com.dravirio.ECommerceApi.Xml;
-using com.dravirio.ECommerceApi.Exceptions;
 
 namespace com.dravirio.ECommerceApi.DbHandler
 {
@@ -77,6 +77,26 @@ namespace com.dravirio.ECommerceApi.DbHandler
 			t.Add(ECommConstant.INT_TYPE,"hotId");
 			 FindEvaluator fe = new FindEvaluator(new string[]{"hotId"},"hotSellers",t,name,findDeleted);
 			return fe.find();
+		}
+
+		public AbstractPrimaryObject[] lookup(int[] ids)
+		{
+			string sqlStr = _xmlSqlAccess.queryReadGet("HOTSELLER_LOOKUP");
+			sqlStr = SqlProcessor.INSqlGenerate(sqlStr,ids.Length,true);
+			_dbAccess.setParams(new SqlCommand(sqlStr),ArrayUtils.convertToStringArray(ids));
+			DataSet ds = _dbAccess.executeQueryDataset("HotSeller","hotseller");
+
+			HotSeller[] hotSellers = new HotSeller[ds.Tables["hotseller"].Rows.Count];
+			int i=0;
+			foreach (DataRow row in ds.Tables["hotseller"].Rows)
+			{
+				HotSeller hotSeller = new HotSeller(DBUtil.intConvert(row,"hotId"),DBUtil.intConvert(row,"prodId"));
+				hotSeller.DateCreated = DBUtil.dateTimeConvert(row,"dateCreated");
+				hotSeller.DateSuspended = DBUtil.dateTimeConvert(row,"dateSuspended");
+				hotSeller.DateDeleted = DBUtil.dateTimeConvert(row,"dateDeleted");
+				hotSellers[i++] = hotSeller;
+			}
+			return hotSellers;
 		}
 
 		#endregion

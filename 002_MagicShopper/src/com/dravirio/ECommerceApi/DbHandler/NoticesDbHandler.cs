@@ -9,7 +9,6 @@ using com.dravirio.ECommerceApi.Builder;
 using com.dravirio.ECommerceApi.Util;
 using com.dravirio.ECommerceApi.Db;
 using com.dravirio.ECommerceApi.Xml;
-using com.dravirio.ECommerceApi.Exceptions;
 using MagicShopper.objects;
 
 namespace com.dravirio.ECommerceApi.DbHandler
@@ -71,6 +70,15 @@ namespace com.dravirio.ECommerceApi.DbHandler
 			}
 			return retObj;		
 	
+		}
+
+		public FindResultBuilder find(string text, bool findDeleted)
+		{
+			Hashtable types = new Hashtable();
+			types.Add(ECommConstant.INT_TYPE,"noticeId");
+			types.Add(ECommConstant.STRING_TYPE,"noticeName");
+			FindEvaluator fe = new FindEvaluator(new string[] {"noticeId","noticeName"},"notices",types,text,findDeleted);
+			return fe.find();
 		}
 
 		public AbstractPrimaryObject[] lookup(int[] ids)

@@ -8,7 +8,6 @@ using com.dravirio.ECommerceApi.Db;
 using com.dravirio.ECommerceApi.Constants;
 using com.dravirio.ECommerceApi.Util;
 using com.dravirio.ECommerceApi.Xml;
-using com.dravirio.ECommerceApi.Logging;
 using com.dravirio.ECommerceApi.Basic;
 
 namespace com.dravirio.ECommerceApi.DbHandler

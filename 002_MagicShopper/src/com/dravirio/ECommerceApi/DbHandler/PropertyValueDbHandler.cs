@@ -7,11 +7,9 @@ using com.dravirio.ECommerceApi.Util;
 //builder
 using com.dravirio.ECommerceApi.Builder;
 //exception
-using com.dravirio.ECommerceApi.Exception;
 //constant
 using com.dravirio.ECommerceApi.Constants;
 //logger
-using com.dravirio.ECommerceApi.Log;
 //DbAccess
 using com.dravirio.ECommerceApi.Db;
 //basic

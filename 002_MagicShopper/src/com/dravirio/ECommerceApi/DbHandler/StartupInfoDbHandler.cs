@@ -1,4 +1,6 @@
+using System;
 using System.Collections;
+using System.Data;
 using System.Data.SqlClient;
 using com.dravirio.ECommerceApi.Basic;
 using com.dravirio.ECommerceApi.Builder;
@@ -47,5 +49,43 @@ namespace com.dravirio.ECommerceApi.DbHandler
 			_dbAccess.executeNonQuery();
 		}
 
+		public AbstractPrimaryObject[] update(AbstractPrimaryObject[] obj)
+		{
+			string xmlQuery = _xmlSqlAccess.queryWriteGet("STARTUPINFO_UPDATE");
+			StartupInfo[] retObj = new StartupInfo[obj.Length];
+			for(int i=0;i < retObj.Length; i++)
+			{
+				StartupInfo startupObj = (StartupInfo) obj[i];
+				_dbAccess.setParams(new SqlCommand(xmlQuery), new string[] {startupObj.startupPageNumber.ToString(), startupObj.id.ToString()});
+				_dbAccess.executeNonQuery();
+				retObj[i] = startupObj;
+			}
+			return retObj;
+		}
+
+		public FindResultBuilder find(string text, bool findDeleted)
+		{
+			Hashtable types = new Hashtable();
+			types.Add(ECommConstant.INT_TYPE,"id");
+			FindEvaluator fe = new FindEvaluator(new string[] {"id","startPageNumber"},"startupInfo",types,text,findDeleted);
+			return fe.find();
+		}
+
+		public AbstractPrimaryObject[] lookup(int[] ids)
+		{
+			string xmlQuery = _xmlSqlAccess.queryReadGet("STARTUPINFO_LOOKUP");
+			xmlQuery = SqlProcessor.INSqlGenerate(xmlQuery, ids.Length, true);
+			_dbAccess.setParams(new SqlCommand(xmlQuery), ArrayUtils.convertToStringArray(ids));
+			DataSet ds = _dbAccess.executeQueryDataset("StartupInfo","startupInfo");
+			StartupInfo[] startupInfos = new StartupInfo[ds.Tables["startupInfo"].Rows.Count];
+			int i=0;
+			foreach (DataRow row in ds.Tables["startupInfo"].Rows)
+			{
+				StartupInfo startupObj = new StartupInfo(DBUtil.intConvert(row,"id"), DBUtil.intConvert(row,"startPageNumber"));
+				startupObj.DateDeleted = DBUtil.dateTimeConvert(row,"dateDeleted");
+				startupInfos[i++] = startupObj;
+			}
+			return startupInfos;
+		}
 	}
 }

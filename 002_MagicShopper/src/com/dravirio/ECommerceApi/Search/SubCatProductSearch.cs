@@ -4,9 +4,7 @@ using System.Data;
 using com.dravirio.ECommerceApi.Db;
 using com.dravirio.ECommerceApi.Builder;
 using com.dravirio.ECommerceApi.Basic;
-using com.dravirio.ECommerceApi.Exception;
 using com.dravirio.ECommerceApi.Constants;
-using com.dravirio.ECommerceApi.Crypto;
 using log4net;
 
 
@@ -15,7 +13,7 @@ namespace com.dravirio.ECommerceApi.Search
     /// <summary>
     /// Summary description for SubCatProductSearch.
     /// </summary>
-    public class SubCatProductSearch : MagicShopper.managers.BaseSearch
+    public class SubCatProductSearch : global::MagicShopper.managers.BaseSearch
     {
         public SubCatProductSearch()
         {

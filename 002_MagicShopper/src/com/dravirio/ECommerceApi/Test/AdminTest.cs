@@ -4,7 +4,6 @@ using com.dravirio.ECommerceApi.Basic;
 using com.dravirio.ECommerceApi.Builder;
 using com.dravirio.ECommerceApi.Db;
 using NUnit.Framework;
-using com.dravirio.ECommerceApi.Exception;
 
 namespace com.dravirio.ECommerceApi.Test
 {

@@ -5,7 +5,6 @@ using com.dravirio.ECommerceApi.Builder;
 using com.dravirio.ECommerceApi.Db;
 using NUnit.Framework;
 using System.Collections;
-using com.dravirio.ECommerceApi.Exception;
 using com.dravirio.ECommerceApi.Constants;
 
 namespace com.dravirio.ECommerceApi.Test

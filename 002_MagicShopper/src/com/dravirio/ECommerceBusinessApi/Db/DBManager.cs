@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using com.dravirio.ECommerceApi.Db;
 using com.dravirio.ECommerceApi.Xml;
 using com.dravirio.ECommerceApi.Basic;
-using com.dravirio.ECommerceApi.ConfigReader;
 
 namespace com.dravirio.ECommerceBusinessApi.Db
 {

@@ -9,7 +9,7 @@ namespace com.dravirio.ECommerceWebApi.Util{
 
 		public static string fullImagePath(string image){
 			return SingletonFactory.ConfigReader.productImageDirGet() + "/" 
-				+ MagicShopper.utility.ImageManipulation.getThumbName(image);
+				+ global::MagicShopper.utility.ImageManipulation.getThumbName(image);
 		}
 
 	}

@@ -1,0 +1,76 @@
+#!/usr/bin/env bash
+# Starts everything the shop needs on 127.0.0.1: PostgreSQL, the SQL Server stand-in, the mail sink,
+# fastcgi-mono-server4 (ASP.NET on Mono) and nginx. The site is then at http://127.0.0.1:$SITE_PORT/.
+# The ports are settings; the shop's own side of them is in its config (conf/config.xml, web.config).
+set -euo pipefail
+cd "$(dirname "$0")"
+TOP=$PWD
+SITE_PORT=${SITE_PORT:-8080}
+FASTCGI_PORT=${FASTCGI_PORT:-9000}
+SQLSERVER_PORT=${SQLSERVER_PORT:-14330}
+PG_PORT=${PG_PORT:-5432}
+SMTP_PORT=${SMTP_PORT:-25}
+WEBROOT=$TOP/002_MagicShopper/src/MagicShopper
+RUN=$TOP/.run
+mkdir -p "$RUN"
+export LANG=C.UTF-8 MONO_IOMAP=all
+
+stop() { [ -f "$RUN/$1.pid" ] && kill "$(cat "$RUN/$1.pid")" 2>/dev/null || true; rm -f "$RUN/$1.pid"; }
+wait_port() { for _ in $(seq 1 120); do (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 0.5; done; echo "port $1 did not open" >&2; return 1; }
+
+dotnet build "$TOP/MagicShopper.slnx" -nologo -v q
+
+# PostgreSQL (Debian's cluster), with the shop's empty database as a SQL Server administrator would create it.
+pg_ctlcluster 15 main start 2>/dev/null || true
+wait_port "$PG_PORT"
+psql_admin() { su postgres -c "psql -v ON_ERROR_STOP=1 -p $PG_PORT -tAc \"$1\""; }
+[ "$(psql_admin "select 1 from pg_roles where rolname='shop'")" = 1 ] || psql_admin "create role shop login password 'shop'"
+[ "$(psql_admin "select 1 from pg_database where datname='magicshopper'")" = 1 ] || psql_admin "create database magicshopper owner shop"
+psql_admin "alter database magicshopper set DateStyle = 'ISO, MDY'" >/dev/null
+
+# The SQL Server stand-in.
+stop sqlserver
+dotnet "$TOP/stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll" --port "$SQLSERVER_PORT" --pg-port "$PG_PORT" > "$RUN/sqlserver.log" 2>&1 &
+echo $! > "$RUN/sqlserver.pid"
+wait_port "$SQLSERVER_PORT"
+
+# The mail sink: prints every mail it receives into .run/mail.log.
+stop mail
+/usr/bin/python3 -m aiosmtpd -n -l "127.0.0.1:$SMTP_PORT" > "$RUN/mail.log" 2>&1 &
+echo $! > "$RUN/mail.pid"
+wait_port "$SMTP_PORT"
+
+# ASP.NET on Mono behind nginx.
+stop fastcgi
+fastcgi-mono-server4 "/applications=/:$WEBROOT" "/socket=tcp:127.0.0.1:$FASTCGI_PORT" /printlog=True > "$RUN/fastcgi.log" 2>&1 &
+echo $! > "$RUN/fastcgi.pid"
+wait_port "$FASTCGI_PORT"
+cat > "$RUN/nginx.conf" <<CONF
+worker_processes 1;
+pid $RUN/nginx.pid;
+error_log $RUN/nginx-error.log;
+events {}
+http {
+  include /etc/nginx/mime.types;
+  access_log $RUN/nginx-access.log;
+  client_body_temp_path $RUN/nginx-body;
+  fastcgi_temp_path $RUN/nginx-fastcgi;
+  client_max_body_size 20m;
+  server {
+    listen 127.0.0.1:$SITE_PORT;
+    root $WEBROOT;
+    index hotsellerdefault.aspx;
+    location / {
+      fastcgi_pass 127.0.0.1:$FASTCGI_PORT;
+      fastcgi_index hotsellerdefault.aspx;
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+      fastcgi_param PATH_INFO "";
+    }
+  }
+}
+CONF
+[ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null || true
+nginx -c "$RUN/nginx.conf"
+wait_port "$SITE_PORT"
+echo "MagicShopper: http://127.0.0.1:$SITE_PORT/ (admin: http://127.0.0.1:$SITE_PORT/admin/setup1.aspx)"
