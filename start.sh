@@ -20,13 +20,21 @@ wait_port() { for _ in $(seq 1 120); do (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev
 
 dotnet build "$TOP/MagicShopper.slnx" -nologo -v q
 
-# PostgreSQL (Debian's cluster), with the shop's empty database as a SQL Server administrator would create it.
+# PostgreSQL (Debian's cluster), with the shop's empty databases as a SQL Server administrator would create
+# them: magicshopper for the site, magicshopper_test for the tests that run without it. With --fresh the site
+# starts as a new install: an empty database and no licence file.
 pg_ctlcluster 15 main start 2>/dev/null || true
 wait_port "$PG_PORT"
-psql_admin() { su postgres -c "psql -v ON_ERROR_STOP=1 -p $PG_PORT -tAc \"$1\""; }
+psql_admin() { su postgres -c "psql -v ON_ERROR_STOP=1 -p $PG_PORT -tAc \"$1\" ${2:-}"; }
 [ "$(psql_admin "select 1 from pg_roles where rolname='shop'")" = 1 ] || psql_admin "create role shop login password 'shop'"
-[ "$(psql_admin "select 1 from pg_database where datname='magicshopper'")" = 1 ] || psql_admin "create database magicshopper owner shop"
-psql_admin "alter database magicshopper set DateStyle = 'ISO, MDY'" >/dev/null
+if [ "${1:-}" = --fresh ]; then
+  psql_admin "drop database if exists magicshopper with (force)"
+  rm -f "$WEBROOT/conf/license.txt"
+fi
+for db in magicshopper magicshopper_test; do
+  [ "$(psql_admin "select 1 from pg_database where datname='$db'")" = 1 ] || psql_admin "create database $db owner shop"
+  psql_admin "create extension if not exists citext" "$db" >/dev/null
+done
 
 # The SQL Server stand-in.
 stop sqlserver

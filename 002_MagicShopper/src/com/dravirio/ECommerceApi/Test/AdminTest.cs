@@ -18,7 +18,7 @@ namespace com.dravirio.ECommerceApi.Test
         /// NUnit runs this before every test, so each test uses the shared ServiceManager.
         /// </summary>
         [SetUp]
-        private void Init()
+        public void Init()
         {
             sm = SingletonFactory.ServiceManager;
         }

@@ -15,7 +15,7 @@ namespace com.dravirio.ECommerceApi.Test {
 		/// This SetUp method is private while the other fixtures use public ones.
 		/// </summary>
 		[NUnit.Framework.SetUp]
-		private void Init()
+		public void Init()
 		{
 			this.sm = SingletonFactory.ServiceManager;
 		}
