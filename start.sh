@@ -15,7 +15,12 @@ RUN=$TOP/.run
 mkdir -p "$RUN"
 export LANG=C.UTF-8 MONO_IOMAP=all
 
-stop() { [ -f "$RUN/$1.pid" ] && kill "$(cat "$RUN/$1.pid")" 2>/dev/null || true; rm -f "$RUN/$1.pid"; }
+stop() {
+  [ -f "$RUN/$1.pid" ] || return 0
+  local pid; pid=$(cat "$RUN/$1.pid"); rm -f "$RUN/$1.pid"
+  kill "$pid" 2>/dev/null || return 0
+  while kill -0 "$pid" 2>/dev/null; do sleep 0.2; done
+}
 wait_port() { for _ in $(seq 1 120); do (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 0.5; done; echo "port $1 did not open" >&2; return 1; }
 
 dotnet build "$TOP/MagicShopper.slnx" -nologo -v q
@@ -30,6 +35,7 @@ psql_admin() { su postgres -c "psql -v ON_ERROR_STOP=1 -p $PG_PORT -tAc \"$1\" $
 if [ "${1:-}" = --fresh ]; then
   psql_admin "drop database if exists magicshopper with (force)"
   rm -f "$WEBROOT/conf/license.txt"
+  git -C "$TOP" checkout -- "$WEBROOT/conf/config.xml" 2>/dev/null || true
 fi
 for db in magicshopper magicshopper_test; do
   [ "$(psql_admin "select 1 from pg_database where datname='$db'")" = 1 ] || psql_admin "create database $db owner shop"

@@ -117,7 +117,7 @@ namespace MagicShopper.admin
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			AdminContext.checkIfValidUser( AbstractPrimaryObject.ADMIN_INT, Response, Session,"backupAndRestore" );
+			AdminContext.checkIfValidUser( AbstractPrimaryObject.ADMIN_INT, Response, Session,"backupDatabase" );
 			SessionManager.sessionGarbageCollect();
 		}
 

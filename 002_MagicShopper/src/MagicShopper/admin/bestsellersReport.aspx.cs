@@ -39,7 +39,7 @@ namespace MagicShopper.admin
 		{
 			if(!this.Page.IsPostBack)
 			{
-				AdminContext.checkIfValidUser(ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT, Response, Session, "saleReportBestseller");
+				AdminContext.checkIfValidUser(ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT, Response, Session, "bestsellersReport");
 				SessionManager.sessionGarbageCollect();
 			}
 		}

@@ -33,7 +33,7 @@ namespace MagicShopper.admin
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// Put user code to initialize the page here
-			MagicShopper.utility.AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT,Response,Session,"changeEmail/Password");
+			MagicShopper.utility.AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT,Response,Session,"changeAdminEmailPassword");
 			MagicShopper.utility.SessionManager.sessionGarbageCollect();
 		}
 

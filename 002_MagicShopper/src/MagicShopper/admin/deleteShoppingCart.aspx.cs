@@ -27,7 +27,7 @@ public class shoppingCartDelete : com.dravirio.ui.error.AdminErrorHandler
         if (!Page.IsPostBack)
         {
             MagicShopper.utility.AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT,this.Response,this.Session,
-                                                    "shoppingCartDelete");
+                                                    "deleteShoppingCart");
             MagicShopper.utility.SessionManager.sessionGarbageCollect();	     
             this.bindData();  
         }

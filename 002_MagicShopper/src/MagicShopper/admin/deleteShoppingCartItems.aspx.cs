@@ -31,7 +31,7 @@ public class shoppingCartItemDelete : com.dravirio.ui.error.AdminErrorHandler
         if (!this.Page.IsPostBack)
         {
             MagicShopper.utility.AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT,this.Response,this.Session,
-                                                    "shoppingCartItemDelete");
+                                                    "deleteShoppingCartItems");
             MagicShopper.utility.SessionManager.sessionGarbageCollect();
 
         }

@@ -27,7 +27,7 @@ namespace MagicShopper.admin
 			{
 				if(SessionManager.get(ECommConstant.SETUPINPROGRESS)!=null)
 				{
-					Response.Redirect("setup1.aspx",false);
+					Response.Redirect("setup.aspx",false);
 				}
 				else
 				{
@@ -48,7 +48,7 @@ namespace MagicShopper.admin
 					{
 						if(SessionManager.get(ECommConstant.SETUPINPROGRESS)!=null)
 						{
-							Response.Redirect("setup1.aspx",false);
+							Response.Redirect("setup.aspx",false);
 						}
 					}
 					else
@@ -97,7 +97,7 @@ namespace MagicShopper.admin
 						              + ioE.Message
 						              + "]";
 				}
-				Response.Redirect("setup1.aspx",false);
+				Response.Redirect("setup.aspx",false);
 			}
 			else
 			{
@@ -115,7 +115,7 @@ namespace MagicShopper.admin
 				this.message_lbl.Text = "You already have a valid license";
 				if(SessionManager.get(ECommConstant.SETUPINPROGRESS)!=null)
 				{
-					Response.Redirect("setup1.aspx",false);
+					Response.Redirect("setup.aspx",false);
 				}
 			}
 			else
@@ -150,7 +150,7 @@ namespace MagicShopper.admin
 					
 					if(SessionManager.get(ECommConstant.SETUPINPROGRESS)!=null)
 					{
-						Response.Redirect("setup1.aspx",false);
+						Response.Redirect("setup.aspx",false);
 					}
 					else
 					{

@@ -60,7 +60,7 @@ namespace MagicShopper.admin{
 	
 					// this is the first time we ve received a trial license
 					if( Context.Request.QueryString.Get("trial") == null ){
-						Response.Redirect("trial.aspx", false);
+						Response.Redirect("trial.aspx" + Request.Url.Query, false);
 					}
 				}
 				// some sort of error happened

@@ -39,7 +39,7 @@ namespace MagicShopper.admin {
             // Put user code to initialize the page here
             if (!IsPostBack) {
 
-                utility.AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session, "saleReportByCategory");
+                utility.AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session, "saleReportByRegion");
                 MagicShopper.utility.SessionManager.sessionGarbageCollect();
             }
         }

@@ -41,7 +41,7 @@ namespace MagicShopper.admin {
 			if( ! IsPostBack ) {
 
 				if( SessionManager.get( ECommConstant.AGREEMENT) == null ){
-					Response.Redirect( "setup.aspx" , false);
+					Response.Redirect( "setup1.aspx" , false);
 				}
 
 				if( SessionManager.get(ECommConstant.SETUPINPROGRESS) == null ){

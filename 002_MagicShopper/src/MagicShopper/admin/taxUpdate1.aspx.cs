@@ -33,7 +33,7 @@ namespace MagicShopper.admin
 		{
 			if(!this.IsPostBack)
 			{                
-                AdminContext.checkIfValidUser(com.dravirio.ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT,Response,Session, "taxUpdate");                
+                AdminContext.checkIfValidUser(com.dravirio.ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT,Response,Session, "taxUpdate1");                
                 SessionManager.sessionGarbageCollect();
 				
 

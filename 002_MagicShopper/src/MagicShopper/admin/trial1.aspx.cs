@@ -58,7 +58,7 @@ namespace MagicShopper.admin
 
 		private void ok_btn_Click(object sender, System.EventArgs e)
 		{
-			Response.Redirect("login.aspx?trial=read",false);
+			Response.Redirect("login.aspx?trial=read&redirect=" + Request.QueryString.Get("redirect"), false);
 		}
 	}
 }

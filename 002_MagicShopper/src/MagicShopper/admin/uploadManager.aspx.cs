@@ -39,7 +39,7 @@ namespace MagicShopper.admin
 		{
 			if(!this.IsPostBack)
 			{
-				AdminContext.checkIfValidUser(com.dravirio.ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT,Response,Session, "categoryCreate");
+				AdminContext.checkIfValidUser(com.dravirio.ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT,Response,Session, "uploadManager");
 				SessionManager.sessionGarbageCollect();
 			}
 		}

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="MagicShopper.admin.adminMenu" %>
+<skm:Menu id="adminMenuBar" runat="server" />

@@ -1,0 +1,96 @@
+using NUnit.Framework;
+
+namespace MagicShopper.Tests
+{
+	/// <summary>
+	/// Jobs A1-A4: first-time setup, licence and trial, the admin's sign-in and the admin menu.
+	/// </summary>
+	[TestFixture]
+	public class AdminFirstRunTest
+	{
+		[Test]
+		public void newInstallRunsFromTheAgreementToTheAdminHome()
+		{
+			Shop.Install();
+			SiteBrowser admin = Shop.Admin();
+			StringAssert.Contains("Welcome", admin.Html);
+		}
+
+		[Test]
+		public void signInRefusesWrongPasswordUnknownEmailAndEmptyFields()
+		{
+			Shop.Install();
+			SiteBrowser browser = new SiteBrowser();
+			browser.Get("admin/login.aspx?trial=read");
+			StringAssert.Contains("Wrong Password", browser.Post("login_btn", "email_txt", Shop.AdminEmail, "pwd_txt", "wrong"));
+			StringAssert.Contains("Email Id not found", browser.Post("login_btn", "email_txt", "nobody@shop.example", "pwd_txt", "x"));
+			StringAssert.Contains("Password required.", browser.Post("login_btn", "email_txt", Shop.AdminEmail, "pwd_txt", ""));
+			StringAssert.Contains("admin/login.aspx?trial=read", browser.Url);
+		}
+
+		[Test]
+		public void forgottenPasswordIsShownAfterTheSecretAnswer()
+		{
+			Shop.Install();
+			SiteBrowser browser = new SiteBrowser();
+			browser.Get("admin/login.aspx?trial=read");
+			StringAssert.Contains(Shop.SecretQuestion, browser.Post("find_btn", "emailAddress_txt", Shop.AdminEmail));
+			StringAssert.Contains("The answer is wrong", browser.Post("submit_btn", "secretA", "Fido"));
+			StringAssert.Contains("The password is : " + Shop.AdminPassword, browser.Post("submit_btn", "secretA", "rex"));
+		}
+
+		[Test]
+		public void anErrorInAPageOpensTheErrorPage()
+		{
+			Shop.Install();
+			SiteBrowser browser = new SiteBrowser();
+			browser.Get("admin/login.aspx?trial=read");
+			// An answer sent before any secret question was asked fails inside the page.
+			browser.Post("submit_btn", "secretA", "Rex");
+			StringAssert.EndsWith("admin/errornomenu.aspx", browser.Url);
+			StringAssert.Contains("An error occured", browser.Html);
+			StringAssert.Contains("<!-- ERROR [", browser.Html);
+		}
+
+		[Test]
+		public void aPageAskedForBeforeSignInOpensAfterIt()
+		{
+			Shop.Install();
+			SiteBrowser browser = new SiteBrowser();
+			browser.Get("admin/changeAdminEmailPassword.aspx");
+			// A trial licence shows the days left on the way.
+			StringAssert.EndsWith("admin/trial.aspx?redirect=changeAdminEmailPassword", browser.Url);
+			browser.Post("ok_btn");
+			browser.Post("login_btn", "email_txt", Shop.AdminEmail, "pwd_txt", Shop.AdminPassword);
+			StringAssert.EndsWith("admin/changeAdminEmailPassword.aspx", browser.Url);
+		}
+
+		[Test]
+		public void changedPasswordIsTheOneThatSignsIn()
+		{
+			SiteBrowser admin = Shop.Admin();
+			admin.Get("admin/changeAdminEmailPassword.aspx");
+			StringAssert.Contains("Valid email required.", admin.Post("change_btn", "email_txt", "not-an-email", "password_txt", "x"));
+			StringAssert.Contains("Info update performed.", admin.Post("change_btn", "email_txt", Shop.AdminEmail, "password_txt", "second-secret"));
+			admin.Get("admin/logout.aspx");
+			StringAssert.Contains("admin/trial.aspx", admin.Url);
+			admin.Post("ok_btn");
+			StringAssert.Contains("Wrong Password", admin.Post("login_btn", "email_txt", Shop.AdminEmail, "pwd_txt", Shop.AdminPassword));
+			admin.Post("login_btn", "email_txt", Shop.AdminEmail, "pwd_txt", "second-secret");
+			StringAssert.EndsWith("admin/begin.aspx", admin.Url);
+			admin.Get("admin/changeAdminEmailPassword.aspx");
+			admin.Post("change_btn", "email_txt", Shop.AdminEmail, "password_txt", Shop.AdminPassword);
+		}
+
+		[Test]
+		public void menuLinksTheAdminPagesOnlyForASignedInAdmin()
+		{
+			StringAssert.DoesNotContain("categoryCreate.aspx", new SiteBrowser().Get("admin/about.aspx"));
+			SiteBrowser admin = Shop.Admin();
+			string html = admin.Get("admin/about.aspx");
+			StringAssert.Contains("href=\"categoryCreate.aspx\"", html);
+			StringAssert.Contains("href=\"backupDatabase.aspx\"", html);
+			StringAssert.Contains("href=\"logout.aspx\"", html);
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using NUnit.Framework;
+
+namespace MagicShopper.Tests
+{
+	/// <summary>
+	/// The running site as the job tests find it: installed once per run the way a new admin installs
+	/// it (agreement, trial licence, setup), then signed in to.
+	/// </summary>
+	public static class Shop
+	{
+		public const string AdminEmail = "admin@shop.example";
+		public const string AdminPassword = "first-secret";
+		public const string SecretQuestion = "First pet?";
+		public const string SecretAnswer = "Rex";
+		private static bool installed;
+
+		/// <summary>A new install, from the agreement to the admin's sign-in page; each step is checked.</summary>
+		public static void Install()
+		{
+			if (installed)
+				return;
+			SiteBrowser browser = new SiteBrowser();
+			StringAssert.Contains("Licence agreement", browser.Get("admin/setup1.aspx"));
+			browser.Post("agree_btn");
+			StringAssert.EndsWith("admin/enterlicense.aspx", browser.Url);
+			browser.Post("try_btn", "domain_txt", "127.0.0.1");
+			StringAssert.EndsWith("admin/setup.aspx", browser.Url);
+			browser.Post("submit_btn", "dbserverAddress_txt", "127.0.0.1,14330", "databaseName_txt", "magicshopper",
+				"user_txt", "shop", "password_txt", "shop", "adminEmail_txt", AdminEmail, "adminPass_txt", AdminPassword,
+				"adminSecret_txt", SecretQuestion, "adminAnswer_txt", SecretAnswer);
+			// The first sign-in page of a trial shows the days left, then the sign-in form.
+			StringAssert.EndsWith("admin/trial.aspx", browser.Url);
+			StringAssert.Contains("Days Remaining = 30", browser.Html);
+			browser.Post("ok_btn");
+			StringAssert.Contains("admin/login.aspx?trial=read&redirect=", browser.Url);
+			installed = true;
+		}
+
+		/// <summary>A browser signed in as the shop's admin, on the admin home page.</summary>
+		public static SiteBrowser Admin()
+		{
+			Install();
+			SiteBrowser browser = new SiteBrowser();
+			browser.Get("admin/login.aspx?trial=read&redirect=");
+			browser.Post("login_btn", "email_txt", AdminEmail, "pwd_txt", AdminPassword);
+			StringAssert.EndsWith("admin/begin.aspx", browser.Url);
+			return browser;
+		}
+	}
+}
