@@ -10,6 +10,7 @@ FASTCGI_PORT=${FASTCGI_PORT:-9000}
 SQLSERVER_PORT=${SQLSERVER_PORT:-14330}
 PG_PORT=${PG_PORT:-5432}
 SMTP_PORT=${SMTP_PORT:-25}
+DB=${DB:-magicshopper}
 WEBROOT=$TOP/002_MagicShopper/src/MagicShopper
 RUN=$TOP/.run
 mkdir -p "$RUN"
@@ -26,18 +27,20 @@ wait_port() { for _ in $(seq 1 120); do (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev
 dotnet build "$TOP/MagicShopper.slnx" -nologo -v q
 
 # PostgreSQL (Debian's cluster), with the shop's empty databases as a SQL Server administrator would create
-# them: magicshopper for the site, magicshopper_test for the tests that run without it. With --fresh the site
-# starts as a new install: an empty database and no licence file.
+# them: $DB for the site, ${DB}_test for the tests that run without it. With --fresh the site starts as a new
+# install: an empty database, no licence file, and the shipped config pointed at this start's ports and database.
 pg_ctlcluster 15 main start 2>/dev/null || true
 wait_port "$PG_PORT"
 psql_admin() { su postgres -c "psql -v ON_ERROR_STOP=1 -p $PG_PORT -tAc \"$1\" ${2:-}"; }
 [ "$(psql_admin "select 1 from pg_roles where rolname='shop'")" = 1 ] || psql_admin "create role shop login password 'shop'"
 if [ "${1:-}" = --fresh ]; then
-  psql_admin "drop database if exists magicshopper with (force)"
+  psql_admin "drop database if exists $DB with (force)"
   rm -f "$WEBROOT/conf/license.txt"
   git -C "$TOP" checkout -- "$WEBROOT/conf/config.xml" 2>/dev/null || true
+  sed -i -e "s|<dbStr>[^<]*</dbStr>|<dbStr>Data Source=127.0.0.1,$SQLSERVER_PORT;database=$DB;uid=shop;pwd=shop</dbStr>|" \
+    -e "s|<domainUrl>[^<]*</domainUrl>|<domainUrl>http://127.0.0.1:$SITE_PORT</domainUrl>|" "$WEBROOT/conf/config.xml"
 fi
-for db in magicshopper magicshopper_test; do
+for db in "$DB" "${DB}_test"; do
   [ "$(psql_admin "select 1 from pg_database where datname='$db'")" = 1 ] || psql_admin "create database $db owner shop"
   psql_admin "create extension if not exists citext" "$db" >/dev/null
 done
@@ -50,9 +53,11 @@ wait_port "$SQLSERVER_PORT"
 
 # The mail sink: prints every mail it receives into .run/mail.log.
 stop mail
-/usr/bin/python3 -m aiosmtpd -n -l "127.0.0.1:$SMTP_PORT" > "$RUN/mail.log" 2>&1 &
-echo $! > "$RUN/mail.pid"
-wait_port "$SMTP_PORT"
+if ! (exec 3<>"/dev/tcp/127.0.0.1/$SMTP_PORT") 2>/dev/null; then
+  /usr/bin/python3 -m aiosmtpd -n -l "127.0.0.1:$SMTP_PORT" > "$RUN/mail.log" 2>&1 &
+  echo $! > "$RUN/mail.pid"
+  wait_port "$SMTP_PORT"
+fi
 
 # ASP.NET on Mono behind nginx.
 stop fastcgi
@@ -84,7 +89,10 @@ http {
   }
 }
 CONF
-[ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null || true
+if [ -f "$RUN/nginx.pid" ]; then
+  pid=$(cat "$RUN/nginx.pid"); nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null || true
+  while kill -0 "$pid" 2>/dev/null; do sleep 0.2; done
+fi
 nginx -c "$RUN/nginx.conf"
 wait_port "$SITE_PORT"
 echo "MagicShopper: http://127.0.0.1:$SITE_PORT/ (admin: http://127.0.0.1:$SITE_PORT/admin/setup1.aspx)"

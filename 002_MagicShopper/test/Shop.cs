@@ -1,3 +1,4 @@
+using System;
 using NUnit.Framework;
 
 namespace MagicShopper.Tests
@@ -13,6 +14,8 @@ namespace MagicShopper.Tests
 		public const string SecretQuestion = "First pet?";
 		public const string SecretAnswer = "Rex";
 		private static bool installed;
+		private static string standInPort = Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "14330";
+		private static string database = Environment.GetEnvironmentVariable("DB") ?? "magicshopper";
 
 		/// <summary>A new install, from the agreement to the admin's sign-in page; each step is checked.</summary>
 		public static void Install()
@@ -25,7 +28,7 @@ namespace MagicShopper.Tests
 			StringAssert.EndsWith("admin/enterlicense.aspx", browser.Url);
 			browser.Post("try_btn", "domain_txt", "127.0.0.1");
 			StringAssert.EndsWith("admin/setup.aspx", browser.Url);
-			browser.Post("submit_btn", "dbserverAddress_txt", "127.0.0.1,14330", "databaseName_txt", "magicshopper",
+			browser.Post("submit_btn", "dbserverAddress_txt", "127.0.0.1," + standInPort, "databaseName_txt", database,
 				"user_txt", "shop", "password_txt", "shop", "adminEmail_txt", AdminEmail, "adminPass_txt", AdminPassword,
 				"adminSecret_txt", SecretQuestion, "adminAnswer_txt", SecretAnswer);
 			// The first sign-in page of a trial shows the days left, then the sign-in form.

@@ -36,6 +36,30 @@ namespace MagicShopper.Tests
 			return post(form);
 		}
 
+		/// <summary>Presses a submit button with a file chosen in a file input, as a multipart form.</summary>
+		public string PostFile(string button, string fileInput, string fileName, byte[] content, params string[] fields)
+		{
+			NameValueCollection form = Form();
+			form[button] = "x";
+			for (int i = 0; i < fields.Length; i += 2)
+				form[fields[i]] = fields[i + 1];
+			string boundary = "----SiteBrowser" + DateTime.Now.Ticks;
+			MemoryStream body = new MemoryStream();
+			foreach (string key in form.AllKeys)
+				write(body, "--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + key + "\"\r\n\r\n" + form[key] + "\r\n");
+			write(body, "--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fileInput + "\"; filename=\"" + fileName
+				+ "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+			body.Write(content, 0, content.Length);
+			write(body, "\r\n--" + boundary + "--\r\n");
+			return send(action(), "multipart/form-data; boundary=" + boundary, body.ToArray());
+		}
+
+		private static void write(Stream stream, string text)
+		{
+			byte[] bytes = Encoding.UTF8.GetBytes(text);
+			stream.Write(bytes, 0, bytes.Length);
+		}
+
 		/// <summary>Raises a postback event (a link button, an auto-postback list, a grid command).</summary>
 		public string PostEvent(string target, string argument, params string[] fields)
 		{
@@ -74,8 +98,12 @@ namespace MagicShopper.Tests
 			StringBuilder body = new StringBuilder();
 			foreach (string key in form.AllKeys)
 				body.Append(body.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(key)).Append('=').Append(HttpUtility.UrlEncode(form[key]));
-			string action = attribute(Regex.Match(Html, @"<form\b[^>]*>", RegexOptions.IgnoreCase).Value, "action");
-			return send(new Uri(new Uri(Url), HttpUtility.HtmlDecode(action)).ToString(), "application/x-www-form-urlencoded", Encoding.UTF8.GetBytes(body.ToString()));
+			return send(action(), "application/x-www-form-urlencoded", Encoding.UTF8.GetBytes(body.ToString()));
+		}
+
+		private string action()
+		{
+			return new Uri(new Uri(Url), attribute(Regex.Match(Html, @"<form\b[^>]*>", RegexOptions.IgnoreCase).Value, "action")).ToString();
 		}
 
 		private string send(string url, string contentType, byte[] body)

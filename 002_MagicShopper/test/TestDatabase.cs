@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using System.Xml;
 using com.dravirio.ECommerceApi.Basic;
 using com.dravirio.ECommerceApi.Constants;
@@ -16,7 +17,7 @@ public class TestDatabase
 	[OneTimeSetUp]
 	public void create()
 	{
-		string dbStr = SingletonFactory.ConfigReader.dbStrGet().Replace("database=magicshopper;", "database=magicshopper_test;");
+		string dbStr = Regex.Replace(SingletonFactory.ConfigReader.dbStrGet(), "database=([^;]*);", "database=$1_test;");
 		XmlFileWriter config = new XmlFileWriter(ECommConstant.CONFIG_PATH, "config", false);
 		config.modifyXmlElement("config", "dbStr", dbStr);
 		config.writeToFile();
