@@ -36,7 +36,7 @@ psql_admin() { su postgres -c "psql -v ON_ERROR_STOP=1 -p $PG_PORT -tAc \"$1\" $
 if [ "${1:-}" = --fresh ]; then
   psql_admin "drop database if exists $DB with (force)"
   rm -f "$WEBROOT/conf/license.txt"
-  git -C "$TOP" checkout -- "$WEBROOT/conf/config.xml" 2>/dev/null || true
+  git -C "$TOP" checkout -- "$WEBROOT/conf/config.xml" "$WEBROOT/menu/storeMenu.xml" 2>/dev/null || true
   sed -i -e "s|<dbStr>[^<]*</dbStr>|<dbStr>Data Source=127.0.0.1,$SQLSERVER_PORT;database=$DB;uid=shop;pwd=shop</dbStr>|" \
     -e "s|<domainUrl>[^<]*</domainUrl>|<domainUrl>http://127.0.0.1:$SITE_PORT</domainUrl>|" "$WEBROOT/conf/config.xml"
 fi
