@@ -1,4 +1,8 @@
 using System;
+using System.Data.SqlClient;
+using com.dravirio.ECommerceApi.Basic;
+using com.dravirio.ECommerceApi.Constants;
+using com.dravirio.ECommerceApi.Db;
 using NUnit.Framework;
 
 namespace MagicShopper.Tests
@@ -37,6 +41,18 @@ namespace MagicShopper.Tests
 			browser.Post("ok_btn");
 			StringAssert.Contains("admin/login.aspx?trial=read&redirect=", browser.Url);
 			installed = true;
+		}
+
+		/// <summary>
+		/// Adds a row to the site's database with one of the shop's named write queries (the SQL its pages
+		/// run), for a test that needs rows another job makes; returns the new id.
+		/// </summary>
+		public static int Create(string queryName, params string[] values)
+		{
+			Install();
+			DbAccess db = new DbAccess("Data Source=127.0.0.1," + standInPort + ";database=" + database + ";uid=shop;pwd=shop");
+			db.setParams(new SqlCommand(SingletonFactory.DbXmlSqlAccess.queryWriteGet(queryName)), values);
+			return (int) db.executeNonQuery()[ECommConstant.IDENTITY];
 		}
 
 		/// <summary>A browser signed in as the shop's admin, on the admin home page.</summary>
