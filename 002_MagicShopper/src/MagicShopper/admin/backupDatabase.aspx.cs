@@ -180,6 +180,7 @@ namespace MagicShopper.admin
                     currentHighestBackUpIndex++;
                 }
             }
+            File.Delete(Server.MapPath(backupDir + backupFile + backupFileCount + fileExten)); // a restore goes on while the next file chains on, so no older file may follow
         }
 
 
@@ -270,8 +271,8 @@ namespace MagicShopper.admin
 					//append closing paren after last column
 					sbInsert.Append(" );");
 
-                    sbInsert.Replace("True","1");
-                    sbInsert.Replace("False","0");
+                    sbInsert.Replace("'True'","'1'");
+                    sbInsert.Replace("'False'","'0'");
 
                     sw.WriteLine( sbInsert.ToString() );
                     
@@ -412,12 +413,14 @@ namespace MagicShopper.admin
                 {
                     setPreviousFileNumberInSession(lineToProcess, "|");  //set the previous to current
                     lineToProcess = sr.ReadLine(); //read next
+                    string identityInsertOn = ""; // SET options end with each command: the file's ON goes with every line after it
 
                     while (lineToProcess != null)
                     {
                         try
                         {
-                            da.setSqlCommand(lineToProcess);
+                            if (lineToProcess.EndsWith(" ON")) identityInsertOn = lineToProcess + "\n";
+                            da.setSqlCommand(identityInsertOn + lineToProcess.Replace("\\r", "\r").Replace("\\n", "\n"));
                             da.executeNonQuery();
                             lineToProcess = sr.ReadLine();
                         }

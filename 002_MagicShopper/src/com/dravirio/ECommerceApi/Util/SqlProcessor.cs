@@ -119,6 +119,7 @@ namespace com.dravirio.ECommerceApi.Util
 		{
 			StringBuilder sb = new StringBuilder(str);
 			sb.Replace("\n", "\\n");
+			sb.Replace("\r", "\\r");
 			return sb.ToString();
 		}
 	}
