@@ -1,0 +1,91 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Text;
+using com.dravirio.ECommerceApi.Basic;
+using com.dravirio.ECommerceApi.Db;
+using com.dravirio.ECommerceApi.Util;
+using MagicShopper.admin;
+using NUnit.Framework;
+
+namespace MagicShopper.Tests
+{
+	/// <summary>
+	/// Job A20: the admin backs the shop's database up into files and restores it from them.
+	/// </summary>
+	[TestFixture]
+	public class BackupTest
+	{
+		[Test]
+		public void restoreBringsBackTheShopAsItWasAtTheBackup()
+		{
+			SiteBrowser admin = Shop.Admin();
+			int kitchen = seedShop();
+			string backedUp = snapshot();
+			admin.Get("admin/backupDatabase.aspx");
+			admin.Post("backup_btn");
+
+			// After the backup a category is deleted (the shop's own delete) and a product is added.
+			DbAccess db = site();
+			db.setParams(new SqlCommand(SqlProcessor.INSqlGenerate(SingletonFactory.DbXmlSqlAccess.queryWriteGet("CATEGORY_DELETE"), 1, true)), kitchen.ToString());
+			db.executeNonQuery();
+			int added = product(kitchen, "Bread knife");
+			Assert.AreNotEqual(backedUp, snapshot());
+
+			StringAssert.Contains("Restore finished", admin.Post("restore_btn"));
+			Assert.AreEqual(backedUp, snapshot());
+			// Identity values go on past the restored ids.
+			Assert.AreEqual(added, product(kitchen, "Paring knife"));
+		}
+
+		/// <summary>Two categories, products, a shopper and an order, as the catalogue admin and checkout make them.</summary>
+		private static int seedShop()
+		{
+			int kitchen = Shop.Create("CATEGORY_CREATE", "Kitchen", "Pots and pans", "kitchen.jpg", "", "");
+			Shop.Create("CATEGORY_CREATE", "Garden", "Spades and rakes\r\nTrue to the last", "garden.jpg", "", "");
+			int knife = product(kitchen, "Chef's knife");
+			int shopper = Shop.Create("SHOPPER_CREATE", "Ann", "Lee", "1 Main St", "", "Springfield", "IL", "62701", "", "US",
+				"555-0100", "", "", "ann@shop.example", DateTime.Now.ToString(), "ann", "pw", "Pet?", "Rex", "", "");
+			int cart = Shop.Create("SHOPCART_CREATE", shopper.ToString(), "2", "99", "112.37", "6.5", "1", "6.87", "", "");
+			Shop.Create("SHOPPINGCART_ITEM_CREATE", cart.ToString(), knife.ToString(), "K-1", "49.5", "Chef's knife", "2", "", "");
+			int status = Shop.Create("ORDERSTATUS_CREATE", "1", "12/24/2026 10:30:00", "", "0", "Left the shop", "1Z999", "", "", "");
+			string[] order = new string[30];
+			for (int i = 0; i < order.Length; i++)
+				order[i] = "";
+			order[0] = shopper.ToString();
+			order[1] = cart.ToString();
+			order[2] = status.ToString();
+			order[3] = "2";
+			order[5] = order[17] = "Ann";
+			order[10] = order[22] = "IL";
+			Shop.Create("ORDERED_CREATE", order);
+			return kitchen;
+		}
+
+		private static int product(int category, string name)
+		{
+			return Shop.Create("PRODUCT_CREATE", category.ToString(), "", "K-1", name, "Acme", "Forged", "knife.jpg", "49.5",
+				"12/24/2026 10:30:00", "1/6/2027 18:00:00", "1", "39.99", "5.25", "0", "0", "0", "", "");
+		}
+
+		/// <summary>Every row of the shop's tables, as text.</summary>
+		private static string snapshot()
+		{
+			StringBuilder text = new StringBuilder();
+			foreach (string table in backupDatabase._tableNames)
+			{
+				DbAccess db = site();
+				db.setSqlCommand("select * from " + table + " order by 1");
+				foreach (DataRow row in db.executeQueryDataset(table, table).Tables[0].Rows)
+					text.Append(table).Append(": ").Append(string.Join(" | ", row.ItemArray)).Append('\n');
+			}
+			return text.ToString();
+		}
+
+		private static DbAccess site()
+		{
+			return new DbAccess("Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "14330")
+				+ ";database=" + (Environment.GetEnvironmentVariable("DB") ?? "magicshopper") + ";uid=shop;pwd=shop");
+		}
+	}
+}
