@@ -1,0 +1,23 @@
+<%@ Page Language="C#" Inherits="MagicShopper.propertyDelete" %>
+<%@ Register TagPrefix="admin" TagName="menu" Src="adminMenu.ascx" %>
+<html>
+<head><title>MagicShopper admin: Delete properties</title>
+<script type="text/javascript">function confirmAction(message) { return confirm(message); }</script></head>
+<body>
+<form id="form1" runat="server">
+<admin:menu id="menu" runat="server" />
+<h2>Delete properties</h2>
+<ew:PopupWin id="popup" runat="server" />
+<fieldset id="Fieldset1" runat="server">
+<asp:DataGrid id="grid" runat="server" AutoGenerateColumns="false" AllowPaging="true">
+<Columns>
+<asp:TemplateColumn HeaderText="Delete"><ItemTemplate> <asp:CheckBox id="delete_chb" runat="server" /></ItemTemplate></asp:TemplateColumn>
+<asp:BoundColumn DataField="propertyNameId" HeaderText="Number" />
+<asp:BoundColumn DataField="propertyName" HeaderText="Name" />
+</Columns>
+</asp:DataGrid>
+<asp:Button id="delete_btn" runat="server" Text="Delete" />
+</fieldset>
+</form>
+</body>
+</html>
