@@ -1,0 +1,239 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
+using com.dravirio.ECommerceWebApi.Util;
+using NUnit.Framework;
+
+namespace MagicShopper.Tests
+{
+	/// <summary>
+	/// Jobs A5-A9: the admin builds the catalogue (categories, subcategories, products with images,
+	/// properties, hot sellers) through its pages, and sees each change in the lists.
+	/// </summary>
+	[TestFixture]
+	public class CatalogueAdminTest
+	{
+		[Test]
+		public void categoriesAreCreatedRenamedSuspendedAndDeletedWithWhatLiesUnder()
+		{
+			SiteBrowser admin = Shop.Admin();
+			string lamps = category(admin, "Lamps");
+			string garden = category(admin, "Garden");
+			string hoses = subCategory(admin, garden, "Hoses");
+
+			admin.Get("admin/categoryUpdate.aspx");
+			admin.PostEvent("list_ddl", "", "list_ddl", lamps);
+			StringAssert.Contains("Update Performed", admin.Post("update_btn", "catName_txt", "Lights", "suspended_chb", "on"));
+			admin.Get("admin/categoryUpdate.aspx?id=" + lamps);
+			StringAssert.Contains("value=\"Lights\"", admin.Html);
+			StringAssert.Contains("checked=\"checked\"", admin.Html);
+
+			admin.Get("admin/categoryDelete.aspx");
+			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkBox(admin.Html, "Garden"), "on"));
+			StringAssert.DoesNotContain("<td>Garden</td>", admin.Html);
+			StringAssert.Contains("<td>Lights</td>", admin.Html);
+			StringAssert.Contains("Subcategory " + hoses + " does not exists.", admin.Get("admin/subCategoryUpdate.aspx?id=" + hoses));
+		}
+
+		[Test]
+		public void subcategoriesAreCreatedRenamedAndDeletedWithTheirProducts()
+		{
+			SiteBrowser admin = Shop.Admin();
+			string kitchen = category(admin, "Kitchen");
+			string knives = subCategory(admin, kitchen, "Knives");
+			string pans = subCategory(admin, kitchen, "Pans");
+			string knife = product(admin, kitchen, knives, "Chef knife");
+
+			admin.Get("admin/subCategoryUpdate.aspx");
+			admin.PostEvent("list_ddl", "", "list_ddl", kitchen);
+			admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", pans);
+			StringAssert.Contains("Update performed", admin.Post("update_btn", "newSubCatName_txt", "Pots"));
+
+			admin.Get("admin/subCategoryDelete.aspx");
+			admin.PostEvent("cat_ddl", "", "cat_ddl", kitchen);
+			StringAssert.Contains("<td>Pots</td>", admin.Html);
+			StringAssert.Contains("Deletion performed", admin.Post("delete2_btn", checkBox(admin.Html, "Knives"), "on"));
+			StringAssert.DoesNotContain("<td>Knives</td>", admin.Html);
+			StringAssert.Contains("<td>Pots</td>", admin.Html);
+			StringAssert.Contains("Product does not exists.", admin.Get("admin/productUpdate.aspx?id=" + knife));
+		}
+
+		[Test]
+		public void productIsCreatedWithItsImageThenPutOnSaleSuspendedAndDeleted()
+		{
+			SiteBrowser admin = Shop.Admin();
+			string lighting = category(admin, "Lighting");
+			string desk = subCategory(admin, lighting, "Desk lights");
+			string lamp = product(admin, lighting, desk, "Desk lamp");
+
+			// The image and its thumbnail are served from the product image folder, at the URL
+			// the storefront builds for the thumbnail.
+			admin.Get("admin/productUpdate.aspx?id=" + lamp);
+			StringAssert.Contains("value=\"Desk lamp\"", admin.Html);
+			string thumb = Regex.Match(admin.Html, "id=\"image_img\" src=\"([^\"]+)\"").Groups[1].Value;
+			string image = Path.GetFileName(thumb).Replace("_thumb", "");
+			Assert.AreEqual(PathUtil.fullImagePath(image), thumb);
+			Assert.AreEqual(100, picture(thumb).Width);
+			Assert.AreEqual(300, picture(thumb.Replace("_thumb", "")).Width);
+
+			admin.Post("saleStart_btn");
+			admin.PostEvent("calendar_cal", day(admin.Html, 15));
+			admin.Post("endSale_btn");
+			admin.PostEvent("calendar_cal", day(admin.Html, 20));
+			StringAssert.Contains("Product was updated.", admin.PostFile("update_btn", "fileUpload", "lamp-sale.jpg", jpeg(),
+				"salePrice_txt", "14.5", "suspended_chb", "on"));
+			admin.Get("admin/productUpdate.aspx?id=" + lamp);
+			StringAssert.Contains("value=\"14.5\"", admin.Html);
+			Assert.IsTrue(Regex.IsMatch(admin.Html, "value=\"[0-9]+/15/[0-9]+ [^\"]*\" readonly=\"ReadOnly\" name=\"saleStart_txt\""));
+			StringAssert.Contains("id=\"suspended_chb\" type=\"checkbox\" name=\"suspended_chb\" checked=\"checked\"", admin.Html);
+			StringAssert.Contains("lamp-sale", admin.Html);
+
+			admin.Get("admin/productDelete.aspx");
+			admin.PostEvent("catList_ddl", "", "catList_ddl", lighting);
+			admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", desk);
+			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkBox(admin.Html, "Desk lamp"), "on"));
+			admin.PostEvent("catList_ddl", "", "catList_ddl", lighting);
+			StringAssert.DoesNotContain("<td>Desk lamp</td>", admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", desk));
+		}
+
+		[Test]
+		public void propertyWithTwoValuesIsAssignedToAProductAndRemoved()
+		{
+			SiteBrowser admin = Shop.Admin();
+			string toys = category(admin, "Toys");
+			string kite = product(admin, toys, subCategory(admin, toys, "Kites"), "Box kite");
+
+			admin.Get("admin/propertyCreate.aspx");
+			admin.Post("create_btn", "propertyName_txt", "Colour");
+			admin.Post("property_btn", "propValue_txt", "Red");
+			admin.Post("property_btn", "propValue_txt", "Blue");
+			StringAssert.Contains("Property Colour was just created", admin.Post("finish"));
+			string colour = option(admin.Html, "Colour");
+
+			admin.Get("admin/assignProperty.aspx?id=" + kite);
+			admin.PostEvent("propertyList_ddl", "", "propertyList_ddl", colour);
+			admin.Post("PropertyAdd_btn");
+			StringAssert.Contains("Property Added to Product", admin.Post("finish_btn"));
+
+			admin.Get("admin/viewPropertyForProduct.aspx?id=" + kite);
+			admin.PostEvent("assignedProperties_ddl", "", "assignedProperties_ddl", colour);
+			StringAssert.Contains(">Red</option>", admin.Html);
+			StringAssert.Contains(">Blue</option>", admin.Html);
+			admin.Post("delete_btn");
+			StringAssert.DoesNotContain(">Colour</option>", Regex.Match(admin.Html, "name=\"assignedProperties_ddl\".*?</select>", RegexOptions.Singleline).Value);
+
+			admin.Get("admin/propertyDelete.aspx");
+			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkBox(admin.Html, "Colour"), "on"));
+			StringAssert.DoesNotContain("<td>Colour</td>", admin.Html);
+		}
+
+		[Test]
+		public void hotSellerIsAddedAndRemoved()
+		{
+			SiteBrowser admin = Shop.Admin();
+			string books = category(admin, "Books");
+			string novels = subCategory(admin, books, "Novels");
+			string novel = product(admin, books, novels, "Long novel");
+
+			admin.Get("admin/hotsellerCreate.aspx");
+			admin.PostEvent("catList_ddl", "", "catList_ddl", books);
+			admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", novels);
+			admin.PostEvent("productList_ddl", "", "productList_ddl", novel);
+			admin.Post("add_btn");
+			StringAssert.Contains("Hotseller was added.", admin.Post("finish_btn"));
+			StringAssert.Contains(">Long novel</option>", admin.Html);
+
+			admin.Get("admin/hotsellerDelete.aspx");
+			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkBox(admin.Html, "Long novel"), "on"));
+			StringAssert.DoesNotContain("<td>Long novel</td>", admin.Html);
+		}
+
+		[Test]
+		public void formsRefuseAnEmptyNameAndAPriceThatIsNotANumber()
+		{
+			SiteBrowser admin = Shop.Admin();
+			admin.Get("admin/categoryCreate.aspx");
+			StringAssert.Contains("Category name required.", admin.Post("create_btn", "catName_txt", ""));
+			admin.Get("admin/SubCategoryCreate.aspx");
+			StringAssert.Contains("Category Name required", admin.Post("create_btn", "subCatName_txt", ""));
+			admin.Get("admin/propertyCreate.aspx");
+			StringAssert.Contains("Property name required.", admin.Post("create_btn", "propertyName_txt", ""));
+			admin.Get("admin/hotsellerCreate.aspx");
+			StringAssert.Contains("Hotseller list cannot be empty.", admin.Post("finish_btn"));
+
+			string tools = category(admin, "Tools");
+			string spades = subCategory(admin, tools, "Spades");
+			admin.Get("admin/productCreate.aspx");
+			admin.PostEvent("catList_ddl", "", "catList_ddl", tools);
+			admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", spades);
+			StringAssert.Contains("Product price wrong format.", admin.PostFile("btnSubmit", "fileUpload", "spade.jpg", jpeg(),
+				"prodName_txt", "Spade", "sku_txt", "SP-1", "manu_txt", "Acme", "editor_ctrl", "<p>Digs.</p>", "price_txt", "cheap", "ship0_txt", "1"));
+			StringAssert.EndsWith("admin/productCreate.aspx", admin.Url);
+		}
+
+		/// <summary>Creates a category on its page; gives its number.</summary>
+		private static string category(SiteBrowser admin, string name)
+		{
+			admin.Get("admin/categoryCreate.aspx");
+			StringAssert.Contains("Category &quot;" + name + "&quot; Created", admin.Post("create_btn", "catName_txt", name));
+			return option(admin.Get("admin/categoryUpdate.aspx"), name);
+		}
+
+		private static string subCategory(SiteBrowser admin, string category, string name)
+		{
+			admin.Get("admin/SubCategoryCreate.aspx");
+			StringAssert.Contains("SubCategory &quot;" + name + "&quot; Created", admin.Post("create_btn", "list_ddl", category, "subCatName_txt", name));
+			admin.Get("admin/subCategoryUpdate.aspx");
+			return option(admin.PostEvent("list_ddl", "", "list_ddl", category), name);
+		}
+
+		private static string product(SiteBrowser admin, string category, string subCategory, string name)
+		{
+			admin.Get("admin/productCreate.aspx");
+			admin.PostEvent("catList_ddl", "", "catList_ddl", category);
+			admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", subCategory);
+			StringAssert.Contains("Creation Performed", admin.PostFile("btnSubmit", "fileUpload", "product.jpg", jpeg(),
+				"prodName_txt", name, "sku_txt", "SKU-1", "manu_txt", "Acme", "editor_ctrl", "<p>The <b>best</b> one.</p>",
+				"price_txt", "19.99", "active_chb", "on", "ship0_txt", "5", "ship1_txt", "6", "ship2_txt", "7", "ship3_txt", "8"));
+			admin.Get("admin/productUpdate.aspx");
+			admin.PostEvent("catList_ddl", "", "catList_ddl", category);
+			return option(admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", subCategory), name);
+		}
+
+		private static string option(string html, string text)
+		{
+			return Regex.Match(html, "<option value=\"([0-9]+)\">" + Regex.Escape(text) + "</option>").Groups[1].Value;
+		}
+
+		/// <summary>The name of the delete check box in the grid row that shows the text.</summary>
+		private static string checkBox(string html, string text)
+		{
+			return Regex.Match(html, "name=\"([^\"]+)\" /></td><td>[0-9]+</td><td>" + Regex.Escape(text) + "</td>").Groups[1].Value;
+		}
+
+		/// <summary>The postback argument of a day of the month the calendar shows.</summary>
+		private static string day(string html, int day)
+		{
+			return Regex.Match(html, "'calendar_cal','([0-9]+)'\\)\"[^>]*>" + day + "</a>").Groups[1].Value;
+		}
+
+		private static byte[] jpeg()
+		{
+			using (Bitmap bitmap = new Bitmap(300, 200))
+			using (MemoryStream stream = new MemoryStream())
+			{
+				using (Graphics graphics = Graphics.FromImage(bitmap))
+					graphics.Clear(Color.Orange);
+				bitmap.Save(stream, ImageFormat.Jpeg);
+				return stream.ToArray();
+			}
+		}
+
+		private static Image picture(string url)
+		{
+			return Image.FromStream(new MemoryStream(new WebClient().DownloadData(SiteBrowser.Site + url.TrimStart('/'))));
+		}
+	}
+}
