@@ -31,9 +31,9 @@ namespace MagicShopper.Tests
 			StringAssert.Contains("checked=\"checked\"", admin.Html);
 
 			admin.Get("admin/categoryDelete.aspx");
-			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkBox(admin.Html, "Garden"), "on"));
-			StringAssert.DoesNotContain("<td>Garden</td>", admin.Html);
-			StringAssert.Contains("<td>Lights</td>", admin.Html);
+			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkBox(admin.Html, garden), "on"));
+			Assert.IsEmpty(checkBox(admin.Html, garden));
+			Assert.IsNotEmpty(checkBox(admin.Html, lamps, "Lights"));
 			StringAssert.Contains("Subcategory " + hoses + " does not exists.", admin.Get("admin/subCategoryUpdate.aspx?id=" + hoses));
 		}
 
@@ -53,10 +53,10 @@ namespace MagicShopper.Tests
 
 			admin.Get("admin/subCategoryDelete.aspx");
 			admin.PostEvent("cat_ddl", "", "cat_ddl", kitchen);
-			StringAssert.Contains("<td>Pots</td>", admin.Html);
-			StringAssert.Contains("Deletion performed", admin.Post("delete2_btn", checkBox(admin.Html, "Knives"), "on"));
-			StringAssert.DoesNotContain("<td>Knives</td>", admin.Html);
-			StringAssert.Contains("<td>Pots</td>", admin.Html);
+			Assert.IsNotEmpty(checkBox(admin.Html, pans, "Pots"));
+			StringAssert.Contains("Deletion performed", admin.Post("delete2_btn", checkBox(admin.Html, knives), "on"));
+			Assert.IsEmpty(checkBox(admin.Html, knives));
+			Assert.IsNotEmpty(checkBox(admin.Html, pans));
 			StringAssert.Contains("Product does not exists.", admin.Get("admin/productUpdate.aspx?id=" + knife));
 		}
 
@@ -93,9 +93,9 @@ namespace MagicShopper.Tests
 			admin.Get("admin/productDelete.aspx");
 			admin.PostEvent("catList_ddl", "", "catList_ddl", lighting);
 			admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", desk);
-			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkBox(admin.Html, "Desk lamp"), "on"));
+			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkBox(admin.Html, lamp), "on"));
 			admin.PostEvent("catList_ddl", "", "catList_ddl", lighting);
-			StringAssert.DoesNotContain("<td>Desk lamp</td>", admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", desk));
+			Assert.IsEmpty(checkBox(admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", desk), lamp));
 		}
 
 		[Test]
@@ -125,8 +125,8 @@ namespace MagicShopper.Tests
 			StringAssert.DoesNotContain(">Colour</option>", Regex.Match(admin.Html, "name=\"assignedProperties_ddl\".*?</select>", RegexOptions.Singleline).Value);
 
 			admin.Get("admin/propertyDelete.aspx");
-			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkBox(admin.Html, "Colour"), "on"));
-			StringAssert.DoesNotContain("<td>Colour</td>", admin.Html);
+			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkBox(admin.Html, colour), "on"));
+			Assert.IsEmpty(checkBox(admin.Html, colour));
 		}
 
 		[Test]
@@ -146,8 +146,8 @@ namespace MagicShopper.Tests
 			StringAssert.Contains(">Long novel</option>", admin.Html);
 
 			admin.Get("admin/hotsellerDelete.aspx");
-			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkBox(admin.Html, "Long novel"), "on"));
-			StringAssert.DoesNotContain("<td>Long novel</td>", admin.Html);
+			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkBox(admin.Html, "[0-9]+", "Long novel"), "on"));
+			Assert.IsEmpty(checkBox(admin.Html, "[0-9]+", "Long novel"));
 		}
 
 		[Test]
@@ -202,15 +202,17 @@ namespace MagicShopper.Tests
 			return option(admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", subCategory), name);
 		}
 
+		/// <summary>The value of the newest option that shows the text.</summary>
 		private static string option(string html, string text)
 		{
-			return Regex.Match(html, "<option value=\"([0-9]+)\">" + Regex.Escape(text) + "</option>").Groups[1].Value;
+			MatchCollection options = Regex.Matches(html, "<option value=\"([0-9]+)\">" + Regex.Escape(text) + "</option>");
+			return options[options.Count - 1].Groups[1].Value;
 		}
 
-		/// <summary>The name of the delete check box in the grid row that shows the text.</summary>
-		private static string checkBox(string html, string text)
+		/// <summary>The name of the delete check box in the grid row whose first two cells match; empty if none.</summary>
+		private static string checkBox(string html, string number, string name = "[^<]*")
 		{
-			return Regex.Match(html, "name=\"([^\"]+)\" /></td><td>[0-9]+</td><td>" + Regex.Escape(text) + "</td>").Groups[1].Value;
+			return Regex.Match(html, "name=\"([^\"]+)\" /></td><td>" + number + "</td><td>" + name + "</td>").Groups[1].Value;
 		}
 
 		/// <summary>The postback argument of a day of the month the calendar shows.</summary>
