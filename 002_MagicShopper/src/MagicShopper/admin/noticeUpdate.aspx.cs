@@ -157,8 +157,12 @@ namespace MagicShopper.admin{
 			noticeName_txt.Text = "";
 			editor_ctrl.Text = "";
 
-			notice_ddl.SelectedItem.Selected = false;
-			notice_ddl.Items[0].Selected = true;
+			// Opened with ?id= the list is left empty.
+			if(notice_ddl.Items.Count > 0)
+			{
+				notice_ddl.SelectedItem.Selected = false;
+				notice_ddl.Items[0].Selected = true;
+			}
 			noticeId_lbl.Text = "";
 		}
 		#endregion
