@@ -664,8 +664,8 @@ namespace MagicShopper.admin
 			UIValidation.isRequired(dynaValidator,conStr_txt.Text,true,"Connection string required.");
 			UIValidation.isRequired(dynaValidator,menuFolder_txt.Text,true,"Menu folder required.");
 			UIValidation.isRequired(dynaValidator,productImage_txt.Text,true,"Product image folder required.");
-			UIValidation.isRequired(dynaValidator,thumbnailWidth_txt.Text,true,"Thumbnail width required.");
-			UIValidation.isRequired(dynaValidator,thumbnailHeight_txt.Text,true,"Thumbnail height required.");
+			UIValidation.IsRequiredNumeric(dynaValidator,thumbnailWidth_txt.Text,true,thumbnailWidth_txt,"Thumbnail width required.","Thumbnail width must be numeric.");
+			UIValidation.IsRequiredNumeric(dynaValidator,thumbnailHeight_txt.Text,true,thumbnailHeight_txt,"Thumbnail height required.","Thumbnail height must be numeric.");
 			UIValidation.IsPositiveInteger(dynaValidator,searchResultPerPage_txt.Text,true,"Search result per page required.");
 			UIValidation.IsPositiveInteger(dynaValidator,searchResultsColumns_txt.Text,true,"Search result per column required.");			
 			UIValidation.isRequired(dynaValidator,payPalBusinessEmail_txt.Text,true,"Valid Paypal business email required.");			
