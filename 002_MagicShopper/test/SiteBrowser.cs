@@ -47,6 +47,11 @@ namespace MagicShopper.Tests
 			MemoryStream body = new MemoryStream();
 			foreach (string key in form.AllKeys)
 				write(body, "--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + key + "\"\r\n\r\n" + form[key] + "\r\n");
+			// As a browser does, the form's other file inputs go too, empty and with no file name.
+			foreach (Match input in Regex.Matches(Html, @"<input\b[^>]*>", RegexOptions.IgnoreCase))
+				if (attribute(input.Value, "type") == "file" && attribute(input.Value, "name") != fileInput)
+					write(body, "--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + attribute(input.Value, "name")
+						+ "\"; filename=\"\"\r\nContent-Type: application/octet-stream\r\n\r\n\r\n");
 			write(body, "--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fileInput + "\"; filename=\"" + fileName
 				+ "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
 			body.Write(content, 0, content.Length);

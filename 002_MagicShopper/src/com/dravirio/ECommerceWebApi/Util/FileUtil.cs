@@ -68,7 +68,8 @@ namespace com.dravirio.ECommerceWebApi.Util{
 			filename = System.IO.Path.GetFileName(uploadFile.FileName);
 
 			DirectoryInfo di = new DirectoryInfo(server.MapPath(destinationDir));
-			FileInfo[]  fInfo = di.GetFiles(fileNewName + "*");
+			// "header.*", so that header's copies are kept but headerMenu is left alone.
+			FileInfo[]  fInfo = di.GetFiles(fileNewName + ".*");
 
 			//sort the array by filename length (this is needed in order to renamed correctly - 1 first, then 2...)
 			for( int i=0; i<fInfo.Length-1; i++ ){
