@@ -28,14 +28,15 @@ dotnet build "$TOP/MagicShopper.slnx" -nologo -v q
 
 # PostgreSQL (Debian's cluster), with the shop's empty databases as a SQL Server administrator would create
 # them: $DB for the site, ${DB}_test for the tests that run without it. With --fresh the site starts as a new
-# install: an empty database, no licence file, and the shipped config pointed at this start's ports and database.
+# install: an empty database, no licence file or menu positions, and the shipped config pointed at this start's
+# ports and database.
 pg_ctlcluster 15 main start 2>/dev/null || true
 wait_port "$PG_PORT"
 psql_admin() { su postgres -c "psql -v ON_ERROR_STOP=1 -p $PG_PORT -tAc \"$1\" ${2:-}"; }
 [ "$(psql_admin "select 1 from pg_roles where rolname='shop'")" = 1 ] || psql_admin "create role shop login password 'shop'"
 if [ "${1:-}" = --fresh ]; then
   psql_admin "drop database if exists $DB with (force)"
-  rm -f "$WEBROOT/conf/license.txt"
+  rm -f "$WEBROOT/conf/license.txt" "$WEBROOT/menu/menupos.txt"
   git -C "$TOP" checkout -- "$WEBROOT/conf/config.xml" "$WEBROOT/menu/storeMenu.xml" 2>/dev/null || true
   sed -i -e "s|<dbStr>[^<]*</dbStr>|<dbStr>Data Source=127.0.0.1,$SQLSERVER_PORT;database=$DB;uid=shop;pwd=shop</dbStr>|" \
     -e "s|<domainUrl>[^<]*</domainUrl>|<domainUrl>http://127.0.0.1:$SITE_PORT</domainUrl>|" "$WEBROOT/conf/config.xml"
