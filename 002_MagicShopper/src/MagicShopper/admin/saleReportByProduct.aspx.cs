@@ -89,7 +89,7 @@ namespace MagicShopper.admin {
 
 
         private void date_cal_SelectionChanged(object sender, System.EventArgs e) {
-            if ((bool)ViewState["FROM_FOCUS"]) {
+            if (ViewState["FROM_FOCUS"] != null && (bool)ViewState["FROM_FOCUS"]) {
                 from_txt.Text =
                         MagicShopper.utility.DateUtil.dateFormatConvert(date_cal.SelectedDate,
                                 SingletonFactory.DateTimeConfig.Format);
