@@ -1,0 +1,184 @@
+using System;
+using System.Data.SqlClient;
+using System.Text.RegularExpressions;
+using com.dravirio.ECommerceApi.Db;
+using NUnit.Framework;
+
+namespace MagicShopper.Tests
+{
+	/// <summary>
+	/// Job A19: the sales reports, their dates picked with the page's calendar, and their Excel export, on two
+	/// orders of this fixture's own: one three days ago (a knife, 2 x 10) and one today (a knife, 1 x 10, and a
+	/// board, 3 x 5); and the calendar popup and template pages.
+	/// </summary>
+	[TestFixture]
+	public class SalesReportTest
+	{
+		private static readonly string tag = DateTime.Now.Ticks.ToString();
+		private static readonly DateTime today = DateTime.Today;
+		private static readonly DateTime earlier = today.AddDays(-3);
+		private int knife, board, shopper, oldOrder, newOrder;
+
+		[OneTimeSetUp]
+		public void orders()
+		{
+			int cat = Shop.Create("CATEGORY_CREATE", "Kitchen " + tag, "", "", "", "");
+			int knives = Shop.Create("SUBCATEGORY_CREATE", cat.ToString(), "Knives " + tag, "", "", "", "");
+			int boards = Shop.Create("SUBCATEGORY_CREATE", cat.ToString(), "Boards " + tag, "", "", "", "");
+			knife = product(cat, knives, "Knife " + tag, "10");
+			board = product(cat, boards, "Board " + tag, "5");
+			shopper = Shop.Create("SHOPPER_CREATE", "Ann", "Buyer " + tag, "1 Main St", "", "Albany", "NY", "12207", "", "USA",
+				"5185550100", "", "", "ann" + tag + "@shop.example", DateTime.Now.ToString("s"), "", "pw", "Pet?", "Rex", "", "");
+			oldOrder = order(new int[] {knife}, new int[] {2});
+			newOrder = order(new int[] {knife, board}, new int[] {1, 3});
+			// An order is always dated now; only this plain update moves the first one three days back.
+			DbAccess db = new DbAccess("Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "14330")
+				+ ";database=" + (Environment.GetEnvironmentVariable("DB") ?? "magicshopper") + ";uid=shop;pwd=shop");
+			db.setParams(new SqlCommand("update ordered set dateCreated = @0 where orderId = @1"), earlier.AddHours(12).ToString("s"), oldOrder.ToString());
+			db.executeNonQuery();
+		}
+
+		private static int product(int cat, int sub, string name, string price)
+		{
+			return Shop.Create("PRODUCT_CREATE", cat.ToString(), sub.ToString(), "SKU-" + name, name, "Acme", "", "", price, "", "", "1", "",
+				"0", "0", "0", "0", "", "");
+		}
+
+		private int order(int[] products, int[] qty)
+		{
+			int cart = Shop.Create("SHOPCART_CREATE", shopper.ToString(), "0", "0", "0", "0", "0", "0", "", "");
+			for (int i = 0; i < products.Length; i++)
+				Shop.Create("SHOPPINGCART_ITEM_CREATE", cart.ToString(), products[i].ToString(), "SKU", products[i] == knife ? "10" : "5",
+					"item", qty[i].ToString(), "", "");
+			int status = Shop.Create("ORDERSTATUS_CREATE", "0", "", "", "0", "", "", "", "", "");
+			string[] values = new string[30];
+			for (int i = 0; i < values.Length; i++)
+				values[i] = "";
+			values[0] = shopper.ToString();
+			values[1] = cart.ToString();
+			values[2] = status.ToString();
+			values[3] = values[4] = "0";
+			values[10] = values[22] = "NY";
+			values[13] = values[25] = "Land " + tag;
+			values[17] = "Ann";
+			values[18] = "Buyer " + tag;
+			return Shop.Create("ORDERED_CREATE", values);
+		}
+
+		/// <summary>Opens a report, picks both dates with its calendar and runs it.</summary>
+		private static SiteBrowser report(string page, DateTime from, DateTime to)
+		{
+			SiteBrowser admin = Shop.Admin();
+			admin.Get("admin/" + page);
+			admin.Post("from_btn");
+			pick(admin, from);
+			admin.Post("to_btn");
+			pick(admin, to);
+			Assert.AreEqual(from.Month + "/" + from.Day + "/" + from.Year, admin.Form()["from_txt"]);
+			admin.Post("report_btn");
+			return admin;
+		}
+
+		/// <summary>Clicks the day in the calendar, first turning its months (the links to the 1st of the month
+		/// before and after the one shown) until the day is shown.</summary>
+		private static void pick(SiteBrowser browser, DateTime day)
+		{
+			int days = (day - new DateTime(2000, 1, 1)).Days;
+			while (browser.Html.IndexOf("'date_cal','" + days + "'") < 0)
+			{
+				MatchCollection months = Regex.Matches(browser.Html, @"'date_cal','V(\d+)'");
+				browser.PostEvent("date_cal", "V" + months[int.Parse(months[1].Groups[1].Value) <= days ? 1 : 0].Groups[1].Value);
+			}
+			browser.PostEvent("date_cal", days.ToString());
+		}
+
+		/// <summary>
+		/// Runs the report over both days, then over the last day only, checking the row that sums this fixture's
+		/// orders each time; the export of the first run is the grid's table. Returns the browser on the second run.
+		/// </summary>
+		private static SiteBrowser check(string page, string bothDays, string lastDay)
+		{
+			SiteBrowser admin = report(page, earlier, today);
+			StringAssert.Contains(bothDays, admin.Html);
+			string grid = Regex.Match(admin.Html, @"<table.*</table>", RegexOptions.Singleline).Value;
+			admin.Post("export_btn");
+			Assert.AreEqual(Regex.Replace(grid, @"(\s*<[^>]*>\s*)+", "|"), Regex.Replace(admin.Html.Trim(), @"(\s*<[^>]*>\s*)+", "|"));
+			admin = report(page, today.AddDays(-1), today);
+			StringAssert.Contains(lastDay, admin.Html);
+			return admin;
+		}
+
+		[Test]
+		public void byCategory()
+		{
+			check("SaleReportByCategory.aspx", "<td>Kitchen " + tag + "</td><td>6</td><td>45</td>", "<td>Kitchen " + tag + "</td><td>4</td><td>25</td>");
+		}
+
+		[Test]
+		public void bySubcategory()
+		{
+			check("saleReportBySubcategory.aspx", "<td>Knives " + tag + "</td><td>3</td><td>30</td>", "<td>Knives " + tag + "</td><td>1</td><td>10</td>");
+		}
+
+		[Test]
+		public void byProduct()
+		{
+			check("saleReportByProduct.aspx", "<td>Knife " + tag + "</td><td>3</td><td>30</td>", "<td>Knife " + tag + "</td><td>1</td><td>10</td>");
+		}
+
+		[Test]
+		public void byCustomer()
+		{
+			check("SaleReportByCustomer.aspx", "<td>ann" + tag + "@shop.example</td><td>2</td><td>6</td><td>45</td>",
+				"<td>ann" + tag + "@shop.example</td><td>1</td><td>4</td><td>25</td>");
+		}
+
+		[Test]
+		public void byRegion()
+		{
+			check("saleReportByRegion.aspx", "<td>Land " + tag + "</td><td>NY</td><td>2</td><td>6</td><td>45</td>",
+				"<td>Land " + tag + "</td><td>NY</td><td>1</td><td>4</td><td>25</td>");
+		}
+
+		[Test]
+		public void byOrderOpensTheOrder()
+		{
+			SiteBrowser admin = check("saleReportByOrder.aspx", "Open</a></td><td>" + oldOrder + "</td>",
+				"Open</a></td><td>" + newOrder + "</td>");
+			StringAssert.DoesNotContain("Open</a></td><td>" + oldOrder + "</td>", admin.Html);
+			StringAssert.Contains("<td>Buyer " + tag + "</td><td>4</td><td>25</td>", admin.Html);
+			admin.PostEvent(Regex.Match(admin.Html, @"__doPostBack\(&#39;([^&]+)&#39;,&#39;&#39;\)"">Open</a></td><td>" + newOrder + "</td>").Groups[1].Value, "");
+			StringAssert.EndsWith("admin/orderUpdate.aspx?id=" + newOrder, admin.Url);
+		}
+
+		[Test]
+		public void bestsellers()
+		{
+			check("bestsellersReport.aspx", "<td>Knife " + tag + "</td><td>3</td><td>30</td>", "<td>Knife " + tag + "</td><td>1</td><td>10</td>");
+		}
+
+		[Test]
+		public void reportNeedsBothDates()
+		{
+			SiteBrowser admin = Shop.Admin();
+			admin.Get("admin/saleReportByProduct.aspx");
+			admin.Post("report_btn");
+			StringAssert.Contains("Start date required.", admin.Html);
+			StringAssert.Contains("End date required.", admin.Html);
+			admin.Post("to_btn");
+			pick(admin, today);
+			StringAssert.DoesNotContain("End date required.", admin.Post("report_btn"));
+			StringAssert.Contains("Start date required.", admin.Html);
+		}
+
+		[Test]
+		public void calendarPopupAndTemplatePagesAreServed()
+		{
+			SiteBrowser browser = new SiteBrowser();
+			browser.Get("CalendarPopup/clndr1.aspx");
+			StringAssert.Contains("Event date must be a date.", browser.Post("btnSubmit", "txtEventName", "Sale", "txtEventDate", "soon"));
+			StringAssert.Contains("Congratulations, you have entered valid data!", browser.Post("btnSubmit", "txtEventDate", "12/13/2026"));
+			StringAssert.Contains("id=\"qty_txt\"", browser.Get("template.aspx"));
+		}
+	}
+}
