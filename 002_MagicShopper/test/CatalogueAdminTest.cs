@@ -34,6 +34,8 @@ namespace MagicShopper.Tests
 			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkBox(admin.Html, garden), "on"));
 			Assert.IsEmpty(checkBox(admin.Html, garden));
 			Assert.IsNotEmpty(checkBox(admin.Html, lamps, "Lights"));
+			// The hidden warranty category (6) stays hidden in the list shown after a delete.
+			Assert.IsEmpty(checkBox(admin.Html, "6"));
 			StringAssert.Contains("Subcategory " + hoses + " does not exists.", admin.Get("admin/subCategoryUpdate.aspx?id=" + hoses));
 		}
 

@@ -129,6 +129,7 @@ namespace MagicShopper
 			bm =  SingletonFactory.BusinessManager;
 
 			ds = bm.categoryAllGet();
+			ds = libraryUtil.WarrantyUtil.removeWarranty(ds);
 			grid.DataSource = ds;
 			
 			if(grid.CurrentPageIndex == grid.PageCount - 1 && grid.Items.Count == this.checkedIds.Length && grid.CurrentPageIndex > 0)

@@ -196,6 +196,7 @@ namespace MagicShopper
 		{
 			DataSet ds = SingletonFactory.BusinessManager.categoryAllGet();
 			UIUtil.populate_ddl(list_ddl,ds,"CATEGORY_ALL_GET",1,"Please select Category");
+			list_ddl = libraryUtil.WarrantyUtil.removeWarranty(list_ddl);
 			list_ddl.Enabled = true;
 			catName_txt.Text = "";
 			suspended_chb.Checked = false;
