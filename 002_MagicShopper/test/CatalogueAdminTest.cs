@@ -92,6 +92,13 @@ namespace MagicShopper.Tests
 			StringAssert.Contains("id=\"suspended_chb\" type=\"checkbox\" name=\"suspended_chb\" checked=\"checked\"", admin.Html);
 			StringAssert.Contains("lamp-sale", admin.Html);
 
+			// Another product's update, with no sale dates picked, keeps that product's own (none).
+			string fan = product(admin, lighting, desk, "Desk fan");
+			admin.Get("admin/productUpdate.aspx?id=" + fan);
+			StringAssert.Contains("Product was updated.", admin.PostFile("update_btn", "fileUpload", "", new byte[0], "price_txt", "30"));
+			admin.Get("admin/productUpdate.aspx?id=" + fan);
+			StringAssert.Contains("<input type=\"text\" readonly=\"ReadOnly\" name=\"saleStart_txt\"", admin.Html);
+
 			admin.Get("admin/productDelete.aspx");
 			admin.PostEvent("catList_ddl", "", "catList_ddl", lighting);
 			admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", desk);

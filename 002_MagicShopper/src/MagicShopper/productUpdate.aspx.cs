@@ -151,6 +151,8 @@ namespace MagicShopper {
 			sku_txt.Text = sku;
 			saleStart_txt.Text = UIUtil.checkDate(saleStart);
 			saleEnd_txt.Text = UIUtil.checkDate(saleEnds);
+			saleStartDate = saleStart;
+			saleEndDate = saleEnds;
 
 			if(image != "") {
 				imagePath = ImageManipulation.getThumbName(image);
