@@ -41,8 +41,10 @@ namespace Maverick.Crazy.Web.Controls
 		{
 			base.OnPreRender (e);
 			// Added here rather than in Validate, which runs while the page walks its validators.
+			// From here on they carry the failure, so the summary lists no empty entry for this one.
 			foreach (IValidator v in Validators)
 				this.Page.Validators.Add(v);
+			isValid = true;
 		}
 		
 		[

@@ -55,6 +55,7 @@ namespace Maverick.Crazy.Web.Controls.Tests
 			Assert.IsFalse(page.valid);
 			StringAssert.Contains("<li>The name is required.</li>", html);
 			StringAssert.Contains("<li>The price must be a number.</li>", html);
+			StringAssert.DoesNotContain("<li></li>", html);
 		}
 
 		[Test]
