@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
-# Starts everything the shop needs on 127.0.0.1: PostgreSQL, the SQL Server stand-in, the mail sink,
-# fastcgi-mono-server4 (ASP.NET on Mono) and nginx. The site is then at http://127.0.0.1:$SITE_PORT/.
+# Starts everything the shop needs on 127.0.0.1: PostgreSQL, the SQL Server stand-in, the mail sink, the
+# PayPal stand-in, fastcgi-mono-server4 (ASP.NET on Mono) and nginx. The site is then at http://127.0.0.1:$SITE_PORT/.
 # The ports are settings; the shop's own side of them is in its config (conf/config.xml, web.config).
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -10,6 +10,7 @@ FASTCGI_PORT=${FASTCGI_PORT:-9000}
 SQLSERVER_PORT=${SQLSERVER_PORT:-14330}
 PG_PORT=${PG_PORT:-5432}
 SMTP_PORT=${SMTP_PORT:-25}
+PAYPAL_PORT=${PAYPAL_PORT:-8090}
 DB=${DB:-magicshopper}
 WEBROOT=$TOP/002_MagicShopper/src/MagicShopper
 RUN=$TOP/.run
@@ -39,6 +40,7 @@ if [ "${1:-}" = --fresh ]; then
   git -C "$TOP" checkout -- "$WEBROOT/conf/config.xml" "$WEBROOT/menu/storeMenu.xml" 2>/dev/null || true
   sed -i -e "s|<dbStr>[^<]*</dbStr>|<dbStr>Data Source=127.0.0.1,$SQLSERVER_PORT;database=$DB;uid=shop;pwd=shop</dbStr>|" \
     -e "s|<domainUrl>[^<]*</domainUrl>|<domainUrl>http://127.0.0.1:$SITE_PORT</domainUrl>|" "$WEBROOT/conf/config.xml"
+  sed -i "s|\"PayPalUrl\" value=\"[^\"]*\"|\"PayPalUrl\" value=\"http://127.0.0.1:$PAYPAL_PORT/cgi-bin/webscr\"|" "$WEBROOT/web.config"
 fi
 for db in "$DB" "${DB}_test"; do
   [ "$(psql_admin "select 1 from pg_database where datname='$db'")" = 1 ] || psql_admin "create database $db owner shop"
@@ -58,6 +60,12 @@ if ! (exec 3<>"/dev/tcp/127.0.0.1/$SMTP_PORT") 2>/dev/null; then
   echo $! > "$RUN/mail.pid"
   wait_port "$SMTP_PORT"
 fi
+
+# The PayPal stand-in, at the address web.config's PayPalUrl names.
+stop paypal
+/usr/bin/python3 "$TOP/stubs/PayPal/paypal.py" --port "$PAYPAL_PORT" > "$RUN/paypal.log" 2>&1 &
+echo $! > "$RUN/paypal.pid"
+wait_port "$PAYPAL_PORT"
 
 # ASP.NET on Mono behind nginx.
 stop fastcgi

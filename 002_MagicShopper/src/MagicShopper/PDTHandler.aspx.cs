@@ -34,7 +34,7 @@ namespace MagicShopper
 			//read post from PayPal and add 'cmd'
 			string req = "";
 			string strResponse;
-			String strPDTSubmitUrl = "https://www.paypal.com/cgi-bin/webscr";
+			String strPDTSubmitUrl = System.Web.Configuration.WebConfigurationManager.AppSettings["PayPalUrl"];
 
 			try 
 			{
