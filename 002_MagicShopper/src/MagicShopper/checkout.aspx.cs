@@ -499,7 +499,9 @@ namespace MagicShopper
       }
       else {
         // not paypal then the same general place, simple setting, used by the admin
-        Response.Redirect ( (string) com.dravirio.ECommerceApi.Builder.Payment.redirectPage[payment]  + "?orderId=" + o.id , false );
+        // The thank-you notice's address already carries a query string (notice.aspx?id=6).
+        string page = (string) com.dravirio.ECommerceApi.Builder.Payment.redirectPage[payment];
+        Response.Redirect ( page + (page.IndexOf('?') < 0 ? "?" : "&") + "orderId=" + o.id , false );
       }
     }
 

@@ -27,7 +27,7 @@ namespace MagicShopper.utility{
 			Shopper shopper = serviceManager.shopperLookup(shopperId);
 			shopper.shopperDateEnter = DateTime.Today.ToLocalTime();
 			
-			object shopCardId = SessionManager.get(ECommConstant.CURRENTSHOPPER);
+			object shopCardId = SessionManager.get(ECommConstant.CURRENTSHOPCART);
 			ShopCart shopCart = null;
 			int cartId = ECommConstant.UNDEFINED_INT;
 			if(shopCardId != null){

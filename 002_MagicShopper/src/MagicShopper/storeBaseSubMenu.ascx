@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="MagicShopper.storeBaseSubMenu" %>
+<skm:Menu id="baseMenu" runat="server" />

@@ -1,0 +1,355 @@
+using System;
+using System.Collections.Specialized;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using com.dravirio.ECommerceApi.Basic;
+using com.dravirio.ECommerceApi.Constants;
+using com.dravirio.ECommerceApi.Db;
+using MagicShopper.utility;
+using NUnit.Framework;
+
+namespace MagicShopper.Tests
+{
+	/// <summary>
+	/// Jobs S1-S11: the storefront as shoppers use it, from arriving and browsing to checkout,
+	/// PayPal, order status and the error pages. The catalogue it shows is made in the site's
+	/// database with the named queries the catalogue admin pages run.
+	/// </summary>
+	[TestFixture]
+	public class StorefrontTest
+	{
+		private static readonly string run = DateTime.Now.Ticks.ToString();
+		private static readonly string menuFile = Path.Combine(TestContext.CurrentContext.TestDirectory,
+			"..", "..", "..", "..", "src", "MagicShopper", "menu", "storeMenu.xml");
+		private string shippedMenu;
+		private int knives, pans, chefKnife, paringKnife;
+
+		[OneTimeSetUp]
+		public void catalogue()
+		{
+			shippedMenu = File.ReadAllText(menuFile);
+			Shop.Install();
+			int kitchen = Site.category("Kitchen " + run);
+			knives = Site.subCategory(kitchen, "Knives");
+			pans = Site.subCategory(kitchen, "Pans");
+			chefKnife = Site.product(kitchen, knives, "Chef knife " + run, "40", "2.5");
+			paringKnife = Site.product(kitchen, knives, "Paring knife " + run, "10", "1");
+			for (int i = 1; i <= 11; i++)
+				Site.product(kitchen, pans, "Pan " + i, i.ToString(), "0");
+			Site.write("HOTSELLER_CREATE", chefKnife.ToString(), "", "");
+			Site.taxRate("VT", "0.05");
+
+			MenuGenerator menu = new MenuGenerator();
+			menu.addSubMenu(0, "subCatProducts.aspx?subCatId=" + knives, "Knives");
+			menu.addSubMenu(0, "subCatProducts.aspx?subCatId=" + pans, "Pans");
+			menu.addMenu(0, "category.aspx?id=" + kitchen, "Kitchen " + run);
+			File.WriteAllText(menuFile, menu.getWholeMenu());
+		}
+
+		[OneTimeTearDown]
+		public void restoreMenu()
+		{
+			File.WriteAllText(menuFile, shippedMenu);
+		}
+
+		[Test]
+		public void arrivalOpensTheHotSellersOrTheChosenNotice()
+		{
+			int notice = Site.write("NOTICE_CREATE", "Paying", "Pay by PayPal to $$PAYPALBUSINESSEMAIL$$.", "", "");
+			SiteBrowser shopper = new SiteBrowser();
+			Site.write("STARTUPINFO_CREATE", notice.ToString());
+			shopper.Get("");
+			StringAssert.EndsWith("notice.aspx?id=" + notice, shopper.Url);
+			StringAssert.Contains("Pay by PayPal to shop@example.com.", shopper.Html);
+			Site.write("STARTUPINFO_CREATE", "0");
+			shopper.Get("");
+			StringAssert.EndsWith("hotseller.aspx", shopper.Url);
+			StringAssert.Contains("href='product1.aspx?id=" + chefKnife + "'", shopper.Html);
+			StringAssert.Contains("Chef knife " + run, shopper.Html);
+			StringAssert.Contains("href=\"registration.aspx\"", shopper.Html);
+		}
+
+		[Test]
+		public void thankYouNoticeShowsTheOrderNumber()
+		{
+			StringAssert.Contains("Your order number is 42.", new SiteBrowser().Get("notice.aspx?id=6&orderId=42"));
+		}
+
+		[Test]
+		public void menuLeadsToASubcategoryPageByPageThenToAProductAndItsImage()
+		{
+			SiteBrowser shopper = new SiteBrowser();
+			string home = shopper.Get("hotseller.aspx");
+			StringAssert.Contains("Kitchen " + run, home);
+			StringAssert.Contains("href=\"subCatProducts.aspx?subCatId=" + pans + "\"", home);
+			StringAssert.DoesNotContain("category.aspx", home);
+
+			// Ten to a page, by name first: Pan 1, Pan 10, Pan 11, Pan 2 ... Pan 8.
+			shopper.Get("subCatProducts.aspx?subCatId=" + pans);
+			StringAssert.Contains("Kitchen " + run + " / Pans", shopper.Html);
+			StringAssert.Contains("Pan 8<", shopper.Html);
+			StringAssert.DoesNotContain("Pan 9<", shopper.Html);
+			shopper.Post("reorder_btn", "sortBy_ddl", "prodPrice", "sortOrder_ddl", "DESC");
+			StringAssert.Contains("Pan 11", shopper.Html);
+			StringAssert.DoesNotContain("Pan 1<", shopper.Html);
+			shopper.PostEvent("next_lnk", "");
+			StringAssert.Contains("Pan 1<", shopper.Html);
+			StringAssert.DoesNotContain("Pan 11", shopper.Html);
+
+			shopper.Get("subCatProducts.aspx?subCatId=" + knives);
+			Match link = Regex.Match(shopper.Html, "href='(product1.aspx\\?id=" + paringKnife + ")'");
+			Assert.IsTrue(link.Success);
+			shopper.Get(link.Groups[1].Value);
+			StringAssert.Contains("Paring knife " + run, shopper.Html);
+			StringAssert.Contains("$10.00", shopper.Html);
+			click(shopper, "enlarge_btn");
+			StringAssert.Contains("window.open('image.aspx?page=storeImg/header.jpg'", shopper.Html);
+			StringAssert.Contains("src=\"storeImg/header.jpg\"", shopper.Get("image.aspx?page=storeImg/header.jpg"));
+			StringAssert.Contains("window.resizeTo(42,42)", shopper.Get("pic.aspx?img=storeImg/header.jpg"));
+		}
+
+		[Test]
+		public void searchBoxFindsProductsByName()
+		{
+			SiteBrowser shopper = new SiteBrowser();
+			shopper.Get("hotseller.aspx");
+			shopper.PostEvent("menu$search_lnk", "", "menu$search_txt", "Paring knife " + run);
+			StringAssert.EndsWith("search.aspx?text=Paring+knife+" + run, shopper.Url);
+			StringAssert.Contains("href='product1.aspx?id=" + paringKnife + "'", shopper.Html);
+			StringAssert.DoesNotContain("Chef knife", shopper.Html);
+		}
+
+		[Test]
+		public void cartTakesTwoProductsThenAQuantityChangeAndARemovedLine()
+		{
+			SiteBrowser shopper = new SiteBrowser();
+			shopper.Get("product1.aspx?id=" + chefKnife);
+			StringAssert.Contains("Quantity must be numeric.", click(shopper, "add_btn", "qty_txt", "two"));
+			click(shopper, "add_btn", "qty_txt", "2");
+			StringAssert.EndsWith("shopcart.aspx", shopper.Url);
+			shopper.Get("product1.aspx?id=" + paringKnife);
+			click(shopper, "add_btn", "qty_txt", "1");
+			// Fixed shipping: each product's Ground rate times its quantity.
+			StringAssert.Contains("Subtotal: <span id=\"subTotal_lbl\">$90.00", shopper.Html);
+			StringAssert.Contains("Shipping: <span id=\"shipping_lbl\">$6.00", shopper.Html);
+			StringAssert.Contains(">Ground</option>", shopper.Html);
+
+			MatchCollection quantities = Regex.Matches(shopper.Html, "name=\"([^\"]*qty_txt)\"");
+			click(shopper, "update_btn", quantities[0].Groups[1].Value, "3", "ship_ddl", "0");
+			StringAssert.Contains("Subtotal: <span id=\"subTotal_lbl\">$130.00", shopper.Html);
+			StringAssert.Contains("Total: <span id=\"total_lbl\" class=\"productPrice\">$138.50", shopper.Html);
+			click(shopper, Regex.Matches(shopper.Html, "name=\"([^\"]*delete_btn)\"")[1].Groups[1].Value);
+			StringAssert.DoesNotContain("Paring knife", shopper.Html);
+			StringAssert.Contains("Total: <span id=\"total_lbl\" class=\"productPrice\">$127.50", shopper.Html);
+		}
+
+		[Test]
+		public void registrationSignsInAndLeadsToTheCart()
+		{
+			SiteBrowser shopper = new SiteBrowser();
+			register(shopper, "ann" + run + "@shop.example");
+			StringAssert.Contains("registerConfirmation.aspx?email=ann" + run, shopper.Url);
+			shopper.Post("shoppingCart_btn");
+			StringAssert.EndsWith("shopCart.aspx", shopper.Url);
+			StringAssert.Contains("Your shopping cart is empty.", shopper.Html);
+			shopper.Get("orderStatus.aspx");
+			StringAssert.EndsWith("orderStatus.aspx", shopper.Url);
+
+			SiteBrowser second = new SiteBrowser();
+			register(second, "ann" + run + "@shop.example");
+			StringAssert.Contains("The email address ann" + run + "@shop.example already exists.", second.Html);
+			register(second, "bob" + run + "@shop.example", "fn_txt", "");
+			StringAssert.EndsWith("registration.aspx", second.Url);
+			StringAssert.Contains("border-color:Red", Regex.Match(second.Html, "<input[^>]*name=\"fn_txt\"[^>]*>").Value);
+			register(second, "bob" + run + "@shop.example", "confimPassword_txt", "other");
+			StringAssert.Contains("Password and confirm password need to match.", second.Html);
+			register(second, "bob" + run + "@shop.example");
+			StringAssert.Contains("registerConfirmation.aspx?email=bob" + run, second.Url);
+		}
+
+		[Test]
+		public void signInGoesWhereItWasAskedAndFindsAForgottenPassword()
+		{
+			string email = "cy" + run + "@shop.example";
+			register(new SiteBrowser(), email);
+			SiteBrowser shopper = new SiteBrowser();
+			shopper.Get("product1.aspx?id=" + paringKnife);
+			click(shopper, "add_btn", "qty_txt", "1");
+			shopper.Get("orderStatus.aspx");
+			StringAssert.EndsWith("login.aspx?redirect=orderStatus", shopper.Url);
+			StringAssert.Contains("Wrong Password. Please try again.", shopper.Post("login_btn", "email_txt", email, "pwd_txt", "wrong"));
+			StringAssert.Contains("Email Id not found", shopper.Post("login_btn", "email_txt", "nobody@shop.example", "pwd_txt", "x"));
+			shopper.Post("login_btn", "email_txt", email, "pwd_txt", "pass-1");
+			StringAssert.EndsWith("orderStatus.aspx", shopper.Url);
+			// The cart filled before signing in is now the shopper's.
+			DataRowCollection carts = Site.read("SHOPCART_ALL_GET").Rows;
+			Assert.AreEqual(Site.read("SHOPPER_GET_BY_EMAIL", email).Rows[0]["shopperId"], carts[carts.Count - 1]["shopperId"]);
+
+			SiteBrowser forgetful = new SiteBrowser();
+			forgetful.Get("login.aspx");
+			StringAssert.Contains("UserName does not exist.", forgetful.Post("find_btn", "emailAddress_txt", "nobody@shop.example"));
+			StringAssert.Contains("First pet?", forgetful.Post("find_btn", "emailAddress_txt", email));
+			StringAssert.Contains("This password is: pass-1", forgetful.Post("submit_btn", "secretA", "rex"));
+		}
+
+		[Test]
+		public void checkoutTaxesTheBillingStateAndGoesOnByPaymentType()
+		{
+			SiteBrowser shopper = new SiteBrowser();
+			register(shopper, "dee" + run + "@shop.example");
+			int order = checkout(shopper, "1");
+			StringAssert.Contains("paypalConfirm.aspx?orderId=" + order, shopper.Url);
+			// 5% tax of Vermont on the $40.00 subtotal.
+			StringAssert.Contains("Tax: <span id=\"tax_lbl\">$2.00", shopper.Html);
+			StringAssert.Contains("Total: <span id=\"total_lbl\" class=\"productPrice\">$44.50", shopper.Html);
+			StringAssert.Contains("Burlington, VT 05401", shopper.Html);
+
+			shopper.Get("checkout.aspx");
+			StringAssert.Contains("value=\"Dee\"", shopper.Html);
+			click(shopper, "checkout1_btn", "cityBill_txt", "");
+			StringAssert.EndsWith("checkout.aspx", shopper.Url);
+			click(shopper, "checkout1_btn", "cityBill_txt", "Montpelier", "paymentType_ddl", "2");
+			StringAssert.EndsWith("notice.aspx?id=6&orderId=" + order, shopper.Url);
+			StringAssert.Contains("Your order number is " + order + ".", shopper.Html);
+		}
+
+		[Test]
+		public void payPalButtonSendsTheCartToPayPalAndItsAnswerIsHandled()
+		{
+			SiteBrowser shopper = new SiteBrowser();
+			register(shopper, "eve" + run + "@shop.example");
+			checkout(shopper, "3");
+			shopper.Post("ppCart");
+			// The page hands the cart to PayPal in a form of its own that the browser submits.
+			Match cart = Regex.Match(shopper.Html, "<form id=\"ppCart\".*?</form>", RegexOptions.Singleline);
+			string payPal = Regex.Match(cart.Value, "action=\"([^\"]*)\"").Groups[1].Value;
+			shopper.Html = cart.Value;
+			shopper.Post(null);
+			StringAssert.Contains("Payment to shop@example.com", shopper.Html);
+			StringAssert.Contains("<td>Chef knife " + run + "</td><td>1</td><td>40.00</td>", shopper.Html);
+			StringAssert.Contains("<td>Tax</td><td>1</td><td>2.00</td>", shopper.Html);
+			StringAssert.Contains("Total: 44.50", shopper.Html);
+			string tx = Regex.Match(shopper.Html, "Transaction (TX\\d+): unpaid").Groups[1].Value;
+
+			SiteBrowser payPalReturn = new SiteBrowser();
+			payPalReturn.Get("PDTHandler.aspx?tx=" + tx);
+			StringAssert.EndsWith("PDTHandler.aspx?tx=" + tx, payPalReturn.Url);
+			new WebClient().UploadValues(payPal, new NameValueCollection {{"cmd", "_test-paid"}, {"tx", tx}});
+			payPalReturn.Get("PDTHandler.aspx?tx=" + tx);
+			StringAssert.EndsWith("PDTHandler.aspx?tx=" + tx, payPalReturn.Url);
+		}
+
+		[Test]
+		public void orderStatusShowsTheShoppersOwnOrdersOnly()
+		{
+			SiteBrowser other = new SiteBrowser();
+			register(other, "fay" + run + "@shop.example");
+			int othersOrder = checkout(other, "1");
+			SiteBrowser shopper = new SiteBrowser();
+			register(shopper, "gus" + run + "@shop.example");
+			int order = checkout(shopper, "1");
+
+			shopper.Get("orderStatus.aspx");
+			StringAssert.Contains("Status: <span id=\"orderStatusStage_lbl\">Payment Unverified", shopper.Post("Button1", "orderNumber_txt", order.ToString()));
+			StringAssert.Contains("Order doesn't exist in your account.", shopper.Post("Button1", "orderNumber_txt", othersOrder.ToString()));
+			StringAssert.Contains("Order Number required.", shopper.Post("Button1", "orderNumber_txt", ""));
+		}
+
+		[Test]
+		public void errorPagesShowTheMessage()
+		{
+			SiteBrowser shopper = new SiteBrowser();
+			shopper.Get("product1.aspx?id=999999");
+			StringAssert.Contains("errornomenu.aspx?message=Product", shopper.Url);
+			StringAssert.Contains("Product Not Found", shopper.Html);
+			StringAssert.Contains("<!-- ERROR [", shopper.Html);
+			StringAssert.Contains("Try again later", shopper.Get("error.aspx?message=Try+again+later"));
+		}
+
+		/// <summary>Registers a shopper in the USA (Vermont), who is then signed in; fields override the form.</summary>
+		private static void register(SiteBrowser shopper, string email, params string[] fields)
+		{
+			shopper.Get("registration.aspx");
+			shopper.PostEvent("country_ddl", "", "country_ddl", "USA");
+			shopper.Post("register_btn", append(new string[] {"fn_txt", "Dee", "ln_txt", "Shopper", "address1_txt", "1 Main St",
+				"city_txt", "Burlington", "state_ddl", "VT", "zip_txt", "05401", "dayPhone_txt", "802-555-0100", "email_txt", email,
+				"password_txt", "pass-1", "confimPassword_txt", "pass-1", "secretQuestion_txt", "First pet?", "secretAnswer_txt", "Rex"}, fields));
+		}
+
+		/// <summary>Puts one chef knife in the cart and checks out with the billing address of the profile.</summary>
+		private int checkout(SiteBrowser shopper, string paymentType)
+		{
+			shopper.Get("product1.aspx?id=" + chefKnife);
+			click(shopper, "add_btn", "qty_txt", "1");
+			click(shopper, "checkout_btn");
+			StringAssert.EndsWith("checkout.aspx", shopper.Url);
+			shopper.PostEvent("load_chb", "", "load_chb", "on");
+			click(shopper, "checkout1_btn", "paymentType_ddl", paymentType);
+			return int.Parse(Regex.Match(shopper.Url, "orderId=(\\d+)").Groups[1].Value);
+		}
+
+		private static string click(SiteBrowser browser, string imageButton, params string[] fields)
+		{
+			return browser.Post(null, append(fields, imageButton + ".x", "1", imageButton + ".y", "1"));
+		}
+
+		private static string[] append(string[] fields, params string[] more)
+		{
+			string[] all = new string[fields.Length + more.Length];
+			fields.CopyTo(all, 0);
+			more.CopyTo(all, fields.Length);
+			return all;
+		}
+
+		/// <summary>
+		/// The site's own database (not the tests' one), written with the shop's named queries.
+		/// </summary>
+		private static class Site
+		{
+			private static readonly string dbStr = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "14330")
+				+ ";database=" + (Environment.GetEnvironmentVariable("DB") ?? "magicshopper") + ";uid=shop;pwd=shop";
+
+			/// <returns>the new row's id</returns>
+			public static int write(string query, params string[] values)
+			{
+				DbAccess db = new DbAccess(dbStr);
+				db.setParams(new SqlCommand(SingletonFactory.DbXmlSqlAccess.queryWriteGet(query)), values);
+				object id = db.executeNonQuery()[ECommConstant.IDENTITY];
+				return id == null ? 0 : (int) id;
+			}
+
+			public static int category(string name)
+			{
+				return write("CATEGORY_CREATE", name, name, "", "", "");
+			}
+
+			public static int subCategory(int catId, string name)
+			{
+				return write("SUBCATEGORY_CREATE", catId.ToString(), name, name, "", "", "");
+			}
+
+			/// <summary>An active product whose image is one of the store's images.</summary>
+			public static int product(int catId, int subCatId, string name, string price, string groundShipping)
+			{
+				return write("PRODUCT_CREATE", catId.ToString(), subCatId.ToString(), "SKU-" + name.GetHashCode(), name, "Acme", name,
+					"header.jpg", price, "", "", "1", "", groundShipping, "0", "0", "0", "", "");
+			}
+
+			public static DataTable read(string query, params string[] values)
+			{
+				DbAccess db = new DbAccess(dbStr);
+				db.setParams(new SqlCommand(SingletonFactory.DbXmlSqlAccess.queryReadGet(query)), values);
+				return db.executeQueryDataset(query, query).Tables[query];
+			}
+
+			public static void taxRate(string state, string rate)
+			{
+				write("TAX_UPDATE", rate, read("TAX_GET_BY_STATE", state).Rows[0]["taxId"].ToString());
+			}
+		}
+	}
+}
