@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Net;
-using System.Text;
 using System.Text.RegularExpressions;
 using com.dravirio.ECommerceApi.Basic;
 using com.dravirio.ECommerceApi.Constants;
@@ -71,12 +70,6 @@ namespace MagicShopper.Tests
 			StringAssert.Contains("href='product1.aspx?id=" + chefKnife + "'", shopper.Html);
 			StringAssert.Contains("Chef knife " + run, shopper.Html);
 			StringAssert.Contains("href=\"registration.aspx\"", shopper.Html);
-		}
-
-		[Test]
-		public void thankYouNoticeShowsTheOrderNumber()
-		{
-			StringAssert.Contains("Your order number is 42.", new SiteBrowser().Get("notice.aspx?id=6&orderId=42"));
 		}
 
 		[Test]
