@@ -6,7 +6,6 @@ using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
 using com.dravirio.ECommerceApi.Basic;
-using com.dravirio.ECommerceApi.Constants;
 using com.dravirio.ECommerceApi.Db;
 using MagicShopper.utility;
 using NUnit.Framework;
@@ -24,7 +23,7 @@ namespace MagicShopper.Tests
 		private static readonly string run = DateTime.Now.Ticks.ToString();
 		private static readonly string menuFile = Path.Combine(TestContext.CurrentContext.TestDirectory,
 			"..", "..", "..", "..", "src", "MagicShopper", "menu", "storeMenu.xml");
-		private string shippedMenu;
+		private string shippedMenu, vermontRate;
 		private int knives, pans, chefKnife, paringKnife;
 
 		[OneTimeSetUp]
@@ -32,15 +31,15 @@ namespace MagicShopper.Tests
 		{
 			shippedMenu = File.ReadAllText(menuFile);
 			Shop.Install();
-			int kitchen = Site.category("Kitchen " + run);
-			knives = Site.subCategory(kitchen, "Knives");
-			pans = Site.subCategory(kitchen, "Pans");
-			chefKnife = Site.product(kitchen, knives, "Chef knife " + run, "40", "2.5");
-			paringKnife = Site.product(kitchen, knives, "Paring knife " + run, "10", "1");
+			int kitchen = Shop.Create("CATEGORY_CREATE", "Kitchen " + run, "", "", "", "");
+			knives = Shop.Create("SUBCATEGORY_CREATE", kitchen.ToString(), "Knives", "", "", "", "");
+			pans = Shop.Create("SUBCATEGORY_CREATE", kitchen.ToString(), "Pans", "", "", "", "");
+			chefKnife = product(kitchen, knives, "Chef knife " + run, "40", "2.5");
+			paringKnife = product(kitchen, knives, "Paring knife " + run, "10", "1");
 			for (int i = 1; i <= 11; i++)
-				Site.product(kitchen, pans, "Pan " + i, i.ToString(), "0");
-			Site.write("HOTSELLER_CREATE", chefKnife.ToString(), "", "");
-			Site.taxRate("VT", "0.05");
+				product(kitchen, pans, "Pan " + i, i.ToString(), "0");
+			Shop.Create("HOTSELLER_CREATE", chefKnife.ToString(), "", "");
+			vermontRate = Site.taxRate("VT", "0.05");
 
 			MenuGenerator menu = new MenuGenerator();
 			menu.addSubMenu(0, "subCatProducts.aspx?subCatId=" + knives, "Knives");
@@ -50,21 +49,30 @@ namespace MagicShopper.Tests
 		}
 
 		[OneTimeTearDown]
-		public void restoreMenu()
+		public void restore()
 		{
 			File.WriteAllText(menuFile, shippedMenu);
+			if (vermontRate != null)
+				Site.taxRate("VT", vermontRate);
+		}
+
+		/// <summary>An active product whose image is one of the store's images.</summary>
+		private static int product(int catId, int subCatId, string name, string price, string groundShipping)
+		{
+			return Shop.Create("PRODUCT_CREATE", catId.ToString(), subCatId.ToString(), "SKU-" + name, name, "Acme", name,
+				"header.jpg", price, "", "", "1", "", groundShipping, "0", "0", "0", "", "");
 		}
 
 		[Test]
 		public void arrivalOpensTheHotSellersOrTheChosenNotice()
 		{
-			int notice = Site.write("NOTICE_CREATE", "Paying", "Pay by PayPal to $$PAYPALBUSINESSEMAIL$$.", "", "");
+			int notice = Shop.Create("NOTICE_CREATE", "Paying", "Pay by PayPal to $$PAYPALBUSINESSEMAIL$$.", "", "");
 			SiteBrowser shopper = new SiteBrowser();
-			Site.write("STARTUPINFO_CREATE", notice.ToString());
+			Shop.Create("STARTUPINFO_CREATE", notice.ToString());
 			shopper.Get("");
 			StringAssert.EndsWith("notice.aspx?id=" + notice, shopper.Url);
 			StringAssert.Contains("Pay by PayPal to shop@example.com.", shopper.Html);
-			Site.write("STARTUPINFO_CREATE", "0");
+			Shop.Create("STARTUPINFO_CREATE", "0");
 			shopper.Get("");
 			StringAssert.EndsWith("hotseller.aspx", shopper.Url);
 			StringAssert.Contains("href='product1.aspx?id=" + chefKnife + "'", shopper.Html);
@@ -99,10 +107,10 @@ namespace MagicShopper.Tests
 			shopper.Get(link.Groups[1].Value);
 			StringAssert.Contains("Paring knife " + run, shopper.Html);
 			StringAssert.Contains("$10.00", shopper.Html);
-			click(shopper, "enlarge_btn");
-			StringAssert.Contains("window.open('image.aspx?page=storeImg/header.jpg'", shopper.Html);
-			StringAssert.Contains("src=\"storeImg/header.jpg\"", shopper.Get("image.aspx?page=storeImg/header.jpg"));
-			StringAssert.Contains("window.resizeTo(42,42)", shopper.Get("pic.aspx?img=storeImg/header.jpg"));
+			Match popup = Regex.Match(click(shopper, "enlarge_btn"), "window.open\\('(image.aspx\\?page=([^']*/header.jpg))'");
+			Assert.IsTrue(popup.Success);
+			StringAssert.Contains("src=\"" + popup.Groups[2].Value + "\"", shopper.Get(popup.Groups[1].Value));
+			StringAssert.Contains("window.resizeTo(42,42)", shopper.Get("pic.aspx?img=" + popup.Groups[2].Value));
 		}
 
 		[Test]
@@ -299,38 +307,12 @@ namespace MagicShopper.Tests
 		}
 
 		/// <summary>
-		/// The site's own database (not the tests' one), written with the shop's named queries.
+		/// The site's own database (not the tests' one), through the shop's named queries.
 		/// </summary>
 		private static class Site
 		{
 			private static readonly string dbStr = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "14330")
 				+ ";database=" + (Environment.GetEnvironmentVariable("DB") ?? "magicshopper") + ";uid=shop;pwd=shop";
-
-			/// <returns>the new row's id</returns>
-			public static int write(string query, params string[] values)
-			{
-				DbAccess db = new DbAccess(dbStr);
-				db.setParams(new SqlCommand(SingletonFactory.DbXmlSqlAccess.queryWriteGet(query)), values);
-				object id = db.executeNonQuery()[ECommConstant.IDENTITY];
-				return id == null ? 0 : (int) id;
-			}
-
-			public static int category(string name)
-			{
-				return write("CATEGORY_CREATE", name, name, "", "", "");
-			}
-
-			public static int subCategory(int catId, string name)
-			{
-				return write("SUBCATEGORY_CREATE", catId.ToString(), name, name, "", "", "");
-			}
-
-			/// <summary>An active product whose image is one of the store's images.</summary>
-			public static int product(int catId, int subCatId, string name, string price, string groundShipping)
-			{
-				return write("PRODUCT_CREATE", catId.ToString(), subCatId.ToString(), "SKU-" + name.GetHashCode(), name, "Acme", name,
-					"header.jpg", price, "", "", "1", "", groundShipping, "0", "0", "0", "", "");
-			}
 
 			public static DataTable read(string query, params string[] values)
 			{
@@ -339,9 +321,14 @@ namespace MagicShopper.Tests
 				return db.executeQueryDataset(query, query).Tables[query];
 			}
 
-			public static void taxRate(string state, string rate)
+			/// <returns>the rate the state had</returns>
+			public static string taxRate(string state, string rate)
 			{
-				write("TAX_UPDATE", rate, read("TAX_GET_BY_STATE", state).Rows[0]["taxId"].ToString());
+				DataRow tax = read("TAX_GET_BY_STATE", state).Rows[0];
+				DbAccess db = new DbAccess(dbStr);
+				db.setParams(new SqlCommand(SingletonFactory.DbXmlSqlAccess.queryWriteGet("TAX_UPDATE")), rate, tax["taxId"].ToString());
+				db.executeNonQuery();
+				return tax["rate"].ToString();
 			}
 		}
 	}
