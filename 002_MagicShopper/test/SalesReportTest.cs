@@ -1,6 +1,7 @@
 using System;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;
+using System.Web;
 using com.dravirio.ECommerceApi.Db;
 using NUnit.Framework;
 
@@ -102,7 +103,8 @@ namespace MagicShopper.Tests
 			StringAssert.Contains(bothDays, admin.Html);
 			string grid = Regex.Match(admin.Html, @"<table.*</table>", RegexOptions.Singleline).Value;
 			admin.Post("export_btn");
-			Assert.AreEqual(Regex.Replace(grid, @"(\s*<[^>]*>\s*)+", "|"), Regex.Replace(admin.Html.Trim(), @"(\s*<[^>]*>\s*)+", "|"));
+			Assert.AreEqual(HttpUtility.HtmlDecode(Regex.Replace(grid, @"(\s*<[^>]*>\s*)+", "|")),
+				HttpUtility.HtmlDecode(Regex.Replace(admin.Html.Trim(), @"(\s*<[^>]*>\s*)+", "|")));
 			admin = report(page, today.AddDays(-1), today);
 			StringAssert.Contains(lastDay, admin.Html);
 			return admin;
