@@ -607,9 +607,8 @@ namespace com.dravirio.ECommerceWebApi.Util{
 
 
 		/// <summary>
-		/// Each character is parsed on its own. A non-digit character makes int.Parse throw
-		/// FormatException, which this method does not catch. No error message is added on any path
-		/// except the empty check.
+		/// Each character is checked on its own; a required text left empty or a non-digit character adds the
+		/// message.
 		/// </summary>
 		public static bool IsPositiveInteger(DynaValidator dynaValidator, string strNumber, bool isRequired, string message) {
 
@@ -625,8 +624,9 @@ namespace com.dravirio.ECommerceWebApi.Util{
 
 				string tempStr = strNumber.Substring(i, 1);
 
-				// A single parsed digit is always between 0 and 9, so this condition never holds.
-				if (int.Parse(tempStr) < 0 && int.Parse(tempStr) <= 9) {
+				if (!Char.IsDigit(tempStr, 0)) {
+
+					dynaValidator.AddError(message);
 
 					return false;
 

@@ -1,0 +1,165 @@
+using System;
+using System.Text.RegularExpressions;
+using NUnit.Framework;
+
+namespace MagicShopper.Tests
+{
+	/// <summary>
+	/// Jobs A14-A18: orders and their statuses, shoppers, carts, find and the recycle bin, on orders
+	/// made the way the storefront's checkout makes them.
+	/// </summary>
+	[TestFixture]
+	public class OrdersAdminTest
+	{
+		/// <summary>
+		/// One checked-out order with the storefront's own write queries: a product, a shopper, the
+		/// shopper's cart with one line, the order status and the order.
+		/// </summary>
+		private static Placed order(string lastName)
+		{
+			Placed p = new Placed();
+			p.LastName = lastName;
+			p.Category = Shop.Create("CATEGORY_CREATE", "Cat " + lastName, "", "", "", "");
+			p.SubCategory = Shop.Create("SUBCATEGORY_CREATE", p.Category.ToString(), "Sub " + lastName, "", "", "", "");
+			p.Product = Shop.Create("PRODUCT_CREATE", p.Category.ToString(), p.SubCategory.ToString(), "SKU-" + lastName, "Lamp " + lastName, "Acme", "",
+				"", "12.5", "", "", "1", "", "0", "0", "0", "0", "", "");
+			p.Shopper = Shop.Create("SHOPPER_CREATE", "Ann", lastName, "1 Main St", "", "Albany", "NY", "12207", "", "USA",
+				"518-555-0101", "518-555-0102", "", lastName.ToLower() + "@shop.example", DateTime.Now.ToString(),
+				lastName.ToLower() + "@shop.example", "pw", "Pet?", "Rex", "", "");
+			p.Cart = Shop.Create("SHOPCART_CREATE", p.Shopper.ToString(), "2", "25", "25", "0", "0", "0", "", "");
+			p.Item = Shop.Create("SHOPPINGCART_ITEM_CREATE", p.Cart.ToString(), p.Product.ToString(), "SKU-" + lastName, "12.5",
+				"Lamp " + lastName, "2", "", "");
+			p.Status = Shop.Create("ORDERSTATUS_CREATE", "0", "", "", "-1", "", "", "", "", "");
+			string[] address = { "Ann", lastName, "1 Main St", "", "Albany", "NY", "12207", "", "USA", "518-555-0101", "",
+				lastName.ToLower() + "@shop.example" };
+			string[] values = new string[30];
+			new string[] { p.Shopper.ToString(), p.Cart.ToString(), p.Status.ToString(), "2", "" }.CopyTo(values, 0);
+			address.CopyTo(values, 5);
+			address.CopyTo(values, 17);
+			values[29] = "Leave at the door";
+			p.Order = Shop.Create("ORDERED_CREATE", values);
+			return p;
+		}
+
+		private class Placed
+		{
+			public string LastName;
+			public int Category, SubCategory, Product, Shopper, Cart, Item, Status, Order;
+		}
+
+		[Test]
+		public void ordersAndOrderStatusesAreEditedAndDeleted()
+		{
+			Placed kept = order("Keller"), gone = order("Gorman");
+			SiteBrowser admin = Shop.Admin();
+
+			string html = admin.Get("admin/orderUpdate.aspx?id=" + kept.Order);
+			StringAssert.Contains("Lamp Keller", html);
+			StringAssert.Contains("shopperUpdate.aspx?id=" + kept.Shopper, html);
+			StringAssert.Contains("shoppingCartUpdate.aspx?id=" + kept.Cart, html);
+			StringAssert.Contains("orderStatusUpdate.aspx?id=" + kept.Status, html);
+			StringAssert.Contains("Billing first name required", admin.Post("update_btn", "fnBill_txt", ""));
+			StringAssert.Contains("Update performed", admin.Post("update_btn", "fnBill_txt", "Anna", "cityShip_txt", "Troy"));
+			html = admin.Get("admin/orderUpdate.aspx?id=" + kept.Order);
+			StringAssert.Contains("value=\"Anna\"", html);
+			StringAssert.Contains("value=\"Troy\"", html);
+
+			admin.Get("admin/orderStatusUpdate.aspx?id=" + kept.Status);
+			admin.Post("updateShipped_btn");
+			Match day = Regex.Match(admin.Html, "__doPostBack\\('calendar_cal','(\\d+)'\\)");
+			admin.PostEvent("calendar_cal", day.Groups[1].Value);
+			string shipped = Regex.Match(admin.Html, "value=\"[^\"]+\"[^>]*name=\"dateShipped_txt\"").Value;
+			StringAssert.Contains(" 00:00:00", shipped);
+			StringAssert.Contains("Order status was updated.", admin.Post("update_btn", "statusStage_rb", "3",
+				"shippingNumber_txt", "1Z999", "carrierType_txt", "0", "notes_txt", "On its way"));
+			html = admin.Get("admin/orderStatusUpdate.aspx?id=" + kept.Status);
+			StringAssert.IsMatch("checked=\"checked\" value=\"3\"|value=\"3\" checked=\"checked\"", html);
+			StringAssert.Contains("1Z999", html);
+			StringAssert.Contains(shipped, html);
+
+			admin.Get("admin/orderDelete.aspx");
+			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkbox(admin.Html, gone.Order), "on"));
+			Assert.IsNull(row(admin.Html, gone.Order));
+			admin.Get("admin/orderStatusDelete.aspx");
+			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkbox(admin.Html, gone.Status), "on"));
+			StringAssert.Contains("The order doesn't exist.", admin.Get("admin/orderUpdate.aspx?id=" + gone.Order));
+
+			admin.Get("admin/orderStatusUpdate.aspx");
+			StringAssert.Contains("Order Status Number required.", admin.Post("search_btn", "insertID_txt", "abc"));
+			StringAssert.Contains("The order status doesn't exist.", admin.Post("search_btn", "insertID_txt", gone.Status.ToString()));
+		}
+
+		[Test]
+		public void shoppersAreEditedDeletedAndExported()
+		{
+			Placed kept = order("Sutton"), gone = order("Dorsey");
+			SiteBrowser admin = Shop.Admin();
+
+			admin.Get("admin/shopperUpdate.aspx?id=" + kept.Shopper);
+			StringAssert.Contains("value=\"sutton@shop.example\"", admin.Html);
+			StringAssert.Contains("First name required", admin.Post("update_btn", "fn_txt", ""));
+			StringAssert.Contains("Update performed!", admin.Post("update_btn", "fn_txt", "Anne", "city_txt", "Utica"));
+			admin.Get("admin/shopperUpdate.aspx");
+			StringAssert.Contains("Shopper Number required", admin.Post("search_btn", "insertID_txt", "x1"));
+			StringAssert.Contains("Shopper does not exists!", admin.Post("search_btn", "insertID_txt", "1"));
+
+			admin.Get("admin/shopperDelete.aspx");
+			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkbox(admin.Html, gone.Shopper), "on"));
+			Assert.IsNull(row(admin.Html, gone.Shopper));
+
+			string list = admin.Get("admin/customerList.aspx");
+			StringAssert.Contains("<td>Anne</td><td>Sutton</td>", list);
+			StringAssert.DoesNotContain("Dorsey", list);
+			string xls = admin.Post("export_btn");
+			StringAssert.Contains("<td>Anne</td><td>Sutton</td>", xls);
+			StringAssert.DoesNotContain("<form", xls);
+			StringAssert.DoesNotContain("Dorsey", xls);
+		}
+
+		[Test]
+		public void cartsAndCartItemsAreSuspendedAndDeleted()
+		{
+			Placed kept = order("Carter"), gone = order("Dunn");
+			SiteBrowser admin = Shop.Admin();
+
+			admin.Get("admin/orderUpdate.aspx?id=" + kept.Order);
+			admin.Get("admin/" + Regex.Match(admin.Html, "href=\"(shoppingCartUpdate.aspx\\?id=\\d+)\"").Groups[1].Value);
+			StringAssert.Contains("value=\"25\"", admin.Html);
+			StringAssert.Contains("shopperUpdate.aspx?id=" + kept.Shopper, admin.Html);
+			StringAssert.Contains("Update performed.", admin.Post("update_btn", "suspended_chb", "on"));
+			StringAssert.Contains("checked=\"checked\"", admin.Get("admin/shoppingCartUpdate.aspx?id=" + kept.Cart));
+			admin.Get("admin/shoppingCartUpdate.aspx");
+			StringAssert.Contains("Shopping cart number required.", admin.Post("search_btn", "insertID_txt", "#3"));
+
+			admin.Get("admin/shoppingCartItemUpdate.aspx?id=" + kept.Item);
+			StringAssert.Contains("value=\"Lamp Carter\"", admin.Html);
+			StringAssert.Contains("shoppingCartUpdate.aspx?id=" + kept.Cart, admin.Html);
+			StringAssert.Contains("Update Performed", admin.Post("update_btn", "suspended_chb", "on"));
+			StringAssert.Contains("checked=\"checked\"", admin.Get("admin/shoppingCartItemUpdate.aspx?id=" + kept.Item));
+
+			admin.Get("admin/deleteShoppingCartItems.aspx");
+			StringAssert.Contains("Shopping cart number required.", admin.Post("search_btn", "insertID_txt", ""));
+			admin.Post("search_btn", "insertID_txt", gone.Cart.ToString());
+			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkbox(admin.Html, gone.Item), "on"));
+			Assert.IsNull(row(admin.Html, gone.Item));
+			admin.Get("admin/deleteShoppingCart.aspx");
+			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkbox(admin.Html, gone.Cart), "on"));
+			Assert.IsNull(row(admin.Html, gone.Cart));
+			StringAssert.Contains("Shopping Cart does not exist!", admin.Get("admin/shoppingCartUpdate.aspx?id=" + gone.Cart));
+		}
+
+		/// <summary>The name of the check box in the delete grid's row for id, or null when no row has it.</summary>
+		private static string row(string html, int id)
+		{
+			Match m = Regex.Match(html, "name=\"([^\"]+)\"[^>]*/?>\\s*</td><td>" + id + "</td>");
+			return m.Success ? m.Groups[1].Value : null;
+		}
+
+		private static string checkbox(string html, int id)
+		{
+			string name = row(html, id);
+			Assert.IsNotNull(name, "no row " + id);
+			return name;
+		}
+	}
+}
