@@ -148,6 +148,43 @@ namespace MagicShopper.Tests
 			StringAssert.Contains("Shopping Cart does not exist!", admin.Get("admin/shoppingCartUpdate.aspx?id=" + gone.Cart));
 		}
 
+		[Test]
+		public void findOpensTheEditPageOfWhatItFinds()
+		{
+			Placed p = order("Finch");
+			int property = Shop.Create("PROPERTYNAME_CREATE", "Colour Finch", "", "");
+			int hot = Shop.Create("HOTSELLER_CREATE", p.Product.ToString(), "", "");
+			SiteBrowser admin = Shop.Admin();
+			// type, id, a name it is found by (null where the page asks for a number only), the edit page
+			object[][] cases = {
+				new object[] {"category", p.Category, "Cat Finch", "categoryUpdate.aspx"},
+				new object[] {"subCategory", p.SubCategory, "Sub Finch", "subCategoryUpdate.aspx"},
+				new object[] {"product", p.Product, "Lamp Finch", "productUpdate.aspx"},
+				new object[] {"propertyName", property, "Colour Finch", "propertyCreate.aspx"},
+				new object[] {"hotSellers", hot, null, "hotsellerCreate.aspx"},
+				new object[] {"order", p.Order, "Ann", "orderUpdate.aspx"},
+				new object[] {"orderStatus", p.Status, null, "orderStatusUpdate.aspx"},
+				new object[] {"shopper", p.Shopper, "Finch", "shopperUpdate.aspx"},
+				new object[] {"shoppingCart", p.Cart, null, "shoppingCartUpdate.aspx"},
+				new object[] {"shoppingCartItem", p.Item, "Lamp Finch", "shoppingCartItemUpdate.aspx"},
+			};
+			foreach (object[] c in cases)
+			{
+				admin.Get("admin/find.aspx?type=" + c[0]);
+				StringAssert.Contains("Name or number required", admin.Post("find_Btn", "find_txt", ""));
+				if (c[2] != null)
+					StringAssert.Contains(link(c[0], (int) c[1]), admin.Post("find_Btn", "find_txt", (string) c[2]), c[0] + " by name");
+				StringAssert.Contains(link(c[0], (int) c[1]), admin.Post("find_Btn", "find_txt", c[1].ToString()), c[0] + " by number");
+				admin.Get("admin/" + link(c[0], (int) c[1]));
+				StringAssert.EndsWith("admin/" + c[3] + "?id=" + c[1], admin.Url);
+			}
+		}
+
+		private static string link(object type, int id)
+		{
+			return "findForward.aspx?type=" + type + "&amp;id=" + id;
+		}
+
 		/// <summary>The name of the check box in the delete grid's row for id, or null when no row has it.</summary>
 		private static string row(string html, int id)
 		{

@@ -58,13 +58,13 @@ namespace MagicShopper
 				Response.Redirect("subCategoryUpdate.aspx?id="+this._id,false);
 
 			if( this._objType.Equals(AbstractPrimaryObject.HOTSELLERS))
-				Response.Redirect("hotSellersUpdate.aspx?id="+this._id,false);
+				Response.Redirect("hotsellerCreate.aspx?id="+this._id,false);
 
 			if( this._objType.Equals(AbstractPrimaryObject.PRODUCT))
 				Response.Redirect("productUpdate.aspx?id="+this._id,false);
 
 			if( this._objType.Equals(AbstractPrimaryObject.PROPERTYNAME))
-				Response.Redirect("propertyNameUpdate.aspx?id="+this._id,false);
+				Response.Redirect("propertyCreate.aspx?id="+this._id,false);
 
 			if( this._objType.Equals(AbstractPrimaryObject.ORDER))
 				Response.Redirect("orderUpdate.aspx?id="+this._id,false);
@@ -76,7 +76,7 @@ namespace MagicShopper
 				Response.Redirect("orderStatusUpdate.aspx?id="+this._id,false);
 
 			if( this._objType.Equals(AbstractPrimaryObject.SHIPPING))
-				Response.Redirect("shippingUpdate.aspx?id="+this._id,false);
+				Response.Redirect("configuration.aspx?id="+this._id,false);
 
 			if( this._objType.Equals(AbstractPrimaryObject.SHOPPINGCART))
 				Response.Redirect("shoppingCartUpdate.aspx?id="+this._id,false);

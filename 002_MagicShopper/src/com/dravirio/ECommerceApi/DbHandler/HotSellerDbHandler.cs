@@ -75,7 +75,7 @@ namespace com.dravirio.ECommerceApi.DbHandler
 		{
 			Hashtable t = new Hashtable();
 			t.Add(ECommConstant.INT_TYPE,"hotId");
-			 FindEvaluator fe = new FindEvaluator(new string[]{"hotId"},"hotSellers",t,name,findDeleted);
+			 FindEvaluator fe = new FindEvaluator(new string[]{"hotId","prodId"},"hotseller",t,name,findDeleted);
 			return fe.find();
 		}
 
