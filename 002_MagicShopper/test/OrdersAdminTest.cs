@@ -180,6 +180,29 @@ namespace MagicShopper.Tests
 			}
 		}
 
+		[Test]
+		public void recycleBinDeletesForGood()
+		{
+			Placed first = order("Rourke"), second = order("Royce");
+			SiteBrowser admin = Shop.Admin();
+			admin.Get("admin/orderDelete.aspx");
+			admin.Post("delete_btn", checkbox(admin.Html, first.Order), "on");
+			admin.Get("admin/shopperDelete.aspx");
+			admin.Post("delete_btn", checkbox(admin.Html, second.Shopper), "on");
+
+			// The deleted order is listed, and goes for good; the deleted shopper goes with what is theirs.
+			foreach (object[] c in new object[][] { new object[] {"order", first.Order}, new object[] {"shopper", second.Shopper} })
+			{
+				string bin = "admin/restore.aspx?type=" + c[0];
+				StringAssert.Contains(link(c[0], (int) c[1]), admin.Get(bin));
+				admin.Post("permDelete_btn", Regex.Match(admin.Html, "name=\"([^\"]+)\" /><label for=\"[^\"]+\">" + c[1] + "<").Groups[1].Value, "on");
+				StringAssert.DoesNotContain(link(c[0], (int) c[1]), admin.Get(bin));
+			}
+			admin.Get("admin/deleteShoppingCart.aspx");
+			Assert.IsNull(row(admin.Html, second.Cart));
+			Assert.IsNotNull(row(admin.Html, first.Cart));
+		}
+
 		private static string link(object type, int id)
 		{
 			return "findForward.aspx?type=" + type + "&amp;id=" + id;

@@ -515,8 +515,9 @@ namespace com.dravirio.ECommerceBusinessApi
 		#endregion
 
 		/// <summary>
-		/// Removes the rows for good. objType is one of the AbstractPrimaryObject type names that
-		/// ServiceManager.findDeleted takes; any other name does nothing.
+		/// Removes the rows for good, with every row that points at them (a shopper's carts and
+		/// orders, a product's cart lines...). objType is one of the AbstractPrimaryObject type names
+		/// that ServiceManager.findDeleted takes; any other name does nothing.
 		/// </summary>
 		public void permanentDelete(string objType, int[] ids)
 		{
@@ -576,7 +577,47 @@ namespace com.dravirio.ECommerceBusinessApi
 			if(table == null)
 				return;
 
-			new DBManager().executeNonQuery(SqlProcessor.deleteSqlGenerator(ids, table, idColumn));
+			DBManager db = new DBManager();
+			string sql = SqlProcessor.deleteSqlGenerator(ids, table, idColumn);
+			deleteChildren(db, table, idColumn, sql.Substring(("delete from " + table + " where ").Length));
+			db.executeNonQuery(sql);
+		}
+
+		// Each foreign key: the table it points at, the table that holds it, its column there and
+		// that table's id column.
+		private static string[][] CHILDREN = {
+			new string[] {"category", "subcategory", "catId", "subcatId"},
+			new string[] {"category", "product", "catId", "prodId"},
+			new string[] {"subcategory", "product", "subCatId", "prodId"},
+			new string[] {"product", "shopCartItem", "prodId", "shopCartItemId"},
+			new string[] {"product", "relatedProduct", "ProductAID", "relatedProductId"},
+			new string[] {"product", "relatedProduct", "ProductBID", "relatedProductId"},
+			new string[] {"product", "propertyMap", "prodId", "propertyMapId"},
+			new string[] {"product", "hotseller", "prodId", "hotId"},
+			new string[] {"propertyName", "propertyValue", "propertyNameId", "propertyValueId"},
+			new string[] {"propertyName", "propertyMap", "propertyNameId", "propertyMapId"},
+			new string[] {"shopper", "shopCart", "shopperId", "shopCartId"},
+			new string[] {"shopper", "ordered", "shopperId", "orderId"},
+			new string[] {"shopCart", "ordered", "shopCartId", "orderId"},
+			new string[] {"shopCart", "shopCartItem", "shopCartId", "shopCartItemId"},
+			new string[] {"orderStatus", "ordered", "orderStatusId", "orderId"},
+			new string[] {"ordered", "payment", "orderId", "paymentId"}
+		};
+
+		/// <summary>
+		/// Deletes, children first, every row that points at the rows of table that match where.
+		/// </summary>
+		private void deleteChildren(DBManager db, string table, string idColumn, string where)
+		{
+			foreach(string[] child in CHILDREN)
+			{
+				if(child[0].Equals(table))
+				{
+					string childWhere = child[2] + " in (select " + idColumn + " from " + table + " where " + where + ")";
+					deleteChildren(db, child[1], child[3], childWhere);
+					db.executeNonQuery("delete from " + child[1] + " where " + childWhere);
+				}
+			}
 		}
 
 		/// <summary>

@@ -1,0 +1,20 @@
+<%@ Page Language="C#" Inherits="MagicShopper.admin.restore" %>
+<%@ Register TagPrefix="admin" TagName="menu" Src="adminMenu.ascx" %>
+<html>
+<head><title>MagicShopper admin: Recycle bin</title></head>
+<body>
+<form id="form1" runat="server">
+<admin:menu id="menu" runat="server" />
+<h2><asp:Label id="find_lbl" runat="server" /></h2>
+<maverick:DynaValidator id="dynaValidator" runat="server" />
+<asp:ValidationSummary id="ValidationSummary1" runat="server" />
+<fieldset id="property_fs" runat="server">
+<asp:Label id="label_txt" runat="server" />
+<asp:Label id="notFind_lbl" runat="server" />
+<asp:Table id="find_Tbl" runat="server" />
+<asp:Button id="permDelete_btn" runat="server" Text="Delete permanently" />
+<asp:Button id="restore_btn" runat="server" Text="Restore" />
+</fieldset>
+</form>
+</body>
+</html>
