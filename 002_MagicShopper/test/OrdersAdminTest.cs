@@ -18,11 +18,10 @@ namespace MagicShopper.Tests
 		private static Placed order(string lastName)
 		{
 			Placed p = new Placed();
-			p.LastName = lastName;
 			p.Category = Shop.Create("CATEGORY_CREATE", "Cat " + lastName, "", "", "", "");
 			p.SubCategory = Shop.Create("SUBCATEGORY_CREATE", p.Category.ToString(), "Sub " + lastName, "", "", "", "");
-			p.Product = Shop.Create("PRODUCT_CREATE", p.Category.ToString(), p.SubCategory.ToString(), "SKU-" + lastName, "Lamp " + lastName, "Acme", "",
-				"", "12.5", "", "", "1", "", "0", "0", "0", "0", "", "");
+			p.Product = Shop.Create("PRODUCT_CREATE", p.Category.ToString(), p.SubCategory.ToString(), "SKU-" + lastName,
+				"Lamp " + lastName, "Acme", "", "", "12.5", "", "", "1", "", "0", "0", "0", "0", "", "");
 			p.Shopper = Shop.Create("SHOPPER_CREATE", "Ann", lastName, "1 Main St", "", "Albany", "NY", "12207", "", "USA",
 				"518-555-0101", "518-555-0102", "", lastName.ToLower() + "@shop.example", DateTime.Now.ToString(),
 				lastName.ToLower() + "@shop.example", "pw", "Pet?", "Rex", "", "");
@@ -43,7 +42,6 @@ namespace MagicShopper.Tests
 
 		private class Placed
 		{
-			public string LastName;
 			public int Category, SubCategory, Product, Shopper, Cart, Item, Status, Order;
 		}
 
