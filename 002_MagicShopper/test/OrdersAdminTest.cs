@@ -74,6 +74,11 @@ namespace MagicShopper.Tests
 			StringAssert.IsMatch("checked=\"checked\" value=\"3\"|value=\"3\" checked=\"checked\"", html);
 			StringAssert.Contains("1Z999", html);
 			StringAssert.Contains(shipped, html);
+			// Another status updated with no date picked keeps its own (none).
+			admin.Get("admin/orderStatusUpdate.aspx?id=" + gone.Status);
+			StringAssert.Contains("Order status was updated.", admin.Post("update_btn", "carrierType_txt", "1"));
+			html = admin.Get("admin/orderStatusUpdate.aspx?id=" + gone.Status);
+			StringAssert.DoesNotContain("value=", Regex.Match(html, "<input[^>]*name=\"dateShipped_txt\"[^>]*>").Value);
 
 			admin.Get("admin/orderDelete.aspx");
 			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkbox(admin.Html, gone.Order), "on"));

@@ -96,6 +96,8 @@ namespace MagicShopper.admin
 			carrierType_txt.Text = shipCourType.ToString();
 			dateShipped_txt.Text = UIUtil.checkDate(dateShipped);
 			dateDelivered_txt.Text = UIUtil.checkDate(dateFulfilled);
+			orderStatusUpdate.dateShipped = dateShipped;
+			orderStatusUpdate.dateFulfilled = dateFulfilled;
 			notes_txt.Text = notes;
 			shippingNumber_txt.Text = shippingNumber;
 			carrierWebsite_txt.Text = courrierWebAddress.ToString();
