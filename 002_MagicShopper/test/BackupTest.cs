@@ -38,27 +38,13 @@ namespace MagicShopper.Tests
 			Assert.AreEqual(added, product(kitchen, "Paring knife"));
 		}
 
-		/// <summary>Two categories, products, a shopper and an order, as the catalogue admin and checkout make them.</summary>
+		/// <summary>Two categories and a product as the catalogue admin makes them, and a shopper's order of it from the storefront.</summary>
 		private static int seedShop()
 		{
 			int kitchen = Shop.Create("CATEGORY_CREATE", "Kitchen", "Pots and pans", "kitchen.jpg", "", "");
 			Shop.Create("CATEGORY_CREATE", "Garden", "Spades and rakes\r\nTrue to the last", "garden.jpg", "", "");
 			int knife = product(kitchen, "Chef's knife");
-			int shopper = Shop.Create("SHOPPER_CREATE", "Ann", "Lee", "1 Main St", "", "Springfield", "IL", "62701", "", "US",
-				"555-0100", "", "", "ann@shop.example", DateTime.Now.ToString(), "ann", "pw", "Pet?", "Rex", "", "");
-			int cart = Shop.Create("SHOPCART_CREATE", shopper.ToString(), "2", "99", "112.37", "6.5", "1", "6.87", "", "");
-			Shop.Create("SHOPPINGCART_ITEM_CREATE", cart.ToString(), knife.ToString(), "K-1", "49.5", "Chef's knife", "2", "", "");
-			int status = Shop.Create("ORDERSTATUS_CREATE", "1", "12/24/2026 10:30:00", "", "0", "Left the shop", "1Z999", "", "", "");
-			string[] order = new string[30];
-			for (int i = 0; i < order.Length; i++)
-				order[i] = "";
-			order[0] = shopper.ToString();
-			order[1] = cart.ToString();
-			order[2] = status.ToString();
-			order[3] = "2";
-			order[5] = order[17] = "Ann";
-			order[10] = order[22] = "IL";
-			Shop.Create("ORDERED_CREATE", order);
+			Shop.Purchase(Shop.Register("ann@shop.example", "fn_txt", "Ann", "ln_txt", "Lee"), "IL", "2", knife, 2);
 			return kitchen;
 		}
 

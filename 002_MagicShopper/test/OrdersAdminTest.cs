@@ -1,4 +1,3 @@
-using System;
 using System.Text.RegularExpressions;
 using NUnit.Framework;
 
@@ -6,14 +5,14 @@ namespace MagicShopper.Tests
 {
 	/// <summary>
 	/// Jobs A14-A18: orders and their statuses, shoppers, carts, find and the recycle bin, on orders
-	/// made the way the storefront's checkout makes them.
+	/// that shoppers check out on the storefront.
 	/// </summary>
 	[TestFixture]
 	public class OrdersAdminTest
 	{
 		/// <summary>
-		/// One checked-out order with the storefront's own write queries: a product, a shopper, the
-		/// shopper's cart with one line, the order status and the order.
+		/// One order checked out on the storefront by a new shopper (Ann, of that last name, billed in New York)
+		/// of two lamps of a product of its own, which is made with the catalogue admin's write queries.
 		/// </summary>
 		private static Placed order(string lastName)
 		{
@@ -22,21 +21,14 @@ namespace MagicShopper.Tests
 			p.SubCategory = Shop.Create("SUBCATEGORY_CREATE", p.Category.ToString(), "Sub " + lastName, "", "", "", "");
 			p.Product = Shop.Create("PRODUCT_CREATE", p.Category.ToString(), p.SubCategory.ToString(), "SKU-" + lastName,
 				"Lamp " + lastName, "Acme", "", "", "12.5", "", "", "1", "", "0", "0", "0", "0", "", "");
-			p.Shopper = Shop.Create("SHOPPER_CREATE", "Ann", lastName, "1 Main St", "", "Albany", "NY", "12207", "", "USA",
-				"518-555-0101", "518-555-0102", "", lastName.ToLower() + "@shop.example", DateTime.Now.ToString(),
-				lastName.ToLower() + "@shop.example", "pw", "Pet?", "Rex", "", "");
-			p.Cart = Shop.Create("SHOPCART_CREATE", p.Shopper.ToString(), "2", "25", "25", "0", "0", "0", "", "");
-			p.Item = Shop.Create("SHOPPINGCART_ITEM_CREATE", p.Cart.ToString(), p.Product.ToString(), "SKU-" + lastName, "12.5",
-				"Lamp " + lastName, "2", "", "");
-			p.Status = Shop.Create("ORDERSTATUS_CREATE", "0", "", "", "-1", "", "", "", "", "");
-			string[] address = { "Ann", lastName, "1 Main St", "", "Albany", "NY", "12207", "", "USA", "518-555-0101", "",
-				lastName.ToLower() + "@shop.example" };
-			string[] values = new string[30];
-			new string[] { p.Shopper.ToString(), p.Cart.ToString(), p.Status.ToString(), "2", "" }.CopyTo(values, 0);
-			address.CopyTo(values, 5);
-			address.CopyTo(values, 17);
-			values[29] = "Leave at the door";
-			p.Order = Shop.Create("ORDERED_CREATE", values);
+			// The evening phone, which registration leaves optional, is one the admin's shopper page requires.
+			Shop.Order o = Shop.Purchase(Shop.Register(lastName.ToLower() + "@shop.example", "fn_txt", "Ann", "ln_txt", lastName,
+				"eveningPhone_txt", "802-555-0101"), "NY", "2", p.Product, 2);
+			p.Order = o.Id;
+			p.Shopper = o.Shopper;
+			p.Cart = o.Cart;
+			p.Status = o.Status;
+			p.Item = (int) Shop.Read("SHOPCARTITEM_GET_BY_ORDER", o.Id.ToString()).Rows[0]["shopCartItemId"];
 			return p;
 		}
 
@@ -74,6 +66,10 @@ namespace MagicShopper.Tests
 			StringAssert.IsMatch("checked=\"checked\" value=\"3\"|value=\"3\" checked=\"checked\"", html);
 			StringAssert.Contains("1Z999", html);
 			StringAssert.Contains(shipped, html);
+			// The shopper's order status page shows the stage.
+			SiteBrowser shopper = Shop.SignIn("keller@shop.example");
+			shopper.Get("orderStatus.aspx");
+			StringAssert.Contains("Status: <span id=\"orderStatusStage_lbl\">Order Shipped", shopper.Post("Button1", "orderNumber_txt", kept.Order.ToString()));
 			// Another status updated with no date picked keeps its own (none).
 			admin.Get("admin/orderStatusUpdate.aspx?id=" + gone.Status);
 			StringAssert.Contains("Order status was updated.", admin.Post("update_btn", "carrierType_txt", "1"));

@@ -9,8 +9,8 @@ namespace MagicShopper.Tests
 {
 	/// <summary>
 	/// Job A19: the sales reports, their dates picked with the page's calendar, and their Excel export, on two
-	/// orders of this fixture's own: one three days ago (a knife, 2 x 10) and one today (a knife, 1 x 10, and a
-	/// board, 3 x 5); and the calendar popup and template pages.
+	/// orders one shopper of this fixture's own checks out on the storefront: one three days ago (a knife, 2 x 10)
+	/// and one today (a knife, 1 x 10, and a board, 3 x 5); and the calendar popup and template pages.
 	/// </summary>
 	[TestFixture]
 	public class SalesReportTest
@@ -18,7 +18,7 @@ namespace MagicShopper.Tests
 		private static readonly string tag = DateTime.Now.Ticks.ToString();
 		private static readonly DateTime today = DateTime.Today;
 		private static readonly DateTime earlier = today.AddDays(-3);
-		private int knife, board, shopper, oldOrder, newOrder;
+		private int oldOrder, newOrder;
 
 		[OneTimeSetUp]
 		public void orders()
@@ -26,12 +26,12 @@ namespace MagicShopper.Tests
 			int cat = Shop.Create("CATEGORY_CREATE", "Kitchen " + tag, "", "", "", "");
 			int knives = Shop.Create("SUBCATEGORY_CREATE", cat.ToString(), "Knives " + tag, "", "", "", "");
 			int boards = Shop.Create("SUBCATEGORY_CREATE", cat.ToString(), "Boards " + tag, "", "", "", "");
-			knife = product(cat, knives, "Knife " + tag, "10");
-			board = product(cat, boards, "Board " + tag, "5");
-			shopper = Shop.Create("SHOPPER_CREATE", "Ann", "Buyer " + tag, "1 Main St", "", "Albany", "NY", "12207", "", "USA",
-				"5185550100", "", "", "ann" + tag + "@shop.example", DateTime.Now.ToString("s"), "", "pw", "Pet?", "Rex", "", "");
-			oldOrder = order(new int[] {knife}, new int[] {2});
-			newOrder = order(new int[] {knife, board}, new int[] {1, 3});
+			int knife = product(cat, knives, "Knife " + tag, "10");
+			int board = product(cat, boards, "Board " + tag, "5");
+			// Both orders billed to North Dakota, where no other fixture's orders go.
+			string email = "ann" + tag + "@shop.example";
+			oldOrder = Shop.Purchase(Shop.Register(email, "fn_txt", "Ann", "ln_txt", "Buyer " + tag), "ND", "2", knife, 2).Id;
+			newOrder = Shop.Purchase(Shop.SignIn(email), "ND", "2", knife, 1, board, 3).Id;
 			// An order is always dated now; only this plain update moves the first one three days back.
 			DbAccess db = new DbAccess("Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "14330")
 				+ ";database=" + (Environment.GetEnvironmentVariable("DB") ?? "magicshopper") + ";uid=shop;pwd=shop");
@@ -43,27 +43,6 @@ namespace MagicShopper.Tests
 		{
 			return Shop.Create("PRODUCT_CREATE", cat.ToString(), sub.ToString(), "SKU-" + name, name, "Acme", "", "", price, "", "", "1", "",
 				"0", "0", "0", "0", "", "");
-		}
-
-		private int order(int[] products, int[] qty)
-		{
-			int cart = Shop.Create("SHOPCART_CREATE", shopper.ToString(), "0", "0", "0", "0", "0", "0", "", "");
-			for (int i = 0; i < products.Length; i++)
-				Shop.Create("SHOPPINGCART_ITEM_CREATE", cart.ToString(), products[i].ToString(), "SKU", products[i] == knife ? "10" : "5",
-					"item", qty[i].ToString(), "", "");
-			int status = Shop.Create("ORDERSTATUS_CREATE", "0", "", "", "0", "", "", "", "", "");
-			string[] values = new string[30];
-			for (int i = 0; i < values.Length; i++)
-				values[i] = "";
-			values[0] = shopper.ToString();
-			values[1] = cart.ToString();
-			values[2] = status.ToString();
-			values[3] = values[4] = "0";
-			values[10] = values[22] = "NY";
-			values[13] = values[25] = "Land " + tag;
-			values[17] = "Ann";
-			values[18] = "Buyer " + tag;
-			return Shop.Create("ORDERED_CREATE", values);
 		}
 
 		/// <summary>Opens a report, picks both dates with its calendar and runs it.</summary>
@@ -138,8 +117,8 @@ namespace MagicShopper.Tests
 		[Test]
 		public void byRegion()
 		{
-			check("saleReportByRegion.aspx", "<td>Land " + tag + "</td><td>NY</td><td>2</td><td>6</td><td>45</td>",
-				"<td>Land " + tag + "</td><td>NY</td><td>1</td><td>4</td><td>25</td>");
+			check("saleReportByRegion.aspx", "<td>USA</td><td>ND</td><td>2</td><td>6</td><td>45</td>",
+				"<td>USA</td><td>ND</td><td>1</td><td>4</td><td>25</td>");
 		}
 
 		[Test]

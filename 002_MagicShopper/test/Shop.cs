@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.Data.SqlClient;
+using System.Text.RegularExpressions;
 using com.dravirio.ECommerceApi.Basic;
 using com.dravirio.ECommerceApi.Constants;
 using com.dravirio.ECommerceApi.Db;
@@ -49,10 +51,23 @@ namespace MagicShopper.Tests
 		/// </summary>
 		public static int Create(string queryName, params string[] values)
 		{
-			Install();
-			DbAccess db = new DbAccess("Data Source=127.0.0.1," + standInPort + ";database=" + database + ";uid=shop;pwd=shop");
+			DbAccess db = site();
 			db.setParams(new SqlCommand(SingletonFactory.DbXmlSqlAccess.queryWriteGet(queryName)), values);
 			return (int) db.executeNonQuery()[ECommConstant.IDENTITY];
+		}
+
+		/// <summary>Rows of the site's database, by one of the shop's named read queries.</summary>
+		public static DataTable Read(string queryName, params string[] values)
+		{
+			DbAccess db = site();
+			db.setParams(new SqlCommand(SingletonFactory.DbXmlSqlAccess.queryReadGet(queryName)), values);
+			return db.executeQueryDataset(queryName, queryName).Tables[queryName];
+		}
+
+		private static DbAccess site()
+		{
+			Install();
+			return new DbAccess("Data Source=127.0.0.1," + standInPort + ";database=" + database + ";uid=shop;pwd=shop");
 		}
 
 		/// <summary>A browser signed in as the shop's admin, on the admin home page.</summary>
@@ -64,6 +79,65 @@ namespace MagicShopper.Tests
 			browser.Post("login_btn", "email_txt", AdminEmail, "pwd_txt", AdminPassword);
 			StringAssert.EndsWith("admin/begin.aspx", browser.Url);
 			return browser;
+		}
+
+		/// <summary>
+		/// A new browser on which a shopper in the USA (Vermont) registers on the storefront, and is then
+		/// signed in; fields override the form.
+		/// </summary>
+		public static SiteBrowser Register(string email, params string[] fields)
+		{
+			SiteBrowser shopper = new SiteBrowser();
+			shopper.Get("registration.aspx");
+			shopper.PostEvent("country_ddl", "", "country_ddl", "USA");
+			string[] form = {"fn_txt", "Dee", "ln_txt", "Shopper", "address1_txt", "1 Main St", "city_txt", "Burlington",
+				"state_ddl", "VT", "zip_txt", "05401", "dayPhone_txt", "802-555-0100", "email_txt", email, "password_txt", "pass-1",
+				"confimPassword_txt", "pass-1", "secretQuestion_txt", "First pet?", "secretAnswer_txt", "Rex"};
+			Array.Resize(ref form, form.Length + fields.Length);
+			fields.CopyTo(form, form.Length - fields.Length);
+			shopper.Post("register_btn", form);
+			return shopper;
+		}
+
+		/// <summary>A new browser signed in on the storefront as the registered shopper.</summary>
+		public static SiteBrowser SignIn(string email)
+		{
+			SiteBrowser shopper = new SiteBrowser();
+			shopper.Get("login.aspx");
+			shopper.Post("login_btn", "email_txt", email, "pwd_txt", "pass-1");
+			StringAssert.EndsWith("shopcart.aspx", shopper.Url);
+			return shopper;
+		}
+
+		/// <summary>What a checkout made: the order and its shopper, cart and status.</summary>
+		public class Order
+		{
+			public int Id, Shopper, Cart, Status;
+		}
+
+		/// <summary>
+		/// A signed-in shopper puts the products in the cart, each with the quantity that follows it, and checks
+		/// out with the profile's address billed in the state given and the payment type; the browser is left on
+		/// the page the payment type leads to.
+		/// </summary>
+		public static Order Purchase(SiteBrowser shopper, string state, string paymentType, params int[] productsAndQuantities)
+		{
+			for (int i = 0; i < productsAndQuantities.Length; i += 2)
+			{
+				shopper.Get("product1.aspx?id=" + productsAndQuantities[i]);
+				shopper.Click("add_btn", "qty_txt", productsAndQuantities[i + 1].ToString());
+			}
+			shopper.Click("checkout_btn");
+			StringAssert.EndsWith("checkout.aspx", shopper.Url);
+			shopper.PostEvent("load_chb", "", "load_chb", "on");
+			shopper.Click("checkout1_btn", "stateBill_ddl", state, "paymentType_ddl", paymentType);
+			Order order = new Order();
+			order.Id = int.Parse(Regex.Match(shopper.Url, "orderId=(\\d+)").Groups[1].Value);
+			DataRow row = Read("ORDER_ALL_GET").Select("orderId = " + order.Id)[0];
+			order.Shopper = (int) row["shopperId"];
+			order.Cart = (int) row["shopCartId"];
+			order.Status = (int) row["orderStatusId"];
+			return order;
 		}
 	}
 }

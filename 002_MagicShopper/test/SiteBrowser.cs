@@ -65,6 +65,12 @@ namespace MagicShopper.Tests
 			stream.Write(bytes, 0, bytes.Length);
 		}
 
+		/// <summary>Presses an image button, with the fields given as name, value pairs.</summary>
+		public string Click(string imageButton, params string[] fields)
+		{
+			return Post(null, append(fields, imageButton + ".x", "1", imageButton + ".y", "1"));
+		}
+
 		/// <summary>Raises a postback event (a link button, an auto-postback list, a grid command).</summary>
 		public string PostEvent(string target, string argument, params string[] fields)
 		{

@@ -107,7 +107,7 @@ namespace MagicShopper.Tests
 			shopper.Get(link.Groups[1].Value);
 			StringAssert.Contains("Paring knife " + run, shopper.Html);
 			StringAssert.Contains("$10.00", shopper.Html);
-			Match popup = Regex.Match(click(shopper, "enlarge_btn"), "window.open\\('(image.aspx\\?page=([^']*/header.jpg))'");
+			Match popup = Regex.Match(shopper.Click("enlarge_btn"), "window.open\\('(image.aspx\\?page=([^']*/header.jpg))'");
 			Assert.IsTrue(popup.Success);
 			StringAssert.Contains("src=\"" + popup.Groups[2].Value + "\"", shopper.Get(popup.Groups[1].Value));
 			StringAssert.Contains("window.resizeTo(42,42)", shopper.Get("pic.aspx?img=" + popup.Groups[2].Value));
@@ -129,21 +129,21 @@ namespace MagicShopper.Tests
 		{
 			SiteBrowser shopper = new SiteBrowser();
 			shopper.Get("product1.aspx?id=" + chefKnife);
-			StringAssert.Contains("Quantity must be numeric.", click(shopper, "add_btn", "qty_txt", "two"));
-			click(shopper, "add_btn", "qty_txt", "2");
+			StringAssert.Contains("Quantity must be numeric.", shopper.Click("add_btn", "qty_txt", "two"));
+			shopper.Click("add_btn", "qty_txt", "2");
 			StringAssert.EndsWith("shopcart.aspx", shopper.Url);
 			shopper.Get("product1.aspx?id=" + paringKnife);
-			click(shopper, "add_btn", "qty_txt", "1");
+			shopper.Click("add_btn", "qty_txt", "1");
 			// Fixed shipping: each product's Ground rate times its quantity.
 			StringAssert.Contains("Subtotal: <span id=\"subTotal_lbl\">$90.00", shopper.Html);
 			StringAssert.Contains("Shipping: <span id=\"shipping_lbl\">$6.00", shopper.Html);
 			StringAssert.Contains(">Ground</option>", shopper.Html);
 
 			MatchCollection quantities = Regex.Matches(shopper.Html, "name=\"([^\"]*qty_txt)\"");
-			click(shopper, "update_btn", quantities[0].Groups[1].Value, "3", "ship_ddl", "0");
+			shopper.Click("update_btn", quantities[0].Groups[1].Value, "3", "ship_ddl", "0");
 			StringAssert.Contains("Subtotal: <span id=\"subTotal_lbl\">$130.00", shopper.Html);
 			StringAssert.Contains("Total: <span id=\"total_lbl\" class=\"productPrice\">$138.50", shopper.Html);
-			click(shopper, Regex.Matches(shopper.Html, "name=\"([^\"]*delete_btn)\"")[1].Groups[1].Value);
+			shopper.Click(Regex.Matches(shopper.Html, "name=\"([^\"]*delete_btn)\"")[1].Groups[1].Value);
 			StringAssert.DoesNotContain("Paring knife", shopper.Html);
 			StringAssert.Contains("Total: <span id=\"total_lbl\" class=\"productPrice\">$127.50", shopper.Html);
 		}
@@ -151,8 +151,7 @@ namespace MagicShopper.Tests
 		[Test]
 		public void registrationSignsInAndLeadsToTheCart()
 		{
-			SiteBrowser shopper = new SiteBrowser();
-			register(shopper, "ann" + run + "@shop.example");
+			SiteBrowser shopper = Shop.Register("ann" + run + "@shop.example");
 			StringAssert.Contains("registerConfirmation.aspx?email=ann" + run, shopper.Url);
 			shopper.Post("shoppingCart_btn");
 			StringAssert.EndsWith("shopCart.aspx", shopper.Url);
@@ -160,15 +159,14 @@ namespace MagicShopper.Tests
 			shopper.Get("orderStatus.aspx");
 			StringAssert.EndsWith("orderStatus.aspx", shopper.Url);
 
-			SiteBrowser second = new SiteBrowser();
-			register(second, "ann" + run + "@shop.example");
+			SiteBrowser second = Shop.Register("ann" + run + "@shop.example");
 			StringAssert.Contains("The email address ann" + run + "@shop.example already exists.", second.Html);
-			register(second, "bob" + run + "@shop.example", "fn_txt", "");
+			second = Shop.Register("bob" + run + "@shop.example", "fn_txt", "");
 			StringAssert.EndsWith("registration.aspx", second.Url);
 			StringAssert.Contains("border-color:Red", Regex.Match(second.Html, "<input[^>]*name=\"fn_txt\"[^>]*>").Value);
-			register(second, "bob" + run + "@shop.example", "confimPassword_txt", "other");
+			second = Shop.Register("bob" + run + "@shop.example", "confimPassword_txt", "other");
 			StringAssert.Contains("Password and confirm password need to match.", second.Html);
-			register(second, "bob" + run + "@shop.example");
+			second = Shop.Register("bob" + run + "@shop.example");
 			StringAssert.Contains("registerConfirmation.aspx?email=bob" + run, second.Url);
 		}
 
@@ -176,10 +174,10 @@ namespace MagicShopper.Tests
 		public void signInGoesWhereItWasAskedAndFindsAForgottenPassword()
 		{
 			string email = "cy" + run + "@shop.example";
-			register(new SiteBrowser(), email);
+			Shop.Register(email);
 			SiteBrowser shopper = new SiteBrowser();
 			shopper.Get("product1.aspx?id=" + paringKnife);
-			click(shopper, "add_btn", "qty_txt", "1");
+			shopper.Click("add_btn", "qty_txt", "1");
 			shopper.Get("orderStatus.aspx");
 			StringAssert.EndsWith("login.aspx?redirect=orderStatus", shopper.Url);
 			StringAssert.Contains("Wrong Password. Please try again.", shopper.Post("login_btn", "email_txt", email, "pwd_txt", "wrong"));
@@ -187,8 +185,8 @@ namespace MagicShopper.Tests
 			shopper.Post("login_btn", "email_txt", email, "pwd_txt", "pass-1");
 			StringAssert.EndsWith("orderStatus.aspx", shopper.Url);
 			// The cart filled before signing in is now the shopper's.
-			DataRowCollection carts = Site.read("SHOPCART_ALL_GET").Rows;
-			Assert.AreEqual(Site.read("SHOPPER_GET_BY_EMAIL", email).Rows[0]["shopperId"], carts[carts.Count - 1]["shopperId"]);
+			DataRowCollection carts = Shop.Read("SHOPCART_ALL_GET").Rows;
+			Assert.AreEqual(Shop.Read("SHOPPER_GET_BY_EMAIL", email).Rows[0]["shopperId"], carts[carts.Count - 1]["shopperId"]);
 
 			SiteBrowser forgetful = new SiteBrowser();
 			forgetful.Get("login.aspx");
@@ -200,9 +198,8 @@ namespace MagicShopper.Tests
 		[Test]
 		public void checkoutTaxesTheBillingStateAndGoesOnByPaymentType()
 		{
-			SiteBrowser shopper = new SiteBrowser();
-			register(shopper, "dee" + run + "@shop.example");
-			int order = checkout(shopper, "1");
+			SiteBrowser shopper = Shop.Register("dee" + run + "@shop.example");
+			int order = Shop.Purchase(shopper, "VT", "1", chefKnife, 1).Id;
 			StringAssert.Contains("paypalConfirm.aspx?orderId=" + order, shopper.Url);
 			// 5% tax of Vermont on the $40.00 subtotal.
 			StringAssert.Contains("Tax: <span id=\"tax_lbl\">$2.00", shopper.Html);
@@ -211,9 +208,9 @@ namespace MagicShopper.Tests
 
 			shopper.Get("checkout.aspx");
 			StringAssert.Contains("value=\"Dee\"", shopper.Html);
-			click(shopper, "checkout1_btn", "cityBill_txt", "");
+			shopper.Click("checkout1_btn", "cityBill_txt", "");
 			StringAssert.EndsWith("checkout.aspx", shopper.Url);
-			click(shopper, "checkout1_btn", "cityBill_txt", "Montpelier", "paymentType_ddl", "2");
+			shopper.Click("checkout1_btn", "cityBill_txt", "Montpelier", "paymentType_ddl", "2");
 			StringAssert.EndsWith("notice.aspx?id=6&orderId=" + order, shopper.Url);
 			StringAssert.Contains("Your order number is " + order + ".", shopper.Html);
 		}
@@ -221,9 +218,8 @@ namespace MagicShopper.Tests
 		[Test]
 		public void payPalButtonSendsTheCartToPayPalAndItsAnswerIsHandled()
 		{
-			SiteBrowser shopper = new SiteBrowser();
-			register(shopper, "eve" + run + "@shop.example");
-			checkout(shopper, "3");
+			SiteBrowser shopper = Shop.Register("eve" + run + "@shop.example");
+			Shop.Purchase(shopper, "VT", "3", chefKnife, 1);
 			shopper.Post("ppCart");
 			// The page hands the cart to PayPal in a form of its own that the browser submits.
 			Match cart = Regex.Match(shopper.Html, "<form id=\"ppCart\".*?</form>", RegexOptions.Singleline);
@@ -247,12 +243,10 @@ namespace MagicShopper.Tests
 		[Test]
 		public void orderStatusShowsTheShoppersOwnOrdersOnly()
 		{
-			SiteBrowser other = new SiteBrowser();
-			register(other, "fay" + run + "@shop.example");
-			int othersOrder = checkout(other, "1");
-			SiteBrowser shopper = new SiteBrowser();
-			register(shopper, "gus" + run + "@shop.example");
-			int order = checkout(shopper, "1");
+			SiteBrowser other = Shop.Register("fay" + run + "@shop.example");
+			int othersOrder = Shop.Purchase(other, "VT", "1", chefKnife, 1).Id;
+			SiteBrowser shopper = Shop.Register("gus" + run + "@shop.example");
+			int order = Shop.Purchase(shopper, "VT", "1", chefKnife, 1).Id;
 
 			shopper.Get("orderStatus.aspx");
 			StringAssert.Contains("Status: <span id=\"orderStatusStage_lbl\">Payment Unverified", shopper.Post("Button1", "orderNumber_txt", order.ToString()));
@@ -271,41 +265,6 @@ namespace MagicShopper.Tests
 			StringAssert.Contains("Try again later", shopper.Get("error.aspx?message=Try+again+later"));
 		}
 
-		/// <summary>Registers a shopper in the USA (Vermont), who is then signed in; fields override the form.</summary>
-		private static void register(SiteBrowser shopper, string email, params string[] fields)
-		{
-			shopper.Get("registration.aspx");
-			shopper.PostEvent("country_ddl", "", "country_ddl", "USA");
-			shopper.Post("register_btn", append(new string[] {"fn_txt", "Dee", "ln_txt", "Shopper", "address1_txt", "1 Main St",
-				"city_txt", "Burlington", "state_ddl", "VT", "zip_txt", "05401", "dayPhone_txt", "802-555-0100", "email_txt", email,
-				"password_txt", "pass-1", "confimPassword_txt", "pass-1", "secretQuestion_txt", "First pet?", "secretAnswer_txt", "Rex"}, fields));
-		}
-
-		/// <summary>Puts one chef knife in the cart and checks out with the billing address of the profile.</summary>
-		private int checkout(SiteBrowser shopper, string paymentType)
-		{
-			shopper.Get("product1.aspx?id=" + chefKnife);
-			click(shopper, "add_btn", "qty_txt", "1");
-			click(shopper, "checkout_btn");
-			StringAssert.EndsWith("checkout.aspx", shopper.Url);
-			shopper.PostEvent("load_chb", "", "load_chb", "on");
-			click(shopper, "checkout1_btn", "paymentType_ddl", paymentType);
-			return int.Parse(Regex.Match(shopper.Url, "orderId=(\\d+)").Groups[1].Value);
-		}
-
-		private static string click(SiteBrowser browser, string imageButton, params string[] fields)
-		{
-			return browser.Post(null, append(fields, imageButton + ".x", "1", imageButton + ".y", "1"));
-		}
-
-		private static string[] append(string[] fields, params string[] more)
-		{
-			string[] all = new string[fields.Length + more.Length];
-			fields.CopyTo(all, 0);
-			more.CopyTo(all, fields.Length);
-			return all;
-		}
-
 		/// <summary>
 		/// The site's own database (not the tests' one), through the shop's named queries.
 		/// </summary>
@@ -314,17 +273,10 @@ namespace MagicShopper.Tests
 			private static readonly string dbStr = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "14330")
 				+ ";database=" + (Environment.GetEnvironmentVariable("DB") ?? "magicshopper") + ";uid=shop;pwd=shop";
 
-			public static DataTable read(string query, params string[] values)
-			{
-				DbAccess db = new DbAccess(dbStr);
-				db.setParams(new SqlCommand(SingletonFactory.DbXmlSqlAccess.queryReadGet(query)), values);
-				return db.executeQueryDataset(query, query).Tables[query];
-			}
-
 			/// <returns>the rate the state had</returns>
 			public static string taxRate(string state, string rate)
 			{
-				DataRow tax = read("TAX_GET_BY_STATE", state).Rows[0];
+				DataRow tax = Shop.Read("TAX_GET_BY_STATE", state).Rows[0];
 				DbAccess db = new DbAccess(dbStr);
 				db.setParams(new SqlCommand(SingletonFactory.DbXmlSqlAccess.queryWriteGet("TAX_UPDATE")), rate, tax["taxId"].ToString());
 				db.executeNonQuery();
