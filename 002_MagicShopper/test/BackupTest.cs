@@ -26,7 +26,7 @@ namespace MagicShopper.Tests
 			admin.Post("backup_btn");
 
 			// After the backup a category is deleted (the shop's own delete) and a product is added.
-			DbAccess db = site();
+			DbAccess db = Shop.SiteDb();
 			db.setParams(new SqlCommand(SqlProcessor.INSqlGenerate(SingletonFactory.DbXmlSqlAccess.queryWriteGet("CATEGORY_DELETE"), 1, true)), kitchen.ToString());
 			db.executeNonQuery();
 			int added = product(kitchen, "Bread knife");
@@ -60,18 +60,12 @@ namespace MagicShopper.Tests
 			StringBuilder text = new StringBuilder();
 			foreach (string table in backupDatabase._tableNames)
 			{
-				DbAccess db = site();
+				DbAccess db = Shop.SiteDb();
 				db.setSqlCommand("select * from " + table + " order by 1");
 				foreach (DataRow row in db.executeQueryDataset(table, table).Tables[0].Rows)
 					text.Append(table).Append(": ").Append(string.Join(" | ", row.ItemArray)).Append('\n');
 			}
 			return text.ToString();
-		}
-
-		private static DbAccess site()
-		{
-			return new DbAccess("Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "14330")
-				+ ";database=" + (Environment.GetEnvironmentVariable("DB") ?? "magicshopper") + ";uid=shop;pwd=shop");
 		}
 	}
 }

@@ -33,8 +33,7 @@ namespace MagicShopper.Tests
 			oldOrder = Shop.Purchase(Shop.Register(email, "fn_txt", "Ann", "ln_txt", "Buyer " + tag), "ND", "2", knife, 2).Id;
 			newOrder = Shop.Purchase(Shop.SignIn(email), "ND", "2", knife, 1, board, 3).Id;
 			// An order is always dated now; only this plain update moves the first one three days back.
-			DbAccess db = new DbAccess("Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "14330")
-				+ ";database=" + (Environment.GetEnvironmentVariable("DB") ?? "magicshopper") + ";uid=shop;pwd=shop");
+			DbAccess db = Shop.SiteDb();
 			db.setParams(new SqlCommand("update ordered set dateCreated = @0 where orderId = @1"), earlier.AddHours(12).ToString("s"), oldOrder.ToString());
 			db.executeNonQuery();
 		}

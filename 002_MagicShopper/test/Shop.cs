@@ -51,7 +51,7 @@ namespace MagicShopper.Tests
 		/// </summary>
 		public static int Create(string queryName, params string[] values)
 		{
-			DbAccess db = site();
+			DbAccess db = SiteDb();
 			db.setParams(new SqlCommand(SingletonFactory.DbXmlSqlAccess.queryWriteGet(queryName)), values);
 			return (int) db.executeNonQuery()[ECommConstant.IDENTITY];
 		}
@@ -59,12 +59,13 @@ namespace MagicShopper.Tests
 		/// <summary>Rows of the site's database, by one of the shop's named read queries.</summary>
 		public static DataTable Read(string queryName, params string[] values)
 		{
-			DbAccess db = site();
+			DbAccess db = SiteDb();
 			db.setParams(new SqlCommand(SingletonFactory.DbXmlSqlAccess.queryReadGet(queryName)), values);
 			return db.executeQueryDataset(queryName, queryName).Tables[queryName];
 		}
 
-		private static DbAccess site()
+		/// <summary>The site's own database (not the tests' one).</summary>
+		public static DbAccess SiteDb()
 		{
 			Install();
 			return new DbAccess("Data Source=127.0.0.1," + standInPort + ";database=" + database + ";uid=shop;pwd=shop");

@@ -270,14 +270,11 @@ namespace MagicShopper.Tests
 		/// </summary>
 		private static class Site
 		{
-			private static readonly string dbStr = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "14330")
-				+ ";database=" + (Environment.GetEnvironmentVariable("DB") ?? "magicshopper") + ";uid=shop;pwd=shop";
-
 			/// <returns>the rate the state had</returns>
 			public static string taxRate(string state, string rate)
 			{
 				DataRow tax = Shop.Read("TAX_GET_BY_STATE", state).Rows[0];
-				DbAccess db = new DbAccess(dbStr);
+				DbAccess db = Shop.SiteDb();
 				db.setParams(new SqlCommand(SingletonFactory.DbXmlSqlAccess.queryWriteGet("TAX_UPDATE")), rate, tax["taxId"].ToString());
 				db.executeNonQuery();
 				return tax["rate"].ToString();
