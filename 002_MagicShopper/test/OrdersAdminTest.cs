@@ -48,6 +48,7 @@ namespace MagicShopper.Tests
 			StringAssert.Contains("shopperUpdate.aspx?id=" + kept.Shopper, html);
 			StringAssert.Contains("shoppingCartUpdate.aspx?id=" + kept.Cart, html);
 			StringAssert.Contains("orderStatusUpdate.aspx?id=" + kept.Status, html);
+			StringAssert.Contains("value=\"cheque\"", html);
 			StringAssert.Contains("Billing first name required", admin.Post("update_btn", "fnBill_txt", ""));
 			StringAssert.Contains("Update performed", admin.Post("update_btn", "fnBill_txt", "Anna", "cityShip_txt", "Troy"));
 			html = admin.Get("admin/orderUpdate.aspx?id=" + kept.Order);

@@ -196,6 +196,7 @@ namespace MagicShopper.Tests
 				admin.Post("update_btn", "metadata_tb", "<meta name=\"keywords\" content=\"pots, pans\" />");
 				Assert.AreEqual("<meta name=\"keywords\" content=\"pots, pans\" />", File.ReadAllText(Path.Combine(WebRoot, "conf", "metadata.txt")));
 				Assert.AreEqual("<meta name=\"description\" content=\"Pots and pans\" />", File.ReadAllText(Path.Combine(WebRoot, "conf", "metadata.txt.bak")));
+				StringAssert.Contains("<meta name=\"keywords\" content=\"pots, pans\" /></head>", new SiteBrowser().Get("search.aspx"));
 			}
 			finally
 			{
@@ -224,6 +225,7 @@ namespace MagicShopper.Tests
 				// The storefront shows the new pictures; the old ones are kept beside them.
 				Assert.AreEqual(art, new WebClient().DownloadData(SiteBrowser.Site + "storeImg/header.jpg"));
 				Assert.AreEqual(art, File.ReadAllBytes(Path.Combine(images, "menuBack.jpg")));
+				StringAssert.IsMatch("src=\"storeImg/header.jpg\"(.|\n)*url\\(storeImg/menuBack.jpg\\)", new SiteBrowser().Get("search.aspx"));
 				Assert.AreEqual(header, File.ReadAllBytes(Path.Combine(images, "header.jpg.bak")));
 				Assert.AreEqual(headerMenu, File.ReadAllBytes(Path.Combine(images, "headerMenu.jpg")));
 			}

@@ -78,6 +78,7 @@ namespace MagicShopper.Tests
 			StringAssert.Contains("href='product1.aspx?id=" + chefKnife + "'", shopper.Html);
 			StringAssert.Contains("Chef knife " + run, shopper.Html);
 			StringAssert.Contains("href=\"registration.aspx\"", shopper.Html);
+			StringAssert.DoesNotContain("Warranty", shopper.Html);
 		}
 
 		[Test]
@@ -213,13 +214,24 @@ namespace MagicShopper.Tests
 			shopper.Click("checkout1_btn", "cityBill_txt", "Montpelier", "paymentType_ddl", "2");
 			StringAssert.EndsWith("notice.aspx?id=6&orderId=" + order, shopper.Url);
 			StringAssert.Contains("Your order number is " + order + ".", shopper.Html);
+
+			// A new order shipped to a different address keeps the ship-to name.
+			SiteBrowser giver = Shop.Register("gil" + run + "@shop.example");
+			giver.Get("product1.aspx?id=" + paringKnife);
+			giver.Click("add_btn");
+			giver.Click("checkout_btn");
+			giver.PostEvent("load_chb", "", "load_chb", "on");
+			giver.PostEvent("address_chb", "", "address_chb", "on");
+			giver.Click("checkout1_btn", "stateBill_ddl", "VT", "fnShip_txt", "Ines", "lnShip_txt", "Ortiz",
+				"address1Ship_txt", "1 Elm St", "cityShip_txt", "Albany", "countryShip_ddl", "USA", "stateShip_ddl", "NY", "zipShip_txt", "12207", "phoneShip_txt", "518-555-0100");
+			StringAssert.Contains("<span id=\"nameShip_lbl\">Ines Ortiz</span>", giver.Html);
 		}
 
 		[Test]
 		public void payPalButtonSendsTheCartToPayPalAndItsAnswerIsHandled()
 		{
 			SiteBrowser shopper = Shop.Register("eve" + run + "@shop.example");
-			Shop.Purchase(shopper, "VT", "3", chefKnife, 1);
+			int order = Shop.Purchase(shopper, "VT", "3", chefKnife, 1).Id;
 			shopper.Post("ppCart");
 			// The page hands the cart to PayPal in a form of its own that the browser submits.
 			Match cart = Regex.Match(shopper.Html, "<form id=\"ppCart\".*?</form>", RegexOptions.Singleline);
@@ -230,6 +242,9 @@ namespace MagicShopper.Tests
 			StringAssert.Contains("<td>Chef knife " + run + "</td><td>1</td><td>40.00</td>", shopper.Html);
 			StringAssert.Contains("<td>Tax</td><td>1</td><td>2.00</td>", shopper.Html);
 			StringAssert.Contains("Total: 44.50", shopper.Html);
+			// PayPal sends the shopper back to the thank-you notice with the order's number.
+			string back = WebUtility.HtmlDecode(Regex.Match(shopper.Html, "href=\"([^\"]*notice.aspx[^\"]*)\"").Groups[1].Value);
+			StringAssert.Contains("Your order number is " + order + ".", new SiteBrowser().Get(back));
 			string tx = Regex.Match(shopper.Html, "Transaction (TX\\d+): unpaid").Groups[1].Value;
 
 			SiteBrowser payPalReturn = new SiteBrowser();

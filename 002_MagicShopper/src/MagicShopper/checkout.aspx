@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="shop" TagName="menu" Src="shopMenu.ascx" %>
 <%@ Register TagPrefix="shop" TagName="baseMenu" Src="storeBaseSubMenu.ascx" %>
 <html>
-<head><title>MagicShopper: Checkout</title><link rel="stylesheet" type="text/css" href="styles/shopper.css" /></head>
+<head><title>MagicShopper: Checkout</title><link rel="stylesheet" type="text/css" href="styles/shopper.css" /><%= System.IO.File.ReadAllText(com.dravirio.ECommerceApi.Constants.ECommConstant.METADATA_FILE) %></head>
 <body>
 <form id="form1" runat="server">
 <shop:menu id="menu" runat="server" />

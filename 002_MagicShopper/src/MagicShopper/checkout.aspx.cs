@@ -370,13 +370,13 @@ namespace MagicShopper
         sAddress = bAddress;
 
         // With no order id in session, a new Order is built and later saved through orderCreate.
-        // The -1 discount id means none, and the stored procedure replaces the 0.
+        // The -1 discount id means none, and the 0 payment type is replaced below.
         if( o == null && SessionManager.get( com.dravirio.ECommerceApi.Constants.ECommConstant.CURRENTORDER) == null ) {
 
           // Shipping names are taken from the billing name fields.
           o = new com.dravirio.ECommerceApi.Builder.Order (
             shopCartId, shopperId,
-            -1 /* shopper discountId : if any*/, 0 /* overwritten by db store proc */,
+            -1 /* shopper discountId : if any*/, 0 /* payment type, set below */,
             fnBill_txt.Text, lnBill_txt.Text,
             sAddress, // shipping address
             fnBill_txt.Text, lnBill_txt.Text,
@@ -431,8 +431,8 @@ namespace MagicShopper
         if( o == null && SessionManager.get( com.dravirio.ECommerceApi.Constants.ECommConstant.CURRENTORDER) == null ) {
           o = new com.dravirio.ECommerceApi.Builder.Order (
             shopCartId, shopperId,
-            -1 /* shopper discountId : if any*/, 0 /* overwritten by db store proc */,
-            fnBill_txt.Text, lnBill_txt.Text,
+            -1 /* shopper discountId : if any*/, 0 /* payment type, set below */,
+            fnShip_txt.Text, lnShip_txt.Text,
             sAddress, // shipping address
             fnBill_txt.Text, lnBill_txt.Text,
             bAddress, // billing address
@@ -455,7 +455,8 @@ namespace MagicShopper
         o.orderShipFax = faxShip_txt.Text;
       }
 
-      // Billing contact fields are set the same way whichever address branch ran.
+      // Billing contact fields and the chosen payment type are set the same way whichever address branch ran.
+      o.paymentType = Int32.Parse(paymentType_ddl.SelectedItem.Value);
       o.orderBillFax = faxBill_txt.Text;
       o.orderBillPhone = phoneBill_txt.Text;
       o.orderBillEmail = emailBill_txt.Text;

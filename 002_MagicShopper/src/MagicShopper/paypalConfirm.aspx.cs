@@ -186,8 +186,8 @@ namespace MagicShopper
 				ppCart.NoteLabel = o.orderNote;
 				ppCart.Custom = o.shopCartId.ToString();
 
-				// Send shopper back to the notice page.
-				ppCart.ReturnUrl = SingletonFactory.ConfigReader.domainUrlGet() + "/notice.aspx?id=" + libraryUtil.WarrantyUtil.WARRANTY_ID;
+				// Send shopper back to the thank-you notice, with the order number it shows.
+				ppCart.ReturnUrl = SingletonFactory.ConfigReader.domainUrlGet() + "/notice.aspx?id=" + libraryUtil.WarrantyUtil.WARRANTY_ID + "&" + UIConstants.ORDERID + "=" + o.id;
 				
 				// Clear the session so that we can start a new shoppig cart.
 				MagicShopper.utility.SessionManager.clear();
