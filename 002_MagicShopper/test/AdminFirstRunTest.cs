@@ -1,4 +1,5 @@
 using NUnit.Framework;
+using System.Text.RegularExpressions;
 
 namespace MagicShopper.Tests
 {
@@ -32,11 +33,15 @@ namespace MagicShopper.Tests
 		public void forgottenPasswordIsShownAfterTheSecretAnswer()
 		{
 			Shop.Install();
-			SiteBrowser browser = new SiteBrowser();
-			browser.Get("admin/login.aspx?trial=read");
-			StringAssert.Contains(Shop.SecretQuestion, browser.Post("find_btn", "emailAddress_txt", Shop.AdminEmail));
-			StringAssert.Contains("The answer is wrong", browser.Post("submit_btn", "secretA", "Fido"));
-			StringAssert.Contains("The password is : " + Shop.AdminPassword, browser.Post("submit_btn", "secretA", "rex"));
+			// Each sign-in page shows the part holding the question after Find: one on the page, the other by its script.
+			foreach (string[] page in new[] { new[] { "login", "<div class=\"show\">" }, new[] { "loginDefault", "<div id=\"secret\" class=\"hide\">" } })
+			{
+				SiteBrowser browser = new SiteBrowser();
+				browser.Get("admin/" + page[0] + ".aspx?trial=read");
+				StringAssert.IsMatch(page[1] + "\\s*<span id=\"secretQ_lbl\">" + Regex.Escape(Shop.SecretQuestion), browser.Post("find_btn", "emailAddress_txt", Shop.AdminEmail));
+				StringAssert.Contains("The answer is wrong", browser.Post("submit_btn", "secretA", "Fido"));
+				StringAssert.Contains("The password is : " + Shop.AdminPassword, browser.Post("submit_btn", "secretA", "rex"));
+			}
 		}
 
 		[Test]

@@ -174,6 +174,8 @@ namespace MagicShopper.Tests
 				StringAssert.Contains("Name or number required", admin.Post("find_Btn", "find_txt", ""));
 				if (c[2] != null)
 					StringAssert.Contains(link(c[0], (int) c[1]), admin.Post("find_Btn", "find_txt", (string) c[2]), c[0] + " by name");
+				else
+					StringAssert.Contains("Not Found", admin.Post("find_Btn", "find_txt", "Finch"), c[0] + " by name");
 				StringAssert.Contains(link(c[0], (int) c[1]), admin.Post("find_Btn", "find_txt", c[1].ToString()), c[0] + " by number");
 				admin.Get("admin/" + link(c[0], (int) c[1]));
 				StringAssert.EndsWith("admin/" + c[3] + "?id=" + c[1], admin.Url);
@@ -184,23 +186,28 @@ namespace MagicShopper.Tests
 		public void recycleBinDeletesForGood()
 		{
 			Placed first = order("Rourke"), second = order("Royce");
+			int hot = Shop.Create("HOTSELLER_CREATE", first.Product.ToString(), "", "");
 			SiteBrowser admin = Shop.Admin();
-			admin.Get("admin/orderDelete.aspx");
-			admin.Post("delete_btn", checkbox(admin.Html, first.Order), "on");
-			admin.Get("admin/shopperDelete.aspx");
-			admin.Post("delete_btn", checkbox(admin.Html, second.Shopper), "on");
 
-			// The deleted order is listed, and goes for good; the deleted shopper goes with what is theirs.
-			foreach (object[] c in new object[][] { new object[] {"order", first.Order}, new object[] {"shopper", second.Shopper} })
+			// Each deleted thing is listed in its bin, and goes for good; the deleted shopper goes with what is theirs,
+			// while the cart of the deleted order stays until it is deleted itself.
+			object[][] cases = {
+				new object[] {"order", first.Order, "orderDelete"},
+				new object[] {"shopper", second.Shopper, "shopperDelete"},
+				new object[] {"orderStatus", first.Status, "orderStatusDelete"},
+				new object[] {"shoppingCart", first.Cart, "deleteShoppingCart"},
+				new object[] {"hotSellers", hot, "hotsellerDelete"},
+			};
+			foreach (object[] c in cases)
 			{
+				admin.Get("admin/" + c[2] + ".aspx");
+				admin.Post("delete_btn", checkbox(admin.Html, (int) c[1]), "on");
 				string bin = "admin/restore.aspx?type=" + c[0];
 				StringAssert.Contains(link(c[0], (int) c[1]), admin.Get(bin));
 				admin.Post("permDelete_btn", Regex.Match(admin.Html, "name=\"([^\"]+)\" /><label for=\"[^\"]+\">" + c[1] + "<").Groups[1].Value, "on");
 				StringAssert.DoesNotContain(link(c[0], (int) c[1]), admin.Get(bin));
 			}
-			admin.Get("admin/deleteShoppingCart.aspx");
-			Assert.IsNull(row(admin.Html, second.Cart));
-			Assert.IsNotNull(row(admin.Html, first.Cart));
+			Assert.IsNull(row(admin.Get("admin/deleteShoppingCart.aspx"), second.Cart));
 		}
 
 		private static string link(object type, int id)

@@ -146,7 +146,7 @@ namespace MagicShopper.Tests
 				first = sm.categoryCreate(new Category("Menu first", "", "")).id;
 				second = sm.categoryCreate(new Category("Menu second", "", "")).id;
 				sub1 = sm.subCategoryCreate(new SubCategory(second, "Sub one", "", "")).id;
-				sub2 = sm.subCategoryCreate(new SubCategory(second, "Sub two", "", "")).id;
+				sub2 = sm.subCategoryCreate(new SubCategory(second, "Pots & pans", "", "")).id;
 			});
 			SiteBrowser admin = Shop.Admin();
 			admin.Get("admin/createMenu.aspx");
@@ -166,9 +166,10 @@ namespace MagicShopper.Tests
 			string items = "";
 			foreach (XmlNode text in menu.SelectNodes("//text"))
 				items += "|" + text.InnerText.Trim();
-			StringAssert.Contains("|Menu second|Sub two|Sub one|", items + "|");
+			StringAssert.Contains("|Menu second|Pots & pans|Sub one|", items + "|");
 			Assert.Less(items.IndexOf("Menu second"), items.IndexOf("Menu first"));
 			StringAssert.Contains("subCatProducts.aspx?subCatId=" + sub2, menu.OuterXml);
+			StringAssert.Contains(">Pots &amp; pans</a>", new SiteBrowser().Get("search.aspx"));
 			// The order is kept for the next visit.
 			admin.Get("admin/createMenu.aspx");
 			Assert.Less(position(admin.Html, "cat_lb", second), position(admin.Html, "cat_lb", first));

@@ -17,6 +17,8 @@ Password: <asp:TextBox id="pwd_txt" runat="server" TextMode="Password" /><br />
 <asp:Label id="message_lbl" runat="server" ForeColor="Red" /><br />
 E-mail: <asp:TextBox id="emailAddress_txt" runat="server" />
 <asp:Button id="find_btn" runat="server" Text="Find" /><br />
+</div>
+<div class="<%= secretQ_lbl.Text.Length == 0 ? "hide" : "show" %>">
 <asp:Label id="secretQ_lbl" runat="server" /><br />
 Answer: <asp:TextBox id="secretA" runat="server" />
 <asp:Button id="submit_btn" runat="server" Text="Submit" />

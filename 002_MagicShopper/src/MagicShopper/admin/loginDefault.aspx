@@ -17,11 +17,13 @@ Password: <asp:TextBox id="pwd_txt" runat="server" TextMode="Password" /><br />
 <asp:Label id="message_lbl" runat="server" ForeColor="Red" /><br />
 E-mail: <asp:TextBox id="emailAddress_txt" runat="server" />
 <asp:Button id="find_btn" runat="server" Text="Find" /><br />
+</div>
+<div id="secret" class="hide">
 <asp:Label id="secretQ_lbl" runat="server" /><br />
 Answer: <asp:TextBox id="secretA" runat="server" />
-<asp:Button id="submit_btn" runat="server" Text="Submit" />
+<asp:Button id="submit_btn" runat="server" Text="Submit" /><br />
+<asp:Label id="password_lbl" runat="server" />
 </div>
-<div id="secret" class="hide"><asp:Label id="password_lbl" runat="server" /></div>
 <div id="givemethesecret" class="hide"></div>
 </form>
 </body>

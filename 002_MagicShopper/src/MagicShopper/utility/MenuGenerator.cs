@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Security;
 using System.Text;
 
 namespace MagicShopper.utility{
@@ -30,7 +31,7 @@ namespace MagicShopper.utility{
 			StringBuilder sb = new StringBuilder();
 			sb.Append("<menuItem>\n");
 			sb.Append("\t<text>\n");
-			sb.Append("\t" + value + "\n");
+			sb.Append("\t" + SecurityElement.Escape(value) + "\n");
 			sb.Append("\t</text>\n");
 			sb.Append("\t<subMenu>\n");
 

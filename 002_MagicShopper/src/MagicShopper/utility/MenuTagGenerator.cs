@@ -1,3 +1,4 @@
+using System.Security;
 using System.Text;
 
 namespace MagicShopper.utility{
@@ -8,7 +9,7 @@ namespace MagicShopper.utility{
 			StringBuilder sb = new StringBuilder();
 			sb.Append("<menuItem>");
 			sb.Append("<text>");
-			sb.Append(text);
+			sb.Append(SecurityElement.Escape(text));
 			sb.Append("</text>");
 			sb.Append("<url>");
 			sb.Append(href);

@@ -68,6 +68,11 @@ namespace com.dravirio.ECommerceApi.Util
 				sb.Append(columnName + " = ");
 				sb.Append("'" + escape(criteria) + "'");
 			}
+			else if(columnName == null)
+			{
+				// With no text column, empty text matches every row and other text none.
+				sb.Append(criteria.Length == 0 ? "1 = 1" : "1 = 0");
+			}
 			else if(criteriaType.Equals(ECommConstant.STRING_TYPE))
 			{
 				sb.Append(columnName + " LIKE ");
