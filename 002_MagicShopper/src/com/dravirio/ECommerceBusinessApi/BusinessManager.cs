@@ -521,67 +521,31 @@ namespace com.dravirio.ECommerceBusinessApi
 		/// </summary>
 		public void permanentDelete(string objType, int[] ids)
 		{
-			string table = null;
-			string idColumn = null;
-			if(objType.Equals(AbstractPrimaryObject.CATEGORY))
+			foreach(string[] type in TABLES)
 			{
-				table = "category";
-				idColumn = "catId";
+				if(objType.Equals(type[0]))
+				{
+					DBManager db = new DBManager();
+					string sql = SqlProcessor.deleteSqlGenerator(ids, type[1], type[2]);
+					deleteChildren(db, type[1], type[2], sql.Substring(("delete from " + type[1] + " where ").Length));
+					db.executeNonQuery(sql);
+				}
 			}
-			else if(objType.Equals(AbstractPrimaryObject.SUBCATEGORY))
-			{
-				table = "subcategory";
-				idColumn = "subcatId";
-			}
-			else if(objType.Equals(AbstractPrimaryObject.PRODUCT))
-			{
-				table = "product";
-				idColumn = "prodId";
-			}
-			else if(objType.Equals(AbstractPrimaryObject.ORDER))
-			{
-				table = "ordered";
-				idColumn = "orderId";
-			}
-			else if(objType.Equals(AbstractPrimaryObject.ORDERSTATUS))
-			{
-				table = "orderStatus";
-				idColumn = "orderStatusId";
-			}
-			else if(objType.Equals(AbstractPrimaryObject.PROPERTYNAME))
-			{
-				table = "propertyName";
-				idColumn = "propertyNameId";
-			}
-			else if(objType.Equals(AbstractPrimaryObject.HOTSELLERS))
-			{
-				table = "hotseller";
-				idColumn = "hotId";
-			}
-			else if(objType.Equals(AbstractPrimaryObject.SHOPPINGCART))
-			{
-				table = "shopCart";
-				idColumn = "shopCartId";
-			}
-			else if(objType.Equals(AbstractPrimaryObject.SHOPPINGCARTITEM))
-			{
-				table = "shopCartItem";
-				idColumn = "shopCartItemId";
-			}
-			else if(objType.Equals(AbstractPrimaryObject.SHOPPER))
-			{
-				table = "shopper";
-				idColumn = "shopperId";
-			}
-
-			if(table == null)
-				return;
-
-			DBManager db = new DBManager();
-			string sql = SqlProcessor.deleteSqlGenerator(ids, table, idColumn);
-			deleteChildren(db, table, idColumn, sql.Substring(("delete from " + table + " where ").Length));
-			db.executeNonQuery(sql);
 		}
+
+		// Each type that permanentDelete takes: its name, its table and that table's id column.
+		private static string[][] TABLES = {
+			new string[] {AbstractPrimaryObject.CATEGORY, "category", "catId"},
+			new string[] {AbstractPrimaryObject.SUBCATEGORY, "subcategory", "subcatId"},
+			new string[] {AbstractPrimaryObject.PRODUCT, "product", "prodId"},
+			new string[] {AbstractPrimaryObject.ORDER, "ordered", "orderId"},
+			new string[] {AbstractPrimaryObject.ORDERSTATUS, "orderStatus", "orderStatusId"},
+			new string[] {AbstractPrimaryObject.PROPERTYNAME, "propertyName", "propertyNameId"},
+			new string[] {AbstractPrimaryObject.HOTSELLERS, "hotseller", "hotId"},
+			new string[] {AbstractPrimaryObject.SHOPPINGCART, "shopCart", "shopCartId"},
+			new string[] {AbstractPrimaryObject.SHOPPINGCARTITEM, "shopCartItem", "shopCartItemId"},
+			new string[] {AbstractPrimaryObject.SHOPPER, "shopper", "shopperId"}
+		};
 
 		// Each foreign key: the table it points at, the table that holds it, its column there and
 		// that table's id column.
