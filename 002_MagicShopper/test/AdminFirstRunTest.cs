@@ -1,3 +1,4 @@
+using System.Linq;
 using NUnit.Framework;
 using System.Text.RegularExpressions;
 
@@ -68,6 +69,39 @@ namespace MagicShopper.Tests
 			browser.Post("ok_btn");
 			browser.Post("login_btn", "email_txt", Shop.AdminEmail, "pwd_txt", Shop.AdminPassword);
 			StringAssert.EndsWith("admin/changeAdminEmailPassword.aspx", browser.Url);
+		}
+
+		[Test]
+		public void aFormSentAfterSignOutAsksForSignInAndChangesNothing()
+		{
+			SiteBrowser admin = Shop.Admin();
+			admin.Get("admin/setup1.aspx");
+			admin.Post("agree_btn");
+			// Each page, its name in the sign-in link, its button and what was typed; a reinstall would go to a
+			// database server that is not there.
+			string[][] forms = {
+				new[] {"setup", "setup1", "confirm_btn", "dbserverAddress_txt", "127.0.0.1,1", "databaseName_txt", "elsewhere", "user_txt", "shop",
+					"password_txt", "shop", "adminEmail_txt", "late@shop.example", "adminPass_txt", "late", "adminSecret_txt", "Late?", "adminAnswer_txt", "Yes"},
+				new[] {"noticeCreate", "noticeCreate", "create_btn", "noticeName_txt", "Late notice", "editor_ctrl", "<p>Late</p>"},
+				new[] {"configuration", "configuration", "submit_txt", "thumbnailWidth_txt", "77"},
+				new[] {"categoryCreate", "categoryCreate", "create_btn", "catName_txt", "Late category"},
+			};
+			foreach (string[] form in forms)
+			{
+				admin.Get("admin/" + form[0] + ".aspx");
+				string url = admin.Url, html = admin.Html;
+				admin.Get("admin/logout.aspx");
+				admin.Url = url;
+				admin.Html = html;
+				admin.Post(form[2], form.Skip(3).ToArray());
+				StringAssert.Contains("redirect=" + form[1], admin.Url, form[0]);
+				admin.Post("ok_btn");
+				admin.Post("login_btn", "email_txt", Shop.AdminEmail, "pwd_txt", Shop.AdminPassword);
+			}
+			StringAssert.DoesNotContain("Late notice", admin.Get("admin/noticeUpdate.aspx"));
+			admin.Get("admin/configuration.aspx");
+			Assert.AreNotEqual("77", admin.Form()["thumbnailWidth_txt"]);
+			StringAssert.DoesNotContain("Late category", admin.Get("admin/categoryUpdate.aspx"));
 		}
 
 		[Test]

@@ -33,9 +33,9 @@ namespace MagicShopper
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// Put user code to initialize the page here
+			utility.AdminContext.checkIfValidUser( (int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "subCategoryCreate" );
 			if( !this.Page.IsPostBack )
 			{
-				utility.AdminContext.checkIfValidUser( (int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "subCategoryCreate" );
 
 				utility.SessionManager.sessionGarbageCollect();
 

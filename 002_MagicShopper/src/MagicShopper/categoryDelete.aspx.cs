@@ -43,9 +43,9 @@ namespace MagicShopper
 			// Put user code to initialize the page here
 			grid.PageSize = ECommConstant.ROWSDELETEPAGE;
 
+			AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT,Response,Session,"categoryDelete");
 			if(!Page.IsPostBack)
 			{
-			AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT,Response,Session,"categoryDelete");
 			SessionManager.sessionGarbageCollect();
 			this.bindData();
 			}

@@ -50,9 +50,9 @@ namespace MagicShopper
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			/*let first page to run*/
+			AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT,Response,Session,"categoryUpdate");
 			if(!Page.IsPostBack)
 			{
-				AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT,Response,Session,"categoryUpdate");
 				SessionManager.sessionGarbageCollect();
 				//check whether there is any id is requested
 				if(Request.QueryString.Get("id") != null)

@@ -34,8 +34,8 @@ namespace MagicShopper
 		
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT,Response,Session,"hotsellercreate");
 			if(!IsPostBack){
-				AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT,Response,Session,"hotsellercreate");
 				SessionManager.sessionGarbageCollect();
 				this.categoryLoad();
 				this.loadOfficialHotsellers();

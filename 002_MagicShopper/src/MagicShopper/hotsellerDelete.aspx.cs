@@ -26,9 +26,9 @@ namespace MagicShopper
 		{
 			//page
 			this.grid.PageSize = ECommConstant.ROWSDELETEPAGE;
+			AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT,Response,Session,"hotsellerDelete");
 			if(!IsPostBack)
 			{
-				AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT,Response,Session,"hotsellerDelete");
 				SessionManager.sessionGarbageCollect();
 				this.bindData();
 			}

@@ -44,9 +44,9 @@ namespace MagicShopper
 		#region PAGE EVENT
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			AdminContext.checkIfValidUser(Shopper.SHOPPER_INT,Response,Session,"orderStatus");
 			if(!Page.IsPostBack)
 			{
-				AdminContext.checkIfValidUser(Shopper.SHOPPER_INT,Response,Session,"orderStatus");
 				SessionManager.sessionGarbageCollect();
 			}
 			info.Visible=false;

@@ -64,9 +64,9 @@ namespace MagicShopper
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session, "productCreate");
 			if(!Page.IsPostBack)
 			{
-				AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session, "productCreate");
 				if(!com.dravirio.ECommerceApi.Basic.SingletonFactory.LicenseManager.checkValidLiteLicense())
 				{
 					this.Response.Redirect("errornomenu.aspx", false);

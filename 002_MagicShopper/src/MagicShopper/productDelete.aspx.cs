@@ -43,10 +43,10 @@ namespace MagicShopper
 
 			productList_dg.PageSize = ECommConstant.ROWSDELETEPAGE;
 
+			AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session, "productDelete");
 			if(!Page.IsPostBack)
 			{
 
-				AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session, "productDelete");
 
 				SessionManager.sessionGarbageCollect();
 				DataSet catDataSet; 

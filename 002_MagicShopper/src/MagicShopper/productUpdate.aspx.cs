@@ -73,9 +73,9 @@ namespace MagicShopper {
 
 		private void Page_Load(object sender, System.EventArgs e) {
 
+			AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, this.Response, this.Session, "productUpdate");
 			if(!Page.IsPostBack) {
 
-				AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, this.Response, this.Session, "productUpdate");
 				SessionManager.sessionGarbageCollect();
 
 				//start the control when the user click a on a hypelink to this page.  It may have a querystring

@@ -31,8 +31,8 @@ namespace MagicShopper {
 		protected Maverick.Crazy.Web.Controls.DynaValidator dynaValidator;
 
 		private void Page_Load(object sender, System.EventArgs e) {
+			AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, this.Response, this.Session, "propertyCreate");
 			if(!Page.IsPostBack) {
-				AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, this.Response, this.Session, "propertyCreate");
 				SessionManager.sessionGarbageCollect();
 
 				ArrayList arl = new ArrayList();

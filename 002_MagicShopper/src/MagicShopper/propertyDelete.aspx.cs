@@ -35,9 +35,9 @@ namespace MagicShopper
 		{
 			grid.PageSize = ECommConstant.ROWSDELETEPAGE;
 
+			AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session, "propertyDelete");
 			if(!Page.IsPostBack)
 			{
-				AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session, "propertyDelete");
 				SessionManager.sessionGarbageCollect();
 				bindData();
 			}

@@ -40,10 +40,10 @@ namespace MagicShopper
 		private void Page_Load(object sender, System.EventArgs e)
 		{
             subCat_dg.PageSize = com.dravirio.ECommerceApi.Constants.ECommConstant.ROWSDELETEPAGE;
+            AdminContext.checkIfValidUser(com.dravirio.ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT,
+                Response, Session, "subCategoryDelete");
 			if(!this.IsPostBack)
 			{
-                AdminContext.checkIfValidUser(com.dravirio.ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT,
-                    Response, Session, "subCategoryDelete");
 				SessionManager.sessionGarbageCollect();
 
 				DataSet dsCat = com.dravirio.ECommerceApi.Basic.SingletonFactory.BusinessManager.categoryAllGet();

@@ -46,9 +46,9 @@ namespace MagicShopper
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			AdminContext.checkIfValidUser(com.dravirio.ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT,Response,Session, "subCategoryUpdate");
 			if(!this.IsPostBack)
 			{				
-				AdminContext.checkIfValidUser(com.dravirio.ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT,Response,Session, "subCategoryUpdate");
 				SessionManager.sessionGarbageCollect();
                 if (Request.QueryString.Get("id") != null)
                 {

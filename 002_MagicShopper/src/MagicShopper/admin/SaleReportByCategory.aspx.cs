@@ -37,9 +37,9 @@ namespace MagicShopper.admin
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			AdminContext.checkIfValidUser(ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT, Response, Session, "saleReportByCategory");
 			if(!this.Page.IsPostBack)
 			{
-				AdminContext.checkIfValidUser(ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT, Response, Session, "saleReportByCategory");
 				SessionManager.sessionGarbageCollect();
 			}
 		}

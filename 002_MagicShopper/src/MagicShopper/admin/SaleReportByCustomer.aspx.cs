@@ -36,9 +36,9 @@ namespace MagicShopper.admin
 		protected Maverick.Crazy.Web.Controls.DynaValidator dynaValidator;
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			AdminContext.checkIfValidUser(ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT, Response, Session, "saleReportByCustomer");
 			if(!this.Page.IsPostBack)
 			{
-				AdminContext.checkIfValidUser(ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT, Response, Session, "saleReportByCustomer");
 				SessionManager.sessionGarbageCollect();
 			}
 		}

@@ -21,9 +21,9 @@ namespace MagicShopper.admin
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+            AdminContext.checkIfValidUser( AbstractPrimaryObject.ADMIN_INT, Response, Session,"aboutMagicShopper" );
             if (!this.Page.IsPostBack)
             {
-                AdminContext.checkIfValidUser( AbstractPrimaryObject.ADMIN_INT, Response, Session,"aboutMagicShopper" );
                 SessionManager.sessionGarbageCollect();
             }
 		}

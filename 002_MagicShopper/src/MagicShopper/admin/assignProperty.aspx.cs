@@ -42,9 +42,9 @@ namespace MagicShopper.admin
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			AdminContext.checkIfValidUser( AbstractPrimaryObject.ADMIN_INT, Response, Session, "assignProperty" );
 			if(!this.Page.IsPostBack)
 			{
-				AdminContext.checkIfValidUser( AbstractPrimaryObject.ADMIN_INT, Response, Session, "assignProperty" );
 				SessionManager.sessionGarbageCollect();
 
                 if (Request.QueryString.Get("id") != null)

@@ -135,9 +135,9 @@ namespace MagicShopper.admin
 		private void Page_Load(object sender, System.EventArgs e)
 		{           
 			// Put user code to initialize the page here
+            AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response,Session,"configuration");
             if(!Page.IsPostBack)
 			{
-				AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response,Session,"configuration");
 				SessionManager.sessionGarbageCollect();
 				fixedShip_fld.Visible = false;
 				percentage_fld.Visible = false;

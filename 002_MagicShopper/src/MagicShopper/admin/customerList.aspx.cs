@@ -37,9 +37,9 @@ namespace MagicShopper.admin
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// Put user code to initialize the page here
+			AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT,Response, Session, "customerList");
 			if(!IsPostBack)
 			{
-				AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT,Response, Session, "customerList");
 				SessionManager.sessionGarbageCollect();
 				report();
 			}

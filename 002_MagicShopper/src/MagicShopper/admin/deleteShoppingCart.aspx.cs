@@ -24,10 +24,10 @@ public class shoppingCartDelete : com.dravirio.ui.error.AdminErrorHandler
     {
     grid.PageSize = ECommConstant.ROWSDELETEPAGE;    
         // Put user code to initialize the page here
+        MagicShopper.utility.AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT,this.Response,this.Session,
+                                                    "deleteShoppingCart");
         if (!Page.IsPostBack)
         {
-            MagicShopper.utility.AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT,this.Response,this.Session,
-                                                    "deleteShoppingCart");
             MagicShopper.utility.SessionManager.sessionGarbageCollect();	     
             this.bindData();  
         }

@@ -28,10 +28,10 @@ public class shoppingCartItemDelete : com.dravirio.ui.error.AdminErrorHandler
     private void Page_Load(object sender, System.EventArgs e)
     {
     grid.PageSize = ECommConstant.ROWSDELETEPAGE;    
+        MagicShopper.utility.AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT,this.Response,this.Session,
+                                                    "deleteShoppingCartItems");
         if (!this.Page.IsPostBack)
         {
-            MagicShopper.utility.AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT,this.Response,this.Session,
-                                                    "deleteShoppingCartItems");
             MagicShopper.utility.SessionManager.sessionGarbageCollect();
 
         }

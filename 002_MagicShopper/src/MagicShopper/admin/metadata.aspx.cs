@@ -23,10 +23,10 @@ namespace MagicShopper.admin{
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "metadata");
 			if(!Page.IsPostBack)
 			{
 
-				AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "metadata");
 				StreamReader sr = File.OpenText(ECommConstant.METADATA_FILE);
 				metadata_tb.Text = sr.ReadToEnd();
 				sr.Close();

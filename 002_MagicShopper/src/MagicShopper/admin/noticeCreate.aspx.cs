@@ -31,9 +31,9 @@ namespace MagicShopper.admin{
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "noticeCreate");
 			if(!Page.IsPostBack)
 			{
-            AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "noticeCreate");
 				SessionManager.sessionGarbageCollect();
 			}
 		}

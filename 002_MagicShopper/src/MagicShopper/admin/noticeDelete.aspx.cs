@@ -29,9 +29,9 @@ namespace MagicShopper.admin{
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "noticeDelete");
 			if(!Page.IsPostBack)
 			{
-				AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "noticeDelete");
 				SessionManager.sessionGarbageCollect();
 				bindData();
 			}

@@ -33,9 +33,9 @@ namespace MagicShopper.admin{
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "noticeUpdate");
 			if(!Page.IsPostBack)
 			{
-            AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "noticeUpdate");
 				SessionManager.sessionGarbageCollect();
 
 				// This is a case the page is being called from another page -- we want to set the ddl

@@ -27,9 +27,9 @@ namespace MagicShopper.admin{
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			grid.PageSize = ECommConstant.ROWSDELETEPAGE;
+			AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "orderDelete");
 			if(!Page.IsPostBack)
 			{
-            AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "orderDelete");
 				SessionManager.sessionGarbageCollect();
 				bindData();
 			}

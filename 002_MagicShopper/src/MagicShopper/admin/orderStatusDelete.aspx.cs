@@ -29,9 +29,9 @@ namespace MagicShopper.admin{
 		{
 			orderStatus_dg.PageSize = ECommConstant.ROWSDELETEPAGE;
 
+			AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "orderStatusDelete");
 			if(!Page.IsPostBack)
 			{
-				AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "orderStatusDelete");
 				SessionManager.sessionGarbageCollect();
 				bindData();
 			}

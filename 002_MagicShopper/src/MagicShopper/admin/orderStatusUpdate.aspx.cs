@@ -47,9 +47,9 @@ namespace MagicShopper.admin
 		{}
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT,Response,Session,"orderStatusUpdate");
 			if(!Page.IsPostBack)
 			{
-				AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT,Response,Session,"orderStatusUpdate");
 				SessionManager.sessionGarbageCollect();
 				if(Request.QueryString.Get("id") != null)
 				{

@@ -93,13 +93,13 @@ namespace MagicShopper.admin {
 
 		#region Methods
 		/// <summary>
-		/// The user check and the query-string load run only on the first request; postbacks rely
-		/// on ViewState for the order id.
+		/// The user check runs on every request; the query-string load runs only on the first one,
+		/// and postbacks rely on ViewState for the order id.
 		/// </summary>
 		private void Page_Load(object sender, EventArgs e) {
 			
+			MagicShopper.utility.AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session, "orderUpdate");
 			if(!Page.IsPostBack){
-				MagicShopper.utility.AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session, "orderUpdate");
 				MagicShopper.utility.SessionManager.sessionGarbageCollect();
 				if(Request.QueryString.Get("id")!=null){
 				// editable mode operation

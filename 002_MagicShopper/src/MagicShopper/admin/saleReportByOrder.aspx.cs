@@ -40,9 +40,9 @@ namespace MagicShopper.admin
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			AdminContext.checkIfValidUser(ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT, Response, Session, "saleReportByOrder");
 			if(!this.Page.IsPostBack)
 			{
-				AdminContext.checkIfValidUser(ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT, Response, Session, "saleReportByOrder");
 				SessionManager.sessionGarbageCollect();
 			}
 		}

@@ -37,9 +37,9 @@ namespace MagicShopper.admin {
 
         private void Page_Load(object sender, System.EventArgs e) {
             // Put user code to initialize the page here
+            utility.AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session, "saleReportByRegion");
             if (!IsPostBack) {
 
-                utility.AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session, "saleReportByRegion");
                 MagicShopper.utility.SessionManager.sessionGarbageCollect();
             }
         }

@@ -36,9 +36,9 @@ namespace MagicShopper.admin {
 
         private void Page_Load(object sender, System.EventArgs e) {
             // Put user code to initialize the page here
+            utility.AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session , "saleReportBySubcategory");
             if (!IsPostBack) {
 
-                utility.AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session , "saleReportBySubcategory");
                 MagicShopper.utility.SessionManager.sessionGarbageCollect();
             }
         }

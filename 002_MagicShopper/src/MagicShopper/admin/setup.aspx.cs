@@ -38,46 +38,43 @@ namespace MagicShopper.admin {
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			if( ! IsPostBack ) {
+			if( SessionManager.get( ECommConstant.AGREEMENT) == null ){
+				Response.Redirect( "setup1.aspx" , false);
+			}
 
-				if( SessionManager.get( ECommConstant.AGREEMENT) == null ){
-					Response.Redirect( "setup1.aspx" , false);
-				}
+			if( SessionManager.get(ECommConstant.SETUPINPROGRESS) == null ){
+				Response.Redirect( "login.aspx" , false);
+			}
 
-				if( SessionManager.get(ECommConstant.SETUPINPROGRESS) == null ){
-					Response.Redirect( "login.aspx" , false);
-				}
+            if (SingletonFactory.ConfigReader.dbStrGet() != null) {
+                bool isValidSetup = true;
 
-                if (SingletonFactory.ConfigReader.dbStrGet() != null) {
-                    bool isValidSetup = true;
+                string connectStr = SingletonFactory.ConfigReader.dbStrGet();
+                DbAccess dbAccessLocal = new DbAccess(connectStr);
 
-                    string connectStr = SingletonFactory.ConfigReader.dbStrGet();
-                    DbAccess dbAccessLocal = new DbAccess(connectStr);
+                try {
+                    string sqlLocal = "select  * from category";
 
-                    try {
-                        string sqlLocal = "select  * from category";
-
-                        dbAccessLocal.setSqlCommand(sqlLocal);
-                        dbAccessLocal.executeNonQuery();
-                    }
-                    catch (Exception) {
-                        isValidSetup = false;
-                    }
-
-                    if (isValidSetup) {
-						AdminContext.checkIfValidUser( com.dravirio.ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT ,Response,  Session ,"setup1" );
-                        confirm.Visible = true;
-                        submit_btn.Visible = false;
-                        return;
-                    }
+                    dbAccessLocal.setSqlCommand(sqlLocal);
+                    dbAccessLocal.executeNonQuery();
+                }
+                catch (Exception) {
+                    isValidSetup = false;
                 }
 
-				user_txt.Enabled = true;
-				password_txt.Enabled = true;
-				databaseName_txt.Enabled = true;
-				confirm.Visible = false;
-				return;
-			}
+                if (isValidSetup) {
+					AdminContext.checkIfValidUser( com.dravirio.ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT ,Response,  Session ,"setup1" );
+                    confirm.Visible = true;
+                    submit_btn.Visible = false;
+                    return;
+                }
+            }
+
+			user_txt.Enabled = true;
+			password_txt.Enabled = true;
+			databaseName_txt.Enabled = true;
+			confirm.Visible = false;
+			return;
 
 		}
 

@@ -41,9 +41,9 @@ namespace MagicShopper.admin
         private void Page_Load(object sender, System.EventArgs e)
         {
             // Put user code to initialize the page here
+            utility.AdminContext.checkIfValidUser( (int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "shoppingCartUpdate" );
             if( !this.Page.IsPostBack )
             {
-                utility.AdminContext.checkIfValidUser( (int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "shoppingCartUpdate" );
                 
                 utility.SessionManager.sessionGarbageCollect();
 

@@ -32,9 +32,9 @@ namespace MagicShopper.admin
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			grid.PageSize = ECommConstant.ROWSDELETEPAGE;
+			utility.AdminContext.checkIfValidUser( AbstractPrimaryObject.ADMIN_INT , Response, Session , "shopperDelete");
 			if(!IsPostBack){
 
-				utility.AdminContext.checkIfValidUser( AbstractPrimaryObject.ADMIN_INT , Response, Session , "shopperDelete");
 				MagicShopper.utility.SessionManager.sessionGarbageCollect();
 				bindData();
 			}

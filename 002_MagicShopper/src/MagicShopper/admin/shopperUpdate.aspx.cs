@@ -51,10 +51,10 @@ public class shopperUpdate :  com.dravirio.ui.error.AdminErrorHandler
     {
          
         // Put user code to initialize the page here
+        MagicShopper.utility.AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT,this.Response,this.Session,
+                                                    "shopperUpdate");
         if (!this.Page.IsPostBack)
         {
-            MagicShopper.utility.AdminContext.checkIfValidUser((int)AbstractPrimaryObject.ADMIN_INT,this.Response,this.Session,
-                                                    "shopperUpdate");
             MagicShopper.utility.SessionManager.sessionGarbageCollect();
             this.initializeControls();
             if (this.Request.QueryString.Get("id") != null)

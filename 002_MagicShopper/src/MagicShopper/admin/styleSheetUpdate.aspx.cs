@@ -21,9 +21,9 @@ namespace MagicShopper.admin
         private void Page_Load(object sender, System.EventArgs e)
         {
             // Put user code to initialize the page here
+            utility.AdminContext.checkIfValidUser( (int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "styleSheetUpdate" );
             if( !this.Page.IsPostBack )
             {	
-                utility.AdminContext.checkIfValidUser( (int)AbstractPrimaryObject.ADMIN_INT, Response, Session, "styleSheetUpdate" );
                 
                 System.IO.StreamReader str = System.IO.File.OpenText(ECommConstant.CSS_FILE_SHOPPER);
 

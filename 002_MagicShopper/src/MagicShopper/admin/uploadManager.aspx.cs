@@ -37,9 +37,9 @@ namespace MagicShopper.admin
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			AdminContext.checkIfValidUser(com.dravirio.ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT,Response,Session, "uploadManager");
 			if(!this.IsPostBack)
 			{
-				AdminContext.checkIfValidUser(com.dravirio.ECommerceApi.Basic.AbstractPrimaryObject.ADMIN_INT,Response,Session, "uploadManager");
 				SessionManager.sessionGarbageCollect();
 			}
 		}

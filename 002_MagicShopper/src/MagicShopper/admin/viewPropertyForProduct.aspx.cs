@@ -54,10 +54,10 @@ namespace MagicShopper.admin {
         #region page events
         private void Page_Load(object sender, System.EventArgs e) {
 
+            AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session, "viewPropertyForProduct");
             // Runs only on the first request. On postbacks the lists come back from view state and
             // are not reloaded here.
             if (!this.Page.IsPostBack) {
-                AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT, Response, Session, "viewPropertyForProduct");
                 SessionManager.sessionGarbageCollect();
 
                 #region load query string

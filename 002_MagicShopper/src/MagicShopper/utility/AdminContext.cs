@@ -93,14 +93,14 @@ namespace MagicShopper.utility{
 					return true;
 				}
 
-				response.Redirect("login.aspx?redirect=" + fwdStr, false);
+				response.Redirect("login.aspx?redirect=" + fwdStr);
 			}
 			else if(userType == AbstractPrimaryObject.SHOPPER_INT){
 				if(isShopperLoggedIn()){
 					return true;
 				}
 
-				response.Redirect("login.aspx?redirect=" + fwdStr, false);
+				response.Redirect("login.aspx?redirect=" + fwdStr);
 			}
 
 			return false;

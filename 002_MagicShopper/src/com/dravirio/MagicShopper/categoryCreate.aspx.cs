@@ -35,9 +35,9 @@ namespace com.dravirio.MagicShopper
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// Put user code to initialize the page here
+			global::MagicShopper.utility.AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT,Response,Session,"categoryCreate");
 			if(!Page.IsPostBack)
 			{
-			global::MagicShopper.utility.AdminContext.checkIfValidUser(AbstractPrimaryObject.ADMIN_INT,Response,Session,"categoryCreate");
 			global::MagicShopper.utility.SessionManager.sessionGarbageCollect();
 			}
 		}
