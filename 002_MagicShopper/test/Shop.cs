@@ -22,6 +22,7 @@ namespace MagicShopper.Tests
 		private static bool installed;
 		private static string standInPort = Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "14330";
 		private static string database = Environment.GetEnvironmentVariable("DB") ?? "magicshopper";
+		private static string siteDbStr = "Data Source=127.0.0.1," + standInPort + ";database=" + database + ";uid=shop;pwd=shop";
 
 		/// <summary>A new install, from the agreement to the admin's sign-in page; each step is checked.</summary>
 		public static void Install()
@@ -34,9 +35,17 @@ namespace MagicShopper.Tests
 			StringAssert.EndsWith("admin/enterlicense.aspx", browser.Url);
 			browser.Post("try_btn", "domain_txt", "127.0.0.1");
 			StringAssert.EndsWith("admin/setup.aspx", browser.Url);
-			browser.Post("submit_btn", "dbserverAddress_txt", "127.0.0.1," + standInPort, "databaseName_txt", database,
+			string[] setup = {"dbserverAddress_txt", "127.0.0.1," + standInPort, "databaseName_txt", database,
 				"user_txt", "shop", "password_txt", "shop", "adminEmail_txt", AdminEmail, "adminPass_txt", AdminPassword,
-				"adminSecret_txt", SecretQuestion, "adminAnswer_txt", SecretAnswer);
+				"adminSecret_txt", SecretQuestion, "adminAnswer_txt", SecretAnswer};
+			// A database that already holds one of the shop's tables fails the setup, which says so and
+			// undoes itself; the setup then runs again.
+			DbAccess leftover = new DbAccess(siteDbStr);
+			leftover.setSqlCommand("create table tax (taxId int)");
+			leftover.executeNonQuery();
+			StringAssert.Contains("tax", browser.Post("submit_btn", setup));
+			StringAssert.EndsWith("admin/setup.aspx", browser.Url);
+			browser.Post("submit_btn", setup);
 			// The first sign-in page of a trial shows the days left, then the sign-in form.
 			StringAssert.EndsWith("admin/trial.aspx", browser.Url);
 			StringAssert.Contains("Days Remaining = 30", browser.Html);
@@ -68,7 +77,7 @@ namespace MagicShopper.Tests
 		public static DbAccess SiteDb()
 		{
 			Install();
-			return new DbAccess("Data Source=127.0.0.1," + standInPort + ";database=" + database + ";uid=shop;pwd=shop");
+			return new DbAccess(siteDbStr);
 		}
 
 		/// <summary>A browser signed in as the shop's admin, on the admin home page.</summary>

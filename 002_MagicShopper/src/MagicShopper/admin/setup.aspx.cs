@@ -155,6 +155,8 @@ namespace MagicShopper.admin {
 					dbAccessLocal.setSqlCommand( node.InnerText );
 					dbAccessLocal.executeNonQuery();
 				}
+				popupUtil.displayPopup( popup, msg);
+				return;
 			}
 
 			setupConnectionString(connectStr);	
