@@ -41,8 +41,9 @@ namespace MagicShopper.admin
 		protected System.Web.UI.WebControls.TextBox carrierWebsite_txt;
 		protected System.Web.UI.WebControls.TextBox carrierType_txt;
 		private string id;
-		private static DateTime dateShipped = ECommConstant.UNDEFINED_DATETIME;
-		private static DateTime dateFulfilled = ECommConstant.UNDEFINED_DATETIME;
+		// The dates to save are kept per page in its view state, not shared between requests.
+		private DateTime dateShipped { get { return ViewState["dateShipped"] == null ? ECommConstant.UNDEFINED_DATETIME : (DateTime)ViewState["dateShipped"]; } set { ViewState["dateShipped"] = value; } }
+		private DateTime dateFulfilled { get { return ViewState["dateFulfilled"] == null ? ECommConstant.UNDEFINED_DATETIME : (DateTime)ViewState["dateFulfilled"]; } set { ViewState["dateFulfilled"] = value; } }
 		public orderStatusUpdate()
 		{}
 		private void Page_Load(object sender, System.EventArgs e)
@@ -96,8 +97,8 @@ namespace MagicShopper.admin
 			carrierType_txt.Text = shipCourType.ToString();
 			dateShipped_txt.Text = UIUtil.checkDate(dateShipped);
 			dateDelivered_txt.Text = UIUtil.checkDate(dateFulfilled);
-			orderStatusUpdate.dateShipped = dateShipped;
-			orderStatusUpdate.dateFulfilled = dateFulfilled;
+			this.dateShipped = dateShipped;
+			this.dateFulfilled = dateFulfilled;
 			notes_txt.Text = notes;
 			shippingNumber_txt.Text = shippingNumber;
 			carrierWebsite_txt.Text = courrierWebAddress.ToString();
