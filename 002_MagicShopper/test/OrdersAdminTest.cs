@@ -49,6 +49,8 @@ namespace MagicShopper.Tests
 			StringAssert.Contains("shoppingCartUpdate.aspx?id=" + kept.Cart, html);
 			StringAssert.Contains("orderStatusUpdate.aspx?id=" + kept.Status, html);
 			StringAssert.Contains("value=\"cheque\"", html);
+			// The ship-to state is selected in its list, which keeps its own first entry.
+			StringAssert.IsMatch("name=\"stateShip_ddl\"[^>]*>\\s*<option value=\"\">State</option>", html);
 			StringAssert.Contains("Billing first name required", admin.Post("update_btn", "fnBill_txt", ""));
 			StringAssert.Contains("Update performed", admin.Post("update_btn", "fnBill_txt", "Anna", "cityShip_txt", "Troy"));
 			html = admin.Get("admin/orderUpdate.aspx?id=" + kept.Order);
@@ -71,8 +73,9 @@ namespace MagicShopper.Tests
 			SiteBrowser shopper = Shop.SignIn("keller@shop.example");
 			shopper.Get("orderStatus.aspx");
 			StringAssert.Contains("Status: <span id=\"orderStatusStage_lbl\">Order Shipped", shopper.Post("Button1", "orderNumber_txt", kept.Order.ToString()));
-			// Another status updated with no date picked keeps its own (none).
+			// Another status updated with no date picked keeps its own (none), while a second admin opens the dated one.
 			admin.Get("admin/orderStatusUpdate.aspx?id=" + gone.Status);
+			Shop.Admin().Get("admin/orderStatusUpdate.aspx?id=" + kept.Status);
 			StringAssert.Contains("Order status was updated.", admin.Post("update_btn", "carrierType_txt", "1"));
 			html = admin.Get("admin/orderStatusUpdate.aspx?id=" + gone.Status);
 			StringAssert.DoesNotContain("value=", Regex.Match(html, "<input[^>]*name=\"dateShipped_txt\"[^>]*>").Value);
@@ -136,6 +139,12 @@ namespace MagicShopper.Tests
 			StringAssert.Contains("shoppingCartUpdate.aspx?id=" + kept.Cart, admin.Html);
 			StringAssert.Contains("Update Performed", admin.Post("update_btn", "suspended_chb", "on"));
 			StringAssert.Contains("checked=\"checked\"", admin.Get("admin/shoppingCartItemUpdate.aspx?id=" + kept.Item));
+			// Or typed into the empty page with its number, without a search first.
+			admin.Get("admin/shoppingCartItemUpdate.aspx");
+			StringAssert.Contains("Update Performed", admin.Post("update_btn", "insertID_txt", kept.Item.ToString(), "shopCartId_txt", kept.Cart.ToString(),
+				"prodId_txt", kept.Product.ToString(), "shopCartItemPrice_txt", "12.5", "prodName_txt", "Lamp Carter", "sku_txt", "SKU-Carter", "quantity_txt", "3"));
+			admin.Get("admin/shoppingCartItemUpdate.aspx?id=" + kept.Item);
+			StringAssert.Contains("value=\"3\"", Regex.Match(admin.Html, "<input[^>]*name=\"quantity_txt\"[^>]*>").Value);
 
 			admin.Get("admin/deleteShoppingCartItems.aspx");
 			StringAssert.Contains("Shopping cart number required.", admin.Post("search_btn", "insertID_txt", ""));

@@ -513,7 +513,7 @@ namespace MagicShopper.admin {
 				countryShip_ddl.SelectedValue = countryShip;
 				UIUtil.setSelectedItem(countryShip_ddl, countryShip);
 
-				stateShip_ddl.SelectedItem.Text=stateShip;
+				stateShip_ddl.SelectedValue=stateShip;
 				UIUtil.setSelectedItem(stateShip_ddl, stateShip);
 				provinceShip_txt.Text = "";
 				provinceShip_txt.Enabled = false;

@@ -165,7 +165,7 @@ namespace MagicShopper.admin
                 return;
             }
 
-            ShoppingCartItem newSCI = new ShoppingCartItem(Convert.ToInt32(((string)this.ViewState["ID_SHOPPINGRCARTITEM"])),
+            ShoppingCartItem newSCI = new ShoppingCartItem(Convert.ToInt32(((string)this.ViewState["ID_SHOPPINGRCARTITEM"] ?? insertID_txt.Text)),
                                                 Convert.ToInt32( shopCartId_txt.Text ),
                                                 Convert.ToInt32( prodId_txt.Text ),
                                                 sku_txt.Text,
