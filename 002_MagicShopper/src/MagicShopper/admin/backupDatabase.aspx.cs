@@ -199,7 +199,7 @@ namespace MagicShopper.admin
 			string str="";
 			str = "select top " + ECommConstant.DB_BACKUP_FILE_LENGTH + " * from " + tableName + " where " + 
 				id + " not in (select top " + ECommConstant.DB_BACKUP_FILE_LENGTH * offset + " " + id + " from "+ 
-				tableName + ")";
+				tableName + " order by " + id + ") order by " + id;
 
 			da.setSqlCommand( str );
 			DataSet dsTables  = da.executeQueryDataset( tableName, tableName );
