@@ -67,9 +67,9 @@ namespace MagicShopper.admin
 		{
 			string scriptStr = "<script>"
 				+ "window.opener."
-				+ "document.forms[0]."
-				+ callerControl
-				+ ".value ='";
+				+ "document.forms[0]['"
+				+ HttpUtility.JavaScriptStringEncode(callerControl)
+				+ "'].value ='";
 			scriptStr+= "DESCRIPTION INCLUDED";
 			scriptStr+= "';self.close()"
 				+ "</script>";

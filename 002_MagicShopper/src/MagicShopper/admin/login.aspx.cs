@@ -242,7 +242,7 @@ namespace MagicShopper.admin{
 		}
 		#endregion
 
-		private static bool isLocalPageName(string page)
+		internal static bool isLocalPageName(string page)
 		{
 			if (page.Length == 0 || page.IndexOf(':') >= 0)
 				return false;

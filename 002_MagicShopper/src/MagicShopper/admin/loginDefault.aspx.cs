@@ -99,7 +99,7 @@ namespace MagicShopper.admin
 			if(_message[ECommConstant.MESSAGE].Equals(ECommConstant.SUCCESS))
 			{
 				AdminContext.loginAdmin((int)_message[ECommConstant.ADMIN_ID]);
-				if(Request.QueryString.Get(UIConstants.REDIRECT) != null)
+				if(Request.QueryString.Get(UIConstants.REDIRECT) != null && login.isLocalPageName(Request.QueryString.Get(UIConstants.REDIRECT)))
 				{
 					Response.Redirect(Request.QueryString.Get(UIConstants.REDIRECT) + ".aspx", false);
 				}

@@ -43,7 +43,7 @@ namespace MagicShopper.admin
 			if(Request.QueryString.Get("type") != null) 
 			{
 				objType = Request.QueryString.Get("type");
-				find_lbl.Text = "FIND " + objType.ToString().ToUpper();
+				find_lbl.Text = "FIND " + HttpUtility.HtmlEncode(objType.ToString().ToUpper());
 				checkObject(objType);
 			}
 			else
