@@ -130,7 +130,7 @@ static class TSql
         }
         // SELECT TOP n ... becomes SELECT ... LIMIT n at the end of the same query (statement or parenthesized subquery).
         // A plain query of one table without ORDER BY gets ORDER BY its primary key: SQL Server returns such rows in
-        // clustered key order, and the shop relies on that (lookups, TOP n ... NOT IN (TOP m ...) paging).
+        // clustered key order, and the shop relies on that (lookups).
         for (int i = 0; i < t.Count; i++)
         {
             if (!Is(t, i, "select")) continue;
