@@ -123,6 +123,13 @@ namespace MagicShopper.Tests
 			StringAssert.EndsWith("search.aspx?text=Paring+knife+" + run, shopper.Url);
 			StringAssert.Contains("href='product1.aspx?id=" + paringKnife + "'", shopper.Html);
 			StringAssert.DoesNotContain("Chef knife", shopper.Html);
+
+			// After its last page, the list searched again starts at its first page, with a next page.
+			string next = "id=\"next_lnk\" href=";
+			StringAssert.Contains(next, shopper.Get("search.aspx?text=Pan"));
+			for (int i = 0; i < 5 && shopper.Html.Contains(next); i++)
+				shopper.PostEvent("next_lnk", "");
+			StringAssert.Contains(next, shopper.Post("reorder_btn"));
 		}
 
 		[Test]
@@ -194,6 +201,10 @@ namespace MagicShopper.Tests
 			StringAssert.Contains("UserName does not exist.", forgetful.Post("find_btn", "emailAddress_txt", "nobody@shop.example"));
 			StringAssert.Contains("First pet?", forgetful.Post("find_btn", "emailAddress_txt", email));
 			StringAssert.Contains("This password is: pass-1", forgetful.Post("submit_btn", "secretA", "rex"));
+			// An answer sent once the session has ended asks the question again for the e-mail typed.
+			SiteBrowser late = new SiteBrowser();
+			late.Get("login.aspx");
+			StringAssert.Contains("First pet?", late.Post("submit_btn", "emailAddress_txt", email, "secretA", "rex"));
 		}
 
 		[Test]
@@ -267,6 +278,9 @@ namespace MagicShopper.Tests
 			StringAssert.Contains("Status: <span id=\"orderStatusStage_lbl\">Payment Unverified", shopper.Post("Button1", "orderNumber_txt", order.ToString()));
 			StringAssert.Contains("Order doesn't exist in your account.", shopper.Post("Button1", "orderNumber_txt", othersOrder.ToString()));
 			StringAssert.Contains("Order Number required.", shopper.Post("Button1", "orderNumber_txt", ""));
+			// The confirmation page of another shopper's order is not shown either.
+			StringAssert.DoesNotContain("orderId_lbl\">" + othersOrder, shopper.Get("paypalConfirm.aspx?orderId=" + othersOrder));
+			StringAssert.EndsWith("errornomenu.aspx", shopper.Url);
 		}
 
 		[Test]

@@ -108,7 +108,7 @@ namespace MagicShopper
 				TableCell cell_tc_1 = new TableCell();
 				//name linked
 				HyperLink nameLabel = new HyperLink();
-				nameLabel.Text=dataStr[i];
+				nameLabel.Text=HttpUtility.HtmlEncode(dataStr[i]);
 				nameLabel.NavigateUrl="findForward.aspx?type="+this.objType+"&id=" + idArray[i];
 
 				//number

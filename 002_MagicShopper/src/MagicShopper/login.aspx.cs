@@ -78,7 +78,7 @@ namespace MagicShopper
 			if(result[ECommConstant.MESSAGE].Equals(ECommConstant.SUCCESS))
 			{
 				AdminContext.loginShopper((int)result[ECommConstant.CURRENTSHOPPER]);
-				if(Request.QueryString.Get(UIConstants.REDIRECT) != null)
+				if(Request.QueryString.Get(UIConstants.REDIRECT) != null && admin.login.isLocalPageName(Request.QueryString.Get(UIConstants.REDIRECT)))
 					Response.Redirect(Request.QueryString.Get(UIConstants.REDIRECT)+".aspx",false);
 				else
 					Response.Redirect("shopcart.aspx",false);
@@ -131,6 +131,11 @@ namespace MagicShopper
 		private void submit_btn_Click(object sender, System.EventArgs e)
 		{
 			Hashtable result = (Hashtable) SessionManager.get(ECommConstant.TEMPHASHTABLE);
+			if(result == null)
+			{
+				find_btn_Click(sender, e);
+				return;
+			}
 			string secretResponse = secretA.Text;
 			string password =  (string)result[Shopper.SECRET_ANSWER];
 			if(secretResponse.ToUpper().Trim().Equals(password.ToUpper().Trim()))

@@ -65,6 +65,10 @@ namespace MagicShopper
 		private void populateFields(int orderId)
 		{
 			o = sm.orderLookup(orderId);
+			if(!MagicShopper.utility.AdminContext.isShopperLoggedIn() || o.shopperId != MagicShopper.utility.AdminContext.loggedInShopperId())
+			{
+				throw new OrderNotFoundException("Order doesn't exist in your account.");
+			}
 			orderId_lbl.Text = o.id.ToString();
 			ppCart.BusinessEmail = SingletonFactory.ConfigReader.payPalBusinessEmail();
 			com.dravirio.ECommerceApi.Builder.ShoppingCartItem[] itempCartItem_arr = bm.shoppingCartGetAllItems(o.shopCartId);

@@ -190,6 +190,11 @@ namespace MagicShopper
           this.nextBtm_lnk.Enabled = false;
           this.next_lnk.Enabled = false;
         }
+        else
+        {
+          this.nextBtm_lnk.Enabled = true;
+          this.next_lnk.Enabled = true;
+        }
 
         this.prevBtm_lnk.Enabled = false;
         this.prev_lnk.Enabled = false;
