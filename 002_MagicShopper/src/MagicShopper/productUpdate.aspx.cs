@@ -39,8 +39,9 @@ namespace MagicShopper {
 		protected System.Web.UI.WebControls.DropDownList productList_ddl;
 		protected System.Web.UI.WebControls.Button Button1;
 		protected System.Web.UI.WebControls.Button Button2;
-		private static System.DateTime saleStartDate = ECommConstant.UNDEFINED_DATETIME;
-		private static System.DateTime saleEndDate = ECommConstant.UNDEFINED_DATETIME;
+		// The sale dates to save are kept per page in its view state, not shared between requests.
+		private System.DateTime saleStartDate { get { return ViewState["saleStartDate"] == null ? ECommConstant.UNDEFINED_DATETIME : (System.DateTime)ViewState["saleStartDate"]; } set { ViewState["saleStartDate"] = value; } }
+		private System.DateTime saleEndDate { get { return ViewState["saleEndDate"] == null ? ECommConstant.UNDEFINED_DATETIME : (System.DateTime)ViewState["saleEndDate"]; } set { ViewState["saleEndDate"] = value; } }
 
 		//works in conjuction with posted file to mount the image path
 		private string imagePath ="";
@@ -161,9 +162,7 @@ namespace MagicShopper {
 			image_img.ImageUrl = SingletonFactory.ConfigReader.productImageDirGet() + "/" + imagePath;
 
 			//work the check box
-			if(active) {
-				active_chb.Checked = true;
-			}
+			active_chb.Checked = active;
 
 			UIUtil.setSelectedItem(this.catList_ddl, catId.ToString());
 			UIUtil.setSelectedItem(this.subCatList_ddl, SubCatId.ToString());
@@ -387,9 +386,7 @@ namespace MagicShopper {
 						ship0_txt.Visible = true;
 						ship0_txt.Enabled = true;
 
-						if(ship0 != -1) {
-							ship0_txt.Text = ship0.ToString();
-						}
+						ship0_txt.Text = ship0 != -1 ? ship0.ToString() : "";
 
 						//check if option is set
 						if (!optionsEnabled.ContainsKey(0)) {
@@ -403,9 +400,7 @@ namespace MagicShopper {
 						ship1_txt.Visible = true;
 						ship1_txt.Enabled = true;							
 
-						if(ship1 != -1) {
-							ship1_txt.Text = ship1.ToString();
-						}
+						ship1_txt.Text = ship1 != -1 ? ship1.ToString() : "";
 
 						if (!optionsEnabled.ContainsKey(1)) {
 							ship1_txt.Enabled = false;
@@ -418,9 +413,7 @@ namespace MagicShopper {
 						ship2_txt.Visible = true;
 						ship2_txt.Enabled = true;
 
-						if(ship2 != -1) {
-							ship2_txt.Text = ship2.ToString();
-						}
+						ship2_txt.Text = ship2 != -1 ? ship2.ToString() : "";
 
 						if (!optionsEnabled.ContainsKey(2)) {
 							ship2_txt.Enabled = false;
@@ -433,9 +426,7 @@ namespace MagicShopper {
 						ship3_txt.Visible = true;
 						ship3_txt.Enabled = true;
 
-						if(ship3 != -1) {
-							ship3_txt.Text = ship3.ToString();
-						}
+						ship3_txt.Text = ship3 != -1 ? ship3.ToString() : "";
 						
 						if (!optionsEnabled.ContainsKey(3)) {
 							ship3_txt.Enabled = false;
