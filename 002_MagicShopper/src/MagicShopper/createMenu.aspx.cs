@@ -247,6 +247,9 @@ namespace MagicShopper
 					{						
 				
 						int subCatId = (int)linkSubCatTable[j];
+						// a saved subcategory since deleted or suspended is left out
+						if(!subCatTable.ContainsKey(subCatId))
+							continue;
 
 						catToSub.Append("*");
 						catToSub.Append(subCatId);						

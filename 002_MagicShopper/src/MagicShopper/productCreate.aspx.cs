@@ -232,7 +232,7 @@ namespace MagicShopper
 			UIValidation.isRequired(dynaValidator,sku_txt.Text,true,"SKU required.");
 			UIValidation.isRequired(dynaValidator,manu_txt.Text,true,"Manufacturer name required");
 			UIValidation.isRequired(dynaValidator,editor_ctrl.Text,true,"Description required.");
-			UIValidation.isRequired(dynaValidator,fileUpload.Value,true,"Image required.");
+			UIValidation.isRequired(dynaValidator,fileUpload == null ? "" : fileUpload.Value,true,"Image required.");
 			UIValidation.isRequired(dynaValidator,price_txt.Text,true,"Price required.");
 			UIValidation.isFloat(dynaValidator,price_txt.Text,false,"Product price wrong format.");
 

@@ -175,7 +175,7 @@ namespace MagicShopper
                 return;
             }
 
-            if (!UIUtil.checkDDL(list_ddl.SelectedIndex) &&
+            if (!UIUtil.checkDDL(list_ddl.SelectedIndex) ||
                 !UIUtil.checkDDL(subCatList_ddl.SelectedIndex))
             {
                 clearControls();

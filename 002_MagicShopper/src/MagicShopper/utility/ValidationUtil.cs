@@ -47,7 +47,7 @@ namespace MagicShopper.utility
 						    return true;
 					}
 				}
-				return true;
+				return !allowForPartial;
 			}
 			else
 			{
