@@ -50,6 +50,10 @@ namespace MagicShopper.Tests
 
 			admin.Get("admin/subCategoryUpdate.aspx");
 			admin.PostEvent("list_ddl", "", "list_ddl", kitchen);
+			// Update with no subcategory chosen changes nothing.
+			admin.Post("update_btn", "newSubCatName_txt", "Pots");
+			StringAssert.EndsWith("admin/subCategoryUpdate.aspx", admin.Url);
+			admin.PostEvent("list_ddl", "", "list_ddl", kitchen);
 			admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", pans);
 			StringAssert.Contains("Update performed", admin.Post("update_btn", "newSubCatName_txt", "Pots"));
 
@@ -95,9 +99,17 @@ namespace MagicShopper.Tests
 			// Another product's update, with no sale dates picked, keeps that product's own (none).
 			string fan = product(admin, lighting, desk, "Desk fan");
 			admin.Get("admin/productUpdate.aspx?id=" + fan);
+			Shop.Admin().Get("admin/productUpdate.aspx?id=" + lamp);
 			StringAssert.Contains("Product was updated.", admin.PostFile("update_btn", "fileUpload", "", new byte[0], "price_txt", "30"));
 			admin.Get("admin/productUpdate.aspx?id=" + fan);
 			StringAssert.Contains("<input type=\"text\" readonly=\"ReadOnly\" name=\"saleStart_txt\"", admin.Html);
+			// A product that is not active and has no rates set, loaded over one that is, shows its own.
+			string plain = Shop.Create("PRODUCT_CREATE", lighting, desk, "PL-1", "Plain lamp", "Acme", "<p>Plain.</p>", "", "9", "", "", "0", "",
+				"-1", "-1", "-1", "-1", "", "").ToString();
+			admin.Post("load_btn", "prodId_txt", plain);
+			StringAssert.Contains("value=\"Plain lamp\"", admin.Html);
+			StringAssert.DoesNotContain("checked", Regex.Match(admin.Html, "<input[^>]*name=\"active_chb\"[^>]*>").Value);
+			StringAssert.DoesNotContain("value=", Regex.Match(admin.Html, "<input[^>]*name=\"ship0_txt\"[^>]*>").Value);
 
 			admin.Get("admin/productDelete.aspx");
 			admin.PostEvent("catList_ddl", "", "catList_ddl", lighting);
@@ -180,6 +192,41 @@ namespace MagicShopper.Tests
 			StringAssert.Contains("Product price wrong format.", admin.PostFile("btnSubmit", "fileUpload", "spade.jpg", jpeg(),
 				"prodName_txt", "Spade", "sku_txt", "SP-1", "manu_txt", "Acme", "editor_ctrl", "<p>Digs.</p>", "price_txt", "cheap", "ship0_txt", "1"));
 			StringAssert.EndsWith("admin/productCreate.aspx", admin.Url);
+			// Without script, the category set back and Create arrive in one post.
+			StringAssert.Contains("Category name required.", admin.PostFile("btnSubmit", "fileUpload", "spade.jpg", jpeg(),
+				"catList_ddl", "Please Select Category", "prodName_txt", "Spade"));
+			StringAssert.EndsWith("admin/productCreate.aspx", admin.Url);
+		}
+
+		[Test]
+		public void productListKeepsItsPagesWhenTheLastIsDeletedOrAnotherSubcategoryIsChosen()
+		{
+			SiteBrowser admin = Shop.Admin();
+			string garage = category(admin, "Garage");
+			string bolts = subCategory(admin, garage, "Bolts"), nuts = subCategory(admin, garage, "Nuts");
+			Shop.Create("PRODUCT_CREATE", garage, nuts, "N-1", "Hex nut", "Acme", "", "", "1", "", "", "1", "", "0", "0", "0", "0", "", "");
+			string last = "";
+			for (int i = 1; i <= 21; i++)
+				last = Shop.Create("PRODUCT_CREATE", garage, bolts, "B-" + i, "Bolt " + i, "Acme", "", "", "1", "", "", "1", "", "0", "0", "0", "0", "", "").ToString();
+			admin.Get("admin/productDelete.aspx");
+			admin.PostEvent("catList_ddl", "", "catList_ddl", garage);
+			admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", bolts);
+			nextPage(admin, "productList_dg");
+			nextPage(admin, "productList_dg");
+			StringAssert.Contains("Hex nut", admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", nuts));
+			admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", bolts);
+			nextPage(admin, "productList_dg");
+			nextPage(admin, "productList_dg");
+			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkBox(admin.Html, last), "on"));
+			// Chosen again, the list is still in pages of ten.
+			admin.PostEvent("catList_ddl", "", "catList_ddl", garage);
+			Assert.AreEqual(10, Regex.Matches(admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", bolts), "name=\"[^\"]*delete_chb\"").Count);
+		}
+
+		/// <summary>Follows a grid's link to its next page.</summary>
+		private static void nextPage(SiteBrowser admin, string grid)
+		{
+			admin.PostEvent(Regex.Match(admin.Html, "__doPostBack\\(&#39;(" + grid + "[^&]*)&#39;,&#39;&#39;\\)\">&gt;").Groups[1].Value, "");
 		}
 
 		/// <summary>Creates a category on its page; gives its number.</summary>

@@ -174,6 +174,11 @@ namespace MagicShopper.Tests
 			admin.Get("admin/createMenu.aspx");
 			Assert.Less(position(admin.Html, "cat_lb", second), position(admin.Html, "cat_lb", first));
 			StringAssert.Contains("&" + second + "*" + sub2 + "*" + sub1, File.ReadAllText(Path.Combine(WebRoot, "menu", "menupos.txt")));
+			// A subcategory deleted since then is left out of the next menu.
+			asTheSite(delegate { SingletonFactory.ServiceManager.subCategoryDelete(second, new int[] { sub1 }); });
+			admin.Get("admin/createMenu.aspx");
+			admin.Post("create_btn");
+			StringAssert.DoesNotContain("subCatId=" + sub1 + "<", File.ReadAllText(Path.Combine(WebRoot, "menu", "storeMenu.xml")));
 		}
 
 		[Test]

@@ -135,7 +135,6 @@ namespace MagicShopper
 			if(grid.CurrentPageIndex == grid.PageCount - 1 && grid.Items.Count == this.checkedIds.Length && grid.CurrentPageIndex > 0)
 			{
 				grid.CurrentPageIndex -= 1;
-				grid.AllowPaging = false;
 			}
 
 			grid.DataBind();

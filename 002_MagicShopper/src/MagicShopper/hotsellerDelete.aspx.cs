@@ -109,7 +109,6 @@ namespace MagicShopper
 				)
 			{
 				this.grid.CurrentPageIndex-=1;
-				this.grid.AllowPaging=false;
 			}
 			this.grid.DataBind();
 		}

@@ -121,6 +121,7 @@ namespace MagicShopper
 				clearControls();
 				return;
 			}
+			productList_dg.CurrentPageIndex = 0;
 			productListLoad(Convert.ToInt32(subCatList_ddl.SelectedItem.Value));
 		}
 
@@ -186,7 +187,6 @@ namespace MagicShopper
 				(productList_dg.Items.Count == checkedIds.Length) && (productList_dg.CurrentPageIndex > 0))
 			{
 				productList_dg.CurrentPageIndex -= 1;
-				productList_dg.AllowPaging = false;
 			}
 			productList_dg.DataBind();
 

@@ -146,7 +146,6 @@ namespace MagicShopper
                 (subCat_dg.CurrentPageIndex > 0))
             {
                 subCat_dg.CurrentPageIndex-=1;
-                subCat_dg.AllowPaging = false;
             }
             subCat_dg.DataBind();
 		}

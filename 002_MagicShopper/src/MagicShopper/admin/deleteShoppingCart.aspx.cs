@@ -67,7 +67,6 @@ public class shoppingCartDelete : com.dravirio.ui.error.AdminErrorHandler
         if ( ((grid.CurrentPageIndex)==grid.PageCount-1) && (grid.Items.Count == checkedIds.Length) && (grid.CurrentPageIndex>0) ) 
         {
         grid.CurrentPageIndex = grid.CurrentPageIndex - 1; 
-        grid.AllowPaging = false;
         }
         grid.DataBind();
    }   

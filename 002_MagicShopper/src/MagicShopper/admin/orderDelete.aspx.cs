@@ -112,10 +112,6 @@ namespace MagicShopper.admin{
 				grid.CurrentPageIndex > 0)
 			{
 				grid.CurrentPageIndex = grid.CurrentPageIndex - 1;
-				grid.AllowPaging = false; // If it's the last page we reset the grid to not allow
-				// paging at all. This circumvents a bug in DataGrid
-				// when you delete SO not all the contents
-				// of a grid are deleted.
 			}
 
 			grid.DataBind();

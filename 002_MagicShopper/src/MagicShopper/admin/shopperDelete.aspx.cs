@@ -111,7 +111,6 @@ namespace MagicShopper.admin
 			grid.DataSource = UISource;
 			if( grid.CurrentPageIndex == grid.PageCount - 1 && (grid.Items.Count == checkedIds.Length ) && grid.CurrentPageIndex > 0 ){
 				grid.CurrentPageIndex -= 1;
-				grid.AllowPaging = false;
 			}
 			grid.DataBind();
 		}
