@@ -30,6 +30,7 @@ namespace com.dravirio.ECommerceApi.DbHandler
 		{
 		
 			_xmlSqlAccess = SingletonFactory.DbXmlSqlAccess;
+			_dbAccess = new DbAccess(SingletonFactory.ConfigReader.dbStrGet());
 			 _tdbAccess = new TransactionalDbAccess(SingletonFactory.ConfigReader.dbStrGet());
 			_transactionId = transactionId;
 		

@@ -19,8 +19,8 @@ namespace com.dravirio.ECommerceApi.Transaction
         {
             // Both tables are static, so building a second TransactionManager wipes every
             // session's entries; only the one built by SingletonFactory is meant to exist.
-            _connectionObjTable = new Hashtable();
-            _transactionObjTable= new Hashtable();
+            _connectionObjTable = Hashtable.Synchronized(new Hashtable());
+            _transactionObjTable= Hashtable.Synchronized(new Hashtable());
 
         }
         public static Hashtable connectionObjTable
@@ -55,9 +55,9 @@ namespace com.dravirio.ECommerceApi.Transaction
         {
             ConfigReader _configReader = new ConfigReader();
             string tmpConnStr = _configReader.dbStrGet();
-            // Hashtable.Add throws ArgumentException if this session already has a connection, so
-            // each start must be matched by a commit or rollback before the next.
-            connectionObjTable.Add(HttpContext.Current.Session.SessionID, new SqlConnection(tmpConnStr));
+            // A session keeps one read-only connection; a later start reuses it.
+            if (getSqlConnectionObj() == null)
+                connectionObjTable.Add(HttpContext.Current.Session.SessionID, new SqlConnection(tmpConnStr));
         }
 
         public SqlConnection getSqlConnectionObj()
@@ -89,17 +89,25 @@ namespace com.dravirio.ECommerceApi.Transaction
         {
             ConfigReader _configReader = new ConfigReader();
             string tmpConnStr = _configReader.dbStrGet();
-            // The connection is added before the null check below, so on the throwing path the
-            // connection stays in the table and the next Add for this session throws.
+            // The connection is added before the null check below; if opening it or beginning the
+            // transaction throws, it is closed and removed again.
             connectionObjTable.Add(HttpContext.Current.Session.SessionID, new SqlConnection(tmpConnStr));
 
             if(getSqlTransactionObj() == null)
             {
                 // The connection is opened only here; startTransaction leaves it closed for the
                 // caller to open.
-                getSqlConnectionObj().Open();
-                transactionObjTable.Add(HttpContext.Current.Session.SessionID,
-                                        getSqlConnectionObj().BeginTransaction());
+                try
+                {
+                    getSqlConnectionObj().Open();
+                    transactionObjTable.Add(HttpContext.Current.Session.SessionID,
+                                            getSqlConnectionObj().BeginTransaction());
+                }
+                catch
+                {
+                    endTransaction();
+                    throw;
+                }
                
             }
             else
