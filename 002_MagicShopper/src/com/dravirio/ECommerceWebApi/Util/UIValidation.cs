@@ -412,7 +412,7 @@ namespace com.dravirio.ECommerceWebApi.Util{
 
 		/// <summary>
 		/// With isRequired false, empty input gets past the first branch and goes on to the pattern
-		/// tests. An empty string matches neither pattern, so it returns true.
+		/// tests. An empty string has no nonzero digit, so it is refused.
 		/// </summary>
 		public static bool IsNaturalNumber(DynaValidator dynaValidator, string strNumber, bool isRequired, string message) {
 
@@ -434,7 +434,7 @@ namespace com.dravirio.ECommerceWebApi.Util{
 
 				return false;
 
-			} else if (!regExp2.IsMatch(strNumber) && regExp1.IsMatch(strNumber)) {  
+			} else if (regExp2.IsMatch(strNumber) || !regExp1.IsMatch(strNumber)) {  
 
 				dynaValidator.AddError(message);
 
@@ -513,7 +513,7 @@ namespace com.dravirio.ECommerceWebApi.Util{
 
 				return false;
 
-			}	else if (!regExp1.IsMatch(strNumber)) {
+			}	else if (regExp1.IsMatch(strNumber)) {
 
 				dynaValidator.AddError(message);
 
@@ -550,7 +550,7 @@ namespace com.dravirio.ECommerceWebApi.Util{
 
 				return false;
 
-			}	else if (!regExp1.IsMatch(strNumber) && regExp2.IsMatch(strNumber)) {
+			}	else if (regExp1.IsMatch(strNumber) || !regExp2.IsMatch(strNumber)) {
 
 				dynaValidator.AddError(message);
 
@@ -590,7 +590,7 @@ namespace com.dravirio.ECommerceWebApi.Util{
 
 				return false;
 
-			} else if (!regExp1.IsMatch(strNumber) && regExp2.IsMatch(strNumber) && !regExp3.IsMatch(strNumber)) {
+			} else if (regExp1.IsMatch(strNumber) || !regExp2.IsMatch(strNumber) || regExp3.IsMatch(strNumber)) {
 
 				dynaValidator.AddError(message);
 
@@ -673,7 +673,7 @@ namespace com.dravirio.ECommerceWebApi.Util{
 
 				return false;	
 
-			} 	else if (!regExp1.IsMatch(strNumber) && !regExp2.IsMatch(strNumber) && !(regExp3.IsMatch(strNumber)) && regExp.IsMatch(strNumber)) {
+			} 	else if (regExp1.IsMatch(strNumber) || regExp2.IsMatch(strNumber) || regExp3.IsMatch(strNumber) || !regExp.IsMatch(strNumber)) {
 
 				dynaValidator.AddError(message);
 
@@ -707,7 +707,7 @@ namespace com.dravirio.ECommerceWebApi.Util{
 
 				return false;
 
-			} if (!regExp1.IsMatch(strToCheck)) {
+			} if (regExp1.IsMatch(strToCheck)) {
 
 				dynaValidator.AddError(message);
 
@@ -737,7 +737,7 @@ namespace com.dravirio.ECommerceWebApi.Util{
 
 				return false;
 
-			} if (!regExp1.IsMatch(strToCheck)) {
+			} if (regExp1.IsMatch(strToCheck)) {
 
 				dynaValidator.AddError(message);
 
@@ -1217,14 +1217,14 @@ namespace com.dravirio.ECommerceWebApi.Util{
 
 
 		/// <summary>
-		/// Adds the error when isRequired is true, whatever the count. Nothing is returned, so
+		/// Adds the error when isRequired is true and the count is zero. Nothing is returned, so
 		/// callers must ask the validator whether errors were recorded.
 		/// </summary>
 		public static void oneRequiredShipping(DynaValidator dynaValidator, int shippingCount, bool isRequired, string message) {
 
 			
 
-			if (isRequired || shippingCount==0) {
+			if (isRequired && shippingCount==0) {
 
 				dynaValidator.AddError(message);
 
