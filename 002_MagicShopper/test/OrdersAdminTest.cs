@@ -189,6 +189,9 @@ namespace MagicShopper.Tests
 				admin.Get("admin/" + link(c[0], (int) c[1]));
 				StringAssert.EndsWith("admin/" + c[3] + "?id=" + c[1], admin.Url);
 			}
+			// A number too long for an id, such as a phone number, is looked for as a name.
+			admin.Get("admin/find.aspx?type=shopper");
+			StringAssert.Contains("Not Found", admin.Post("find_Btn", "find_txt", "8025550101"));
 		}
 
 		[Test]

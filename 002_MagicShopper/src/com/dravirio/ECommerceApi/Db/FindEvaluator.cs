@@ -33,7 +33,7 @@ namespace com.dravirio.ECommerceApi.Db
 				criteriaType = ECommConstant.INT_TYPE;
 				
 			}
-			catch(FormatException)
+			catch(Exception e) when (e is FormatException || e is OverflowException)
 			{
 				columnName = (string)_criteriaColumn[ECommConstant.STRING_TYPE];
 				criteriaType = ECommConstant.STRING_TYPE;

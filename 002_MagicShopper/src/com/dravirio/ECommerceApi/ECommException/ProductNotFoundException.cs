@@ -7,13 +7,13 @@ namespace com.dravirio.ECommerceApi.ECommException
         private string _message;
 
         /// <summary>
-        /// Text goes to _message only, which ToString returns; base Message keeps its default.
+        /// Text goes to _message, which ToString returns; without an inner exception base Message keeps its default.
         /// </summary>
         public ProductNotFoundException(string message)
         {
             _message = message;
         }
-        public ProductNotFoundException(string message, Exception e) : base(message, e) { }
+        public ProductNotFoundException(string message, Exception e) : base(message, e) { _message = message; }
 
         public override string ToString()
         {
