@@ -65,13 +65,13 @@ namespace WebAutomationTest.cache
 		[Test]
 		public void testLoadAssemblyClassAndMethod()
 		{
-			Assembly a = Assembly.Load("nunit.framework.dll");
+			Assembly a = Assembly.Load("nunit.framework");
 			
 			Type t = a.GetType("NUnit.Framework.Assert");
 			
 			MethodInfo mi;
 			
-			mi = t.GetMethod("Equals", new Type[]{});
+			mi = t.GetMethod("Equals", new Type[]{typeof(object), typeof(object)});
 			
 			object val1 = 4;
 			object val2 = 5;
@@ -84,7 +84,7 @@ namespace WebAutomationTest.cache
 			
 			mi = t.GetMethod("AssertionCount");
 			
-			Assert.AreEqual(null, ob);
+			Assert.AreEqual(null, mi);
 			
 		}
 	}
