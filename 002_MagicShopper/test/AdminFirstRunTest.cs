@@ -42,6 +42,11 @@ namespace MagicShopper.Tests
 				StringAssert.IsMatch(page[1] + "\\s*<span id=\"secretQ_lbl\">" + Regex.Escape(Shop.SecretQuestion), browser.Post("find_btn", "emailAddress_txt", Shop.AdminEmail));
 				StringAssert.Contains("The answer is wrong", browser.Post("submit_btn", "secretA", "Fido"));
 				StringAssert.Contains("The password is : " + Shop.AdminPassword, browser.Post("submit_btn", "secretA", "rex"));
+				// An answer sent once the session has ended asks the question again for the e-mail typed.
+				SiteBrowser late = new SiteBrowser();
+				late.Get("admin/" + page[0] + ".aspx?trial=read");
+				StringAssert.IsMatch(page[1] + "\\s*<span id=\"secretQ_lbl\">" + Regex.Escape(Shop.SecretQuestion),
+					late.Post("submit_btn", "emailAddress_txt", Shop.AdminEmail, "secretA", "rex"));
 			}
 		}
 
@@ -50,9 +55,8 @@ namespace MagicShopper.Tests
 		{
 			Shop.Install();
 			SiteBrowser browser = new SiteBrowser();
-			browser.Get("admin/login.aspx?trial=read");
-			// An answer sent before any secret question was asked fails inside the page.
-			browser.Post("submit_btn", "secretA", "Rex");
+			// The rich-text popup opened without the box it writes to fails inside the page.
+			browser.Get("admin/editor.aspx");
 			StringAssert.EndsWith("admin/errornomenu.aspx", browser.Url);
 			StringAssert.Contains("An error occured", browser.Html);
 			StringAssert.Contains("<!-- ERROR [", browser.Html);

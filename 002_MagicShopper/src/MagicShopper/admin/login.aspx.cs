@@ -185,6 +185,11 @@ namespace MagicShopper.admin{
 			if (!verifyBottomTable())
 				return;
 			Hashtable getSecretHashTable = (Hashtable)SessionManager.get(ECommConstant.TEMPHASHTABLE);
+			if(getSecretHashTable == null)
+			{
+				find_btn_Click(sender, e);
+				return;
+			}
 			string secretAns = secretA.Text;
 			string storedAns = (string)getSecretHashTable[AbstractPrimaryObject.SECRET_ANSWER];
 			if(secretAns.ToUpper().Trim().Equals(storedAns.ToUpper().Trim() ))

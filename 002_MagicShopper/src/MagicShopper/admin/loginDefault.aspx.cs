@@ -163,6 +163,11 @@ namespace MagicShopper.admin
 				return;
 				
 			Hashtable adminTable = (Hashtable)SessionManager.get(ECommConstant.TEMPHASHTABLE);
+			if(adminTable == null)
+			{
+				find_btn_Click(sender, e);
+				return;
+			}
 						
 			string a = secretA.Text;
 			string b = (string)adminTable[AbstractPrimaryObject.SECRET_ANSWER];
