@@ -136,6 +136,10 @@ namespace MagicShopper.Tests
 			admin.Get("admin/assignProperty.aspx?id=" + kite);
 			admin.PostEvent("propertyList_ddl", "", "propertyList_ddl", colour);
 			admin.Post("PropertyAdd_btn");
+			// Added again, it is listed once; Delete with nothing chosen in that list asks for a choice.
+			admin.Post("PropertyAdd_btn");
+			Assert.AreEqual(1, Regex.Matches(Regex.Match(admin.Html, "name=\"selected_lb\".*?</select>", RegexOptions.Singleline).Value, "<option").Count);
+			StringAssert.Contains("Property value required.", admin.Post("delete_btn", "selected_lb", ""));
 			StringAssert.Contains("Property Added to Product", admin.Post("finish_btn"));
 
 			admin.Get("admin/viewPropertyForProduct.aspx?id=" + kite);
@@ -211,22 +215,16 @@ namespace MagicShopper.Tests
 			admin.Get("admin/productDelete.aspx");
 			admin.PostEvent("catList_ddl", "", "catList_ddl", garage);
 			admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", bolts);
-			nextPage(admin, "productList_dg");
-			nextPage(admin, "productList_dg");
+			admin.NextPage("productList_dg");
+			admin.NextPage("productList_dg");
 			StringAssert.Contains("Hex nut", admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", nuts));
 			admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", bolts);
-			nextPage(admin, "productList_dg");
-			nextPage(admin, "productList_dg");
+			admin.NextPage("productList_dg");
+			admin.NextPage("productList_dg");
 			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkBox(admin.Html, last), "on"));
 			// Chosen again, the list is still in pages of ten.
 			admin.PostEvent("catList_ddl", "", "catList_ddl", garage);
 			Assert.AreEqual(10, Regex.Matches(admin.PostEvent("subCatList_ddl", "", "subCatList_ddl", bolts), "name=\"[^\"]*delete_chb\"").Count);
-		}
-
-		/// <summary>Follows a grid's link to its next page.</summary>
-		private static void nextPage(SiteBrowser admin, string grid)
-		{
-			admin.PostEvent(Regex.Match(admin.Html, "__doPostBack\\(&#39;(" + grid + "[^&]*)&#39;,&#39;&#39;\\)\">&gt;").Groups[1].Value, "");
 		}
 
 		/// <summary>Creates a category on its page; gives its number.</summary>

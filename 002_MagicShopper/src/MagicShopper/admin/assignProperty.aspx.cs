@@ -101,6 +101,8 @@ namespace MagicShopper.admin
 
             System.Collections.Hashtable ht = (System.Collections.Hashtable)this.ViewState["HT_PROPERTYNAME"];
             int index = System.Convert.ToInt32(this.propertyList_ddl.SelectedItem.Value);
+            if (ht.ContainsKey(index))
+                return;
             ht.Add(index, this.propertyList_ddl.SelectedItem.Text);
             this.selected_lb.Items.Add(new ListItem (this.propertyList_ddl.SelectedItem.Text, index.ToString()));
             this.ViewState.Add("HT_PROPERTYVALUE", ht);
@@ -172,7 +174,7 @@ namespace MagicShopper.admin
 
 		private bool verifyDeleteProperty()
         {
-            com.dravirio.ECommerceWebApi.Util.UIValidation.hasItems(dynaValidator, this.selected_lb, true, "Property value required.");
+            com.dravirio.ECommerceWebApi.Util.UIValidation.isRequired(dynaValidator, this.selected_lb.SelectedValue, true, "Property value required.");
             
             this.Page.Validate();
             if (this.Page.IsValid)
