@@ -55,6 +55,8 @@ namespace MagicShopper.Tests
 				});
 				admin.Get("admin/configuration.aspx");
 				Assert.AreEqual("120", admin.Form()["thumbnailWidth_txt"]);
+				// A range bound that is not a number is refused, not written.
+				StringAssert.Contains("Range shipping (To) ship0 line 1 wrong format", admin.Post("submit_txt", "toShip0_0_txt", "fifty"));
 			}
 			finally
 			{

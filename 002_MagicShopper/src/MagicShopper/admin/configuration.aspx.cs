@@ -711,6 +711,31 @@ namespace MagicShopper.admin
 			UIValidation.isFloat(dynaValidator,fromShip3_2_txt.Text,false,"Range shipping (From) ship3 line 3 wrong format");
 			UIValidation.isFloat(dynaValidator,fromShip3_3_txt.Text,false,"Range shipping (From) ship3 line 4 wrong format");
 
+			//---To
+			//===ship0
+			UIValidation.isFloat(dynaValidator,toShip0_0_txt.Text,false,"Range shipping (To) ship0 line 1 wrong format");
+			UIValidation.isFloat(dynaValidator,toShip0_1_txt.Text,false,"Range shipping (To) ship0 line 2 wrong format");
+			UIValidation.isFloat(dynaValidator,toShip0_2_txt.Text,false,"Range shipping (To) ship0 line 3 wrong format");
+			UIValidation.isFloat(dynaValidator,toShip0_3_txt.Text,false,"Range shipping (To) ship0 line 4 wrong format");
+
+			//===ship1
+			UIValidation.isFloat(dynaValidator,toShip1_0_txt.Text,false,"Range shipping (To) ship1 line 1 wrong format");
+			UIValidation.isFloat(dynaValidator,toShip1_1_txt.Text,false,"Range shipping (To) ship1 line 2 wrong format");
+			UIValidation.isFloat(dynaValidator,toShip1_2_txt.Text,false,"Range shipping (To) ship1 line 3 wrong format");
+			UIValidation.isFloat(dynaValidator,toShip1_3_txt.Text,false,"Range shipping (To) ship1 line 4 wrong format");
+
+			//===ship2
+			UIValidation.isFloat(dynaValidator,toShip2_0_txt.Text,false,"Range shipping (To) ship2 line 1 wrong format");
+			UIValidation.isFloat(dynaValidator,toShip2_1_txt.Text,false,"Range shipping (To) ship2 line 2 wrong format");
+			UIValidation.isFloat(dynaValidator,toShip2_2_txt.Text,false,"Range shipping (To) ship2 line 3 wrong format");
+			UIValidation.isFloat(dynaValidator,toShip2_3_txt.Text,false,"Range shipping (To) ship2 line 4 wrong format");
+
+			//===ship3
+			UIValidation.isFloat(dynaValidator,toShip3_0_txt.Text,false,"Range shipping (To) ship3 line 1 wrong format");
+			UIValidation.isFloat(dynaValidator,toShip3_1_txt.Text,false,"Range shipping (To) ship3 line 2 wrong format");
+			UIValidation.isFloat(dynaValidator,toShip3_2_txt.Text,false,"Range shipping (To) ship3 line 3 wrong format");
+			UIValidation.isFloat(dynaValidator,toShip3_3_txt.Text,false,"Range shipping (To) ship3 line 4 wrong format");
+
 			//---Value
 			//===ship0
 			UIValidation.isFloat(dynaValidator,valueShip0_0_txt.Text,false,"Range shipping (Value) ship1 line 1 wrong format");
