@@ -1,4 +1,10 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
 using System.Text.RegularExpressions;
+using com.dravirio.ECommerceApi.Basic;
+using com.dravirio.ECommerceApi.Db;
+using com.dravirio.ECommerceApi.Util;
 using NUnit.Framework;
 
 namespace MagicShopper.Tests
@@ -102,6 +108,9 @@ namespace MagicShopper.Tests
 			StringAssert.Contains("value=\"sutton@shop.example\"", admin.Html);
 			StringAssert.Contains("First name required", admin.Post("update_btn", "fn_txt", ""));
 			StringAssert.Contains("Update performed!", admin.Post("update_btn", "fn_txt", "Anne", "city_txt", "Utica"));
+			// Another country takes a province.
+			admin.PostEvent("country_ddl", "", "country_ddl", "Others");
+			StringAssert.DoesNotContain("disabled", Regex.Match(admin.Html, "<input[^>]*name=\"province_txt\"[^>]*>").Value);
 			admin.Get("admin/shopperUpdate.aspx");
 			StringAssert.Contains("Shopper Number required", admin.Post("search_btn", "insertID_txt", "x1"));
 			StringAssert.Contains("Shopper does not exists!", admin.Post("search_btn", "insertID_txt", "1"));
@@ -155,6 +164,47 @@ namespace MagicShopper.Tests
 			StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", checkbox(admin.Html, gone.Cart), "on"));
 			Assert.IsNull(row(admin.Html, gone.Cart));
 			StringAssert.Contains("Shopping Cart does not exist!", admin.Get("admin/shoppingCartUpdate.aspx?id=" + gone.Cart));
+		}
+
+		[Test]
+		public void deleteListsOfManyPagesKeepWorking()
+		{
+			Placed p = order("Pager");
+			SiteBrowser admin = Shop.Admin();
+			// Order statuses enough for a last page of one; deleting it shows the page before.
+			int statuses = Shop.Read("ORDERSTATUS_ALL_GET").Rows.Count, more = (21 - statuses % 10) % 10;
+			List<string> made = new List<string>();
+			for (int i = 0; i < more + (statuses + more < 11 ? 10 : 0); i++)
+				made.Add(Shop.Create("ORDERSTATUS_CREATE", "1", "", "", "0", "", "", "", "", "").ToString());
+			try
+			{
+				admin.Get("admin/orderStatusDelete.aspx");
+				while (Regex.IsMatch(admin.Html, "&#39;,&#39;&#39;\\)\">&gt;"))
+					admin.NextPage("orderStatus_dg");
+				StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", Regex.Match(admin.Html, "name=\"([^\"]*delete_chb)\"").Groups[1].Value, "on"));
+				Assert.AreEqual(10, Regex.Matches(admin.Html, "name=\"[^\"]*delete_chb\"").Count);
+			}
+			finally
+			{
+				// The statuses made here go again (as the page deletes them), so the other tests find theirs on the first page.
+				DbAccess db = Shop.SiteDb();
+				db.setParams(new SqlCommand(SqlProcessor.INSqlGenerate(SingletonFactory.DbXmlSqlAccess.queryWriteGet("ORDERSTATUS_DELETE"), made.Count, true)), made.ToArray());
+				db.executeNonQuery();
+			}
+
+			// A cart of eleven items seen on its second page, then a cart of one searched.
+			SiteBrowser shopper = new SiteBrowser();
+			for (int i = 0; i < 11; i++)
+			{
+				shopper.Get("product1.aspx?id=" + Shop.Create("PRODUCT_CREATE", p.Category.ToString(), p.SubCategory.ToString(), "PG-" + i, "Page lamp " + i,
+					"Acme", "", "", "1", "", "", "1", "", "0", "0", "0", "0", "", ""));
+				shopper.Click("add_btn", "qty_txt", "1");
+			}
+			DataRowCollection carts = Shop.Read("SHOPCART_ALL_GET").Rows;
+			admin.Get("admin/deleteShoppingCartItems.aspx");
+			admin.Post("search_btn", "insertID_txt", carts[carts.Count - 1]["shopCartId"].ToString());
+			admin.NextPage("grid");
+			StringAssert.Contains("Lamp Pager", admin.Post("search_btn", "insertID_txt", p.Cart.ToString()));
 		}
 
 		[Test]

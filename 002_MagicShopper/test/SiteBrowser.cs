@@ -77,6 +77,12 @@ namespace MagicShopper.Tests
 			return Post(null, append(fields, "__EVENTTARGET", target, "__EVENTARGUMENT", argument));
 		}
 
+		/// <summary>Follows a grid's link to its next page.</summary>
+		public string NextPage(string grid)
+		{
+			return PostEvent(Regex.Match(Html, "__doPostBack\\(&#39;(" + grid + "[^&]*)&#39;,&#39;&#39;\\)\">&gt;").Groups[1].Value, "");
+		}
+
 		/// <summary>The fields the current page's form would send: hidden, text, checked and selected ones.</summary>
 		public NameValueCollection Form()
 		{

@@ -431,6 +431,7 @@ namespace MagicShopper.admin
                         }
                     }
                 }
+                sr.Close();
                 index++;
             }
         }

@@ -68,6 +68,7 @@ public class shoppingCartItemDelete : com.dravirio.ui.error.AdminErrorHandler
     
         id = insertID_txt.Text;
         this.ViewState.Add("ID_SHOPPINGRCARTITEM",id);
+        grid.CurrentPageIndex = 0;
         this.bindData();
     }
 

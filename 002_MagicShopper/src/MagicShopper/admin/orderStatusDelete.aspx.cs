@@ -90,6 +90,9 @@ namespace MagicShopper.admin{
 			{
 				ServiceManager sm = SingletonFactory.ServiceManager;
 				sm.orderStatusDelete(checkedIds);
+				if(orderStatus_dg.CurrentPageIndex == orderStatus_dg.PageCount - 1 &&
+					orderStatus_dg.Items.Count == checkedIds.Length && orderStatus_dg.CurrentPageIndex > 0)
+					orderStatus_dg.CurrentPageIndex -= 1;
 				bindData();
 				popupUtil.displayPopup(popup, "Deletion Performed");
 				delete_btn.Attributes.Add("onclick", "return confirmAction(\"Confirm Delete\");");

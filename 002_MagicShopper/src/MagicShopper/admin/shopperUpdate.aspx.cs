@@ -279,6 +279,7 @@ public class shopperUpdate :  com.dravirio.ui.error.AdminErrorHandler
        } else if (country_ddl.SelectedItem.Text.Equals("Others")) {
             state_ddl.Enabled = false;
             state_ddl.SelectedIndex = 0;
+            province_txt.Enabled = true;
             country_txt.Visible = true;
        } else {
               province_txt.Enabled = false;
