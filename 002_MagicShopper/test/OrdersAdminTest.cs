@@ -179,8 +179,9 @@ namespace MagicShopper.Tests
 			try
 			{
 				admin.Get("admin/orderStatusDelete.aspx");
-				while (Regex.IsMatch(admin.Html, "&#39;,&#39;&#39;\\)\">&gt;"))
-					admin.NextPage("orderStatus_dg");
+				while (admin.NextPage("orderStatus_dg"))
+				{
+				}
 				StringAssert.Contains("Deletion Performed", admin.Post("delete_btn", Regex.Match(admin.Html, "name=\"([^\"]*delete_chb)\"").Groups[1].Value, "on"));
 				Assert.AreEqual(10, Regex.Matches(admin.Html, "name=\"[^\"]*delete_chb\"").Count);
 			}

@@ -77,10 +77,13 @@ namespace MagicShopper.Tests
 			return Post(null, append(fields, "__EVENTTARGET", target, "__EVENTARGUMENT", argument));
 		}
 
-		/// <summary>Follows a grid's link to its next page.</summary>
-		public string NextPage(string grid)
+		/// <summary>Follows a grid's link to its next page; false when the grid shows none.</summary>
+		public bool NextPage(string grid)
 		{
-			return PostEvent(Regex.Match(Html, "__doPostBack\\(&#39;(" + grid + "[^&]*)&#39;,&#39;&#39;\\)\">&gt;").Groups[1].Value, "");
+			Match link = Regex.Match(Html, "__doPostBack\\(&#39;(" + grid + "[^&]*)&#39;,&#39;&#39;\\)\">&gt;");
+			if (link.Success)
+				PostEvent(link.Groups[1].Value, "");
+			return link.Success;
 		}
 
 		/// <summary>The fields the current page's form would send: hidden, text, checked and selected ones.</summary>
